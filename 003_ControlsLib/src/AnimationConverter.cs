@@ -1,0 +1,109 @@
+using System;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.Drawing;
+using System.Globalization;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
+using DesignTimeTool;
+using GlobalLib;
+
+namespace ControlsLib
+{
+	/// <summary>
+	/// Converts Animation to and from 11 fields separated by ';'. The field order must be the same
+	/// in both directions.
+	/// </summary>
+	public class AnimationConverter : TypeConverter
+	{
+		public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
+		{
+			if (sourceType == typeof(string))
+			{
+				return true;
+			}
+			return base.CanConvertFrom(context, sourceType);
+		}
+
+		public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
+		{
+			Animation animation = new Animation();
+			// Null or empty text gives a default Animation rather than null.
+			if (value == null || value.ToString().Length == 0)
+			{
+				return animation;
+			}
+			char c = ';';
+			string s = (string)value;
+			char[] separator = new char[1] { c };
+			// Point and Size text uses the list separator of the culture, usually ',', so it does
+			// not clash with ';'. A culture whose list separator is ';' would split these fields
+			// apart.
+			string[] array = s.Split(separator);
+			animation.EnableMove = (bool)new MyBoolConverter().ConvertFromString(array[0]);
+			// This is System.Drawing.PointConverter, not _PointConverter, so the text is in the
+			// "x, y" form.
+			animation.StartPosition = (Point)new PointConverter().ConvertFromString(context, culture, array[1]);
+			animation.EndPosition = (Point)new PointConverter().ConvertFromString(context, culture, array[2]);
+			animation.From = (double)new DoubleConverter().ConvertFromString(context, culture, array[3]);
+			animation.To = (double)new DoubleConverter().ConvertFromString(context, culture, array[4]);
+			animation.EnableSize = (bool)new MyBoolConverter().ConvertFromString(array[5]);
+			animation.StartSize = (Size)new SizeConverter().ConvertFromString(context, culture, array[6]);
+			animation.EndSize = (Size)new SizeConverter().ConvertFromString(context, culture, array[7]);
+			new ColorConverter();
+			animation.EnableFill = (bool)new MyBoolConverter().ConvertFromString(array[8]);
+			// Fields 9 and 10 hold the fill range as integers.
+			Int32Converter int32Converter = new Int32Converter();
+			animation.StartFill = (int)int32Converter.ConvertFromString(context, culture, array[9]);
+			animation.EndFill = (int)int32Converter.ConvertFromString(context, culture, array[10]);
+			return animation;
+		}
+
+		public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
+		{
+			if (destinationType == typeof(string))
+			{
+				return true;
+			}
+			return base.CanConvertTo(context, destinationType);
+		}
+
+		public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
+		{
+			if (value == null)
+			{
+				return string.Empty;
+			}
+			if (destinationType == typeof(string))
+			{
+				char c = ';';
+				Animation animation = value as Animation;
+				TypeConverter converter = TypeDescriptor.GetConverter(typeof(double));
+				TypeConverter converter2 = TypeDescriptor.GetConverter(typeof(Point));
+				TypeConverter converter3 = TypeDescriptor.GetConverter(typeof(Size));
+				TypeDescriptor.GetConverter(typeof(Color));
+				TypeConverter converter4 = TypeDescriptor.GetConverter(typeof(int));
+				MyBoolConverter obj = new MyBoolConverter();
+				// Order: EnableMove, StartPosition, EndPosition, From, To, EnableSize, StartSize,
+				// EndSize, EnableFill, StartFill, EndFill. It must match the indexes in
+				// ConvertFrom.
+				string[] values = new string[11]
+				{
+					((MyBaseConverter)obj).ValueToString(animation.EnableMove),
+					converter2.ConvertToString(context, culture, animation.StartPosition),
+					converter2.ConvertToString(context, culture, animation.EndPosition),
+					converter.ConvertToString(context, culture, animation.From),
+					converter.ConvertToString(context, culture, animation.To),
+					((MyBaseConverter)obj).ValueToString(animation.EnableSize),
+					converter3.ConvertToString(context, culture, animation.StartSize),
+					converter3.ConvertToString(context, culture, animation.EndSize),
+					((MyBaseConverter)obj).ValueToString(animation.EnableFill),
+					converter4.ConvertToString(context, culture, animation.StartFill),
+					converter4.ConvertToString(context, culture, animation.EndFill)
+				};
+				return string.Join(c.ToString(), values);
+			}
+			return string.Empty;
+		}
+	}
+}

@@ -1,0 +1,119 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
+using DesignTimeTool;
+using GlobalLib;
+
+namespace ControlsLib
+{
+	/// <summary>
+	/// Converts BandData to and from 16 fields separated by ';'. The field order in ConvertFrom and
+	/// ConvertTo must stay the same.
+	/// </summary>
+	public class BandDataConverter : TypeConverter
+	{
+		public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
+		{
+			if (sourceType == typeof(string))
+			{
+				return true;
+			}
+			return base.CanConvertFrom(context, sourceType);
+		}
+
+		public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
+		{
+			BandData bandData = new BandData();
+			// Null or empty text gives a default BandData rather than null.
+			if (value == null || value.ToString().Length == 0)
+			{
+				return bandData;
+			}
+			char c = ';';
+			string text = (string)value;
+			char[] separator = new char[1] { c };
+			// Text or a file name that contains ';' shifts every later field, and fewer than 16
+			// fields throws IndexOutOfRange.
+			string[] array = text.Split(separator);
+			bandData.No = (int)new Int32Converter().ConvertFromString(context, culture, array[0]);
+			bandData.Value = (double)new DoubleConverter().ConvertFromString(context, culture, array[1]);
+			ColorConverter colorConverter = new ColorConverter();
+			// Colour text may contain commas, such as "255, 0, 0", but never ';', so it fits
+			// inside one field.
+			bandData.BackColor = (Color)colorConverter.ConvertFromString(context, culture, array[2]);
+			bandData.ForeColor = (Color)colorConverter.ConvertFromString(context, culture, array[3]);
+			bandData.FillColor = (Color)colorConverter.ConvertFromString(context, culture, array[4]);
+			bandData.Text = array[5];
+			MyBoolConverter obj = new MyBoolConverter();
+			bandData.Visible = (bool)((MyBaseConverter)obj).StringToValue(array[6]);
+			bandData.Blink = (bool)((MyBaseConverter)obj).StringToValue(array[7]);
+			bandData.BlinkColor = (Color)colorConverter.ConvertFromString(context, culture, array[8]);
+			bandData.BitmapFile = array[9];
+			bandData.Transparent = (bool)((MyBaseConverter)obj).StringToValue(array[10]);
+			// The transparent colour is stored as a plain Color and wrapped again in MyColor.
+			bandData.TransparentColor = new MyColor((Color)colorConverter.ConvertFromString(context, culture, array[11]));
+			bandData.ImageLayout = (PictureBox.ImageLayouts)TypeDescriptor.GetConverter(typeof(PictureBox.ImageLayouts)).ConvertFromString(context, culture, array[12]);
+			bandData.Flip = (BandData.Flips)TypeDescriptor.GetConverter(typeof(BandData.Flips)).ConvertFromString(context, culture, array[13]);
+			Int32Converter int32Converter = new Int32Converter();
+			bandData.Rotate = (int)int32Converter.ConvertFromString(context, culture, array[14]);
+			bandData.FrameCnt = (int)int32Converter.ConvertFromString(context, culture, array[15]);
+			return bandData;
+		}
+
+		public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
+		{
+			if (destinationType == typeof(string))
+			{
+				return true;
+			}
+			return base.CanConvertTo(context, destinationType);
+		}
+
+		public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
+		{
+			// Null gives an empty string, which ConvertFrom turns back into a default BandData.
+			if (value == null)
+			{
+				return string.Empty;
+			}
+			if (destinationType == typeof(string))
+			{
+				char c = ';';
+				BandData bandData = value as BandData;
+				TypeConverter converter = TypeDescriptor.GetConverter(typeof(int));
+				TypeConverter converter2 = TypeDescriptor.GetConverter(typeof(Color));
+				TypeConverter converter3 = TypeDescriptor.GetConverter(typeof(double));
+				TypeConverter converter4 = TypeDescriptor.GetConverter(typeof(BandData.Flips));
+				TypeConverter converter5 = TypeDescriptor.GetConverter(typeof(PictureBox.ImageLayouts));
+				MyBoolConverter obj = new MyBoolConverter();
+				// The field order must match the indexes read in ConvertFrom: No, Value, three
+				// colours, Text, Visible, Blink, BlinkColor, BitmapFile, Transparent,
+				// TransparentColor, ImageLayout, Flip, Rotate, FrameCnt.
+				string[] values = new string[16]
+				{
+					converter.ConvertToString(context, culture, bandData.No),
+					converter3.ConvertToString(context, culture, bandData.Value),
+					converter2.ConvertToString(context, culture, bandData.BackColor),
+					converter2.ConvertToString(context, culture, bandData.ForeColor),
+					converter2.ConvertToString(context, culture, bandData.FillColor),
+					bandData.Text,
+					((MyBaseConverter)obj).ValueToString(bandData.Visible),
+					((MyBaseConverter)obj).ValueToString(bandData.Blink),
+					converter2.ConvertToString(context, culture, bandData.BlinkColor),
+					bandData.BitmapFile,
+					((MyBaseConverter)obj).ValueToString(bandData.Transparent),
+					converter2.ConvertToString(context, culture, bandData.TransparentColor.TransColor),
+					converter5.ConvertToString(context, culture, bandData.ImageLayout),
+					converter4.ConvertToString(context, culture, bandData.Flip),
+					converter.ConvertToString(context, culture, bandData.Rotate),
+					converter.ConvertToString(context, culture, bandData.FrameCnt)
+				};
+				return string.Join(c.ToString(), values);
+			}
+			return string.Empty;
+		}
+	}
+}
