@@ -25,7 +25,7 @@ namespace DesignTimeTool
 			   
 		}
 
-		public void GetStrItems()
+		public virtual void GetStrItems()
 		{
 			// Builds one label per item at the same index; items must be set first or this throws.
 			itemStrs = new string[items.Length];
