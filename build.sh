@@ -20,7 +20,7 @@ test)
 	runner=$(ls -d ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net452)
 	log=$(mktemp)
 	set +e
-	xvfb-run -a mono "$runner/xunit.console.exe" tests/bin/Debug/net48/HMIPanel.Tests.dll -parallel none 2>&1 | tee "$log"
+	xvfb-run -a mono "$runner/xunit.console.exe" tests/bin/Debug/net48/HMIPanel.Tests.dll -parallel none -noshadow 2>&1 | tee "$log"
 	rc=${PIPESTATUS[0]}
 	set -e
 	line=$(grep -E "Total: [0-9]+" "$log" | tail -1)

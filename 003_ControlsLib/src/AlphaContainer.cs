@@ -26,6 +26,8 @@ namespace ControlsLib
         public AlphaContainer(AlphaForm afm)
         {
             _afm = afm;
+            // The shared buffers OnPaint and the lamps draw through; the first page makes them.
+            CreateBackBuffer();
         }
 
         public void Dispose()

@@ -223,6 +223,11 @@ namespace ControlsLib
 					ParentFm.OnActivated += new ScreenFm.ActivateDelegate(ParentFm_OnActivated);
             }
 
+            // A control drawn by its page has no Parent, so OnResize found no page before now:
+            // its place on the page is taken here.
+            CtrlPos = GlobalClass.GetCtrlLocation(this);
+            CtrlRect = new Rectangle(CtrlPos.X, CtrlPos.Y, Width, Height);
+
             // Initialize runs before the event hookup, and ParentFm must not be null here because
             // the lines below dereference it.
             Initialize();

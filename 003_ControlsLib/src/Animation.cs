@@ -10,6 +10,10 @@ namespace ControlsLib
     public class Animation
     {
         private Color KeyColor = NetToolKit.GlobalFunctions.TransparentKeyColor;
+        /// <summary>
+        /// The control the animation belongs to (the animation editor carries it over).
+        /// </summary>
+        public BcBase Ctrl;
         #region Movement
         private bool m_EnableMove;
         private Point m_StPos = new Point();

@@ -22,6 +22,10 @@ namespace ControlsLib
         }
         public BcBase Ctrl;
         public BitmapCtrl BmpCtrl;
+        /// <summary>
+        /// The list the band editor holds this band in while it edits it.
+        /// </summary>
+        public System.Collections.ArrayList HostList;
 
         private int _frameCnt;
         private int m_No;
@@ -49,6 +53,38 @@ namespace ControlsLib
         public BandData()
         {
             m_BmpFile = "";
+        }
+
+        public BandData(double value)
+            : this()
+        {
+            m_Value = value;
+        }
+
+        /// <summary>
+        /// Copies the band's settings; the copy gets its own BitmapCtrl from InitBmpCtrl.
+        /// </summary>
+        public BandData(BandData bd)
+        {
+            _frameCnt = bd._frameCnt;
+            m_No = bd.m_No;
+            m_Value = bd.m_Value;
+            m_BackColor = bd.m_BackColor;
+            m_ForeColor = bd.m_ForeColor;
+            m_FillColor = bd.m_FillColor;
+            m_Text = bd.m_Text;
+            m_Visible = bd.m_Visible;
+            m_Blink = bd.m_Blink;
+            m_BlinkColor = bd.m_BlinkColor;
+            m_BmpFile = bd.m_BmpFile;
+            m_Transparent = bd.m_Transparent;
+            m_TransColor = bd.m_TransColor;
+            m_ImgLayout = bd.m_ImgLayout;
+            m_Flip = bd.m_Flip;
+            m_Rotate = bd.m_Rotate;
+            _sourceFile = bd._sourceFile;
+            m_CeBmpFile = bd.m_CeBmpFile;
+            HostList = bd.HostList;
         }
 
         /// <summary>
@@ -385,6 +421,14 @@ namespace ControlsLib
             }
 
         }
+        /// <summary>
+        /// Releases the band's picture (its BitmapCtrl).
+        /// </summary>
+        public void DisposeBmp()
+        {
+            Dispose();
+        }
+
         public void Dispose()
         {
             if (BmpCtrl != null)

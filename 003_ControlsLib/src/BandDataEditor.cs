@@ -10,7 +10,7 @@ namespace ControlsLib
 	/// Modal editor for List&lt;BandData&gt;. A Digital control is limited to 2 bands and any other
 	/// control to 32.
 	/// </summary>
-	public class BandDataEditor : UITypeEditor
+	public class BandEditor : UITypeEditor
 	{
 		public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
 		{
@@ -40,8 +40,8 @@ namespace ControlsLib
 				// "Digital"; otherwise it is 32.
 				int paraLimitCount = ((!(context.Instance is BcBase bcBase) || !(bcBase.ControlType == "Digital")) ? 32 : 2);
 				BandData bandData2 = new BandData();
-				// Throws if context.Instance is not a Control.
-				bandData2.InitBmpCtrl((System.Windows.Forms.Control)context.Instance);
+				// Throws if context.Instance is not a BcBase.
+				bandData2.InitBmpCtrl((BcBase)context.Instance);
 				MyListEditor myListEditor = new MyListEditor("Band", "Band", arrayList, bandData2, paraLimitCount);
 				System.Collections.Generic.List<BandData> list2 = new System.Collections.Generic.List<BandData>();
 				BandData[] array = new BandData[myListEditor.ObjList.Count];

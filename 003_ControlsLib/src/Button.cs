@@ -243,13 +243,15 @@ namespace ControlsLib
         public TimingData Timing
         {
             get { return m_Timing; }
-            // HoldTimer takes HoldTime straight from the assigned data. PressTimer takes Interval
-            // here only when it is above 1000 ms; shorter intervals apply from the first repeat
-            // tick onward.
+            // HoldTimer takes HoldTime from the assigned data unless it is 0 (the keypads pass 0
+            // with Hold off; a desktop timer refuses an interval below 1). PressTimer takes
+            // Interval here only when it is above 1000 ms; shorter intervals apply from the first
+            // repeat tick onward.
             set
             {
                 m_Timing = value;
-                HoldTimer.Interval = m_Timing.HoldTime;
+                if (m_Timing.HoldTime > 0)
+                    HoldTimer.Interval = m_Timing.HoldTime;
                 if (m_Timing.Interval > 1000)
                 {
                     PressTimer.Interval = m_Timing.Interval;

@@ -4,15 +4,6 @@ using System.Drawing;
 
 namespace ControlsLib
 {
-    //Public Enum
-    public enum PointerType
-    {
-        Line,
-        Triangle,
-        Circle
-    }
-    //End Public Enum
-
     /// <summary>
     /// Represents <see cref="CircularControlBase"/> control.
     /// </summary>

@@ -15,6 +15,12 @@ namespace ControlsLib
 		{
 		}
 
+		public ColorSection( ColorSection section )
+		{
+			this.color = section.color;
+			this.maximumPercent = section.maximumPercent;
+		}
+
 		public ColorSection( Color color, decimal maximumPercent )
 		{
 			this.color = color;

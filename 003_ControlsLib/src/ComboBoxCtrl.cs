@@ -13,8 +13,8 @@ namespace ControlsLib
     public class ComboBoxCtrl : CfgBaseCtrl
     {
         private System.ComponentModel.IContainer components;
-        private ComboBox comboBox1;
-        public ComboBox m_Cmb;
+        private System.Windows.Forms.ComboBox comboBox1;
+        public System.Windows.Forms.ComboBox m_Cmb;
         #region 元件設計工具產生的程式碼
 
         /// <summary> 

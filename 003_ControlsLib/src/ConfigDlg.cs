@@ -127,7 +127,7 @@ namespace ControlsLib
         }
         private void AddLabelMsg(bool FullMsg, Control Ctrl)
         {
-            Label l = new Label();
+            System.Windows.Forms.Label l = new System.Windows.Forms.Label();
             if (FullMsg)
                 l.Text = (string)LanguageTool.LangFuncs.GetString("AddBandMsg");
             else

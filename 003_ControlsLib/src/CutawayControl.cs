@@ -195,7 +195,7 @@ namespace ControlsLib
 			// Level is always set first; the animation mode then decides whether the whole-number
 			// level or the bands are also updated.
 			this.Level = (double)value;
-			if(this.AnimationMode == AnimationModeOptions.MultistateColorFill)
+			if(this.AnimationMode == AnimationModeOptions.AnalogIntegerColorFill)
 			{
 				this.LevelInt = (short)(double)value;
 				return;

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using DesignTimeTool;
 using LanguageTool;
 using SymbolFactoryDotNet;
-using SymbolFactoryDotNet.Common;
 using System.Drawing.Design;
 using GlobalLib;
 using System.Windows.Forms.Design;

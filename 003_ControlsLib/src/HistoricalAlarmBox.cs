@@ -73,7 +73,7 @@ namespace ControlsLib
             // With newest-first ordering the page event gives the index of the last row on the
             // page, so the read starts ItemCount-1 records earlier; for example StartIndex 49 with
             // 10 rows reads records 40..49, which are then reversed.
-            if (LatestAlarm == AlarmBase.LatestAlarmType.Yes)
+            if (LatestAlarm == ItemPos.Top)
             {
                 _StartIndex = e.StartIndex - e.ItemCount + 1;
             }
@@ -204,7 +204,7 @@ namespace ControlsLib
             gch1.Free();
             for (int i = 0; i < LoadCount; i++)
             {
-                if (LatestAlarm == AlarmBase.LatestAlarmType.Yes)
+                if (LatestAlarm == ItemPos.Top)
                 {
                     // Newest-first mode reverses the block so the last record read appears at the
                     // top.

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using DesignTimeTool;
-using RealtimeAlarmBox;
+using ItemPos = ControlsLib.RealtimeAlarmBox.ItemPos;
 namespace ControlsLib
 {
   public class ItemPosConverter : MyBaseConverter

@@ -73,8 +73,8 @@ namespace ControlsLib
                 // When labels and the value sit on the bottom/right side, the bar is pushed to the
                 // top/left edge to leave them room. With BarWidth 8 it sits at origin + 4 + 4,
                 // plus TicksLength + 4 when ticks are drawn on that side.
-                checkLabels2 = (this.LabelsPosition == SliderElementsPosition.BottomRight && ((this.ValuePosition == SliderElementsPosition.BottomRight) || (this.ValuePosition == SliderElementsPosition.Default) || (this.ValuePosition == SliderElementsPosition.Internal)));
-                checkLabels = (this.LabelsPosition == SliderElementsPosition.TopLeft && ((this.ValuePosition == SliderElementsPosition.TopLeft) || (this.ValuePosition == SliderElementsPosition.Default) || (this.ValuePosition == SliderElementsPosition.Internal)));
+                checkLabels2 = (this.LabelsPosition == SliderElementsPosition.BottomRight && ((this.ValuePosition == SliderElementsPosition.BottomRight) || (this.ValuePosition == SliderElementsPosition.None) || (this.ValuePosition == SliderElementsPosition.Internal)));
+                checkLabels = (this.LabelsPosition == SliderElementsPosition.TopLeft && ((this.ValuePosition == SliderElementsPosition.TopLeft) || (this.ValuePosition == SliderElementsPosition.None) || (this.ValuePosition == SliderElementsPosition.Internal)));
                 if (checkLabels2)
                 {
                     result = 4 + this.BarWidth / 2 + PositionV1.GetSecondaryValue(this.Direction);
@@ -429,7 +429,7 @@ namespace ControlsLib
         protected virtual void DrawScale(Graphics g)
         {
             #region Scale Lines
-            if (this.ticksPosition != SliderElementsPosition.Default)
+            if (this.ticksPosition != SliderElementsPosition.None)
             {
                 // The loop runs ScaleDivisions+1 times, so both ends get a major tick. Example: 10
                 // divisions gives ticks at 0%, 10%, …, 100%.
@@ -463,7 +463,7 @@ namespace ControlsLib
             }
             #endregion
             #region Scale Fonts
-            if (this.labelsPosition != SliderElementsPosition.Default)
+            if (this.labelsPosition != SliderElementsPosition.None)
             {
                 // Custom labels are used only if at least one entry is non-empty. Otherwise
                 // ScaleLabelDivisions+1 formatted values are spread evenly.
@@ -501,12 +501,12 @@ namespace ControlsLib
         }
 
         /// <summary>
-        /// Draws the current value at its position on the scale, on ValueBackgroundColor. Default
+        /// Draws the current value at its position on the scale, on ValueBackgroundColor. None
         /// hides it.
         /// </summary>
         protected virtual void DrawCurrentValue(Graphics g)
         {
-            if (this.ValuePosition != SliderElementsPosition.Default)
+            if (this.ValuePosition != SliderElementsPosition.None)
             {
                 string text = GlobalFunctions.GetTrendValue(this.Value.ToString(), this.Decimal, this.Rounding);
                 this.DrawText(g, this.ValueToPercent(this.Value), text, this.ValuePosition, this.ValueBackgroundColor);

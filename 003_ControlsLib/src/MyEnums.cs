@@ -2,7 +2,9 @@ namespace ControlsLib
 {
     public enum TextAlignment
     {
-        TopLeft, TopCenter, TopRight, MiddleLeft, MiddleCenter, MiddleRight, BottomLeft, BottomCenter, BottomRight
+        TopLeft, TopCenter, TopRight, MiddleLeft, MiddleCenter, MiddleRight, BottomLeft, BottomCenter, BottomRight,
+        // Names the generated screens use for MiddleCenter.
+        Center = MiddleCenter, MC = MiddleCenter
     }
 
     public enum ImagePosition

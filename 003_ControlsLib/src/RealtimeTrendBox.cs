@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.ComponentModel;
-using NetToolkit;
 
 
 namespace ControlsLib
@@ -255,7 +254,7 @@ namespace ControlsLib
 			base.PropertiesInited();
 
 			TimeSpan minTime = GlobalFunctions.m_100ms;
-			if(ZoomMode == ZoomModes.PerGrid)
+			if(ZoomMode == ZoomModes.PerDot)
 			{
 				if(m_Speed.Ticks < minTime.Ticks)
 				{
@@ -543,7 +542,7 @@ namespace ControlsLib
 
 				if(! m_FixedPeriod)
 				{
-					if(Direction == Direct.LR)
+					if(Direction == Directs.Horizontal)
 					{
 						// In free-running mode the existing image is shifted by Num pixels, left
 						// or down, before the new points are drawn into the gap.
@@ -604,7 +603,7 @@ namespace ControlsLib
 
                 BkLine = GlobalFunctions.GetPen(_BkgColor, 1);
                 Point pt0, pt1;
-                if (this._Direct == Direct.LR)
+                if (this._Direct == Directs.Horizontal)
                 {
                     pt0 = new Point(m_rectBkg.Right - Num + i, m_rectBkg.Top);
                     pt1 = new Point(m_rectBkg.Right - Num + i, m_rectBkg.Bottom);
@@ -621,7 +620,7 @@ namespace ControlsLib
 				// A dashed vertical grid line is drawn when the point counter reaches exactly 100.
 				if(m_RTCnt == 100)
                 {
-                    if (this._Direct == Direct.LR)
+                    if (this._Direct == Directs.Horizontal)
                     {
                         pt0 = new Point(m_rectTrend.Right - Num + i, m_rectTrend.Top);
                         pt1 = new Point(m_rectTrend.Right - Num + i, m_rectTrend.Bottom);
@@ -646,7 +645,7 @@ namespace ControlsLib
 					// Ten grid rows spaced GH or GW apart, plus a final dot on the far edge.
 					for (int j = 0 ; j < 11 ; j++)
 					{
-                        if (this._Direct == Direct.LR)
+                        if (this._Direct == Directs.Horizontal)
 						{
 							if(j < 10)
 							{
@@ -700,7 +699,7 @@ namespace ControlsLib
                         TrendPens[j] = GlobalFunctions.GetPen(m_Pen[j].Color, (float)m_Pen[j].Width);
 
 
-                        if (this._Direct == Direct.LR)
+                        if (this._Direct == Directs.Horizontal)
                         {
                             if (m_FixedPeriod)
                             {
@@ -815,7 +814,7 @@ namespace ControlsLib
 		#region Event Handlers
 		private void RtTrendBox_Load(object sender, System.EventArgs e)
 		{
-			if(ZoomMode == ZoomModes.PerGrid)
+			if(ZoomMode == ZoomModes.PerDot)
 			{
 				m_Zoom = m_Speed;
 			}

@@ -118,7 +118,7 @@ namespace ControlsLib
     public class MyScheculerNo_Editor : UITypeEditor
     {
         private IWindowsFormsEditorService edSvc;
-        ListBox m_ListBox;
+        System.Windows.Forms.ListBox m_ListBox;
 
         public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
         {
@@ -135,7 +135,7 @@ namespace ControlsLib
 
             // A new list is built on every edit, so items always reflect the current scheduler
             // count.
-            m_ListBox = new ListBox();
+            m_ListBox = new System.Windows.Forms.ListBox();
             m_ListBox.SelectedIndexChanged += new EventHandler(m_ListBox_SelectedIndexChanged);
 
             // First, fill the list with the available scheduler numbers

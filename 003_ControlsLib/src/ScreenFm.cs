@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Diagnostics;
-using Microsoft.WindowsCE.Forms;
 using DataStore;
 using ControlsLib;
 using System.Collections.Generic;

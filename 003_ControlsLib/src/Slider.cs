@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 #endregion
 #region Users References
-using DataConnect;
 #endregion
 
 namespace ControlsLib

@@ -224,11 +224,11 @@ namespace ControlsLib
         {
             // The value must be a boxed double. For AnalogInt it is cast to short, and for
             // Discrete to long, dropping the fraction. Any other mode ignores the value.
-            if (AnimationMode == AnimationModeOptions.Analog)
+            if (AnimationMode == AnimationModeOptions.AnalogColorFill)
                 AnalogValue1 = (double)value;
-            else if (AnimationMode == AnimationModeOptions.AnalogInt)
+            else if (AnimationMode == AnimationModeOptions.AnalogIntegerColorFill)
                 AnalogIntValue1 = (short)(double)value;            
-            else if (AnimationMode == AnimationModeOptions.Discrete)
+            else if (AnimationMode == AnimationModeOptions.DiscreteColorFill)
                 UpdateDiscreteBands((long)(double)value);
         }
 

@@ -98,7 +98,7 @@ namespace ControlsLib
             VectorRectangle rl = new VectorRectangle(upsize, _ledSize).PositiveRectangle();
             g.FillRectangle(this.LbBrush, rl.Round());
             decimal _Cnt = 0, _To;
-            if (this.faceStyle != FaceStyle.Flat)
+            if (this.faceStyle != FaceStyle.Smooth)
             {
                 // Notches run from the middle plus 4 down to the face bottom, less Depth when
                 // checked. With a 100 high face they start at 54 and stop at 100 or 96.

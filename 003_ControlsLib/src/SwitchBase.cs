@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using DataConnect;
 
 
 namespace ControlsLib
@@ -139,5 +138,9 @@ namespace ControlsLib
         }
 
         private bool _checked;
+        /// <summary>
+        /// The state a new switch starts in (Toggle sets false).
+        /// </summary>
+        public bool V_Def = false;
     }
 }

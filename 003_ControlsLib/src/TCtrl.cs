@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Design;
 using DataStore;
-using SymbolFactory;
 
 namespace ControlsLib
 {

@@ -6,7 +6,7 @@ using GlobalLib;
 namespace ControlsLib
 {
 	/// <summary>
-	/// Designer for TestCtrl.
+	/// Designer for TestCtrl (TCtrl).
 	/// </summary>
 	public class TestCtrlDesigner : BcBaseDesigner
 	{
@@ -15,7 +15,7 @@ namespace ControlsLib
 			base.Initialize(component);
 			// Set after base.Initialize, unlike the drawing designers, so the base does not see it
 			// during initialisation.
-			m_Type = typeof(TestCtrl);
+			m_Type = typeof(TCtrl);
 		}
 	}
 }

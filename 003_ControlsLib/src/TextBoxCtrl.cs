@@ -13,7 +13,7 @@ namespace ControlsLib
   public class TextBoxCtrl : CfgBaseCtrl
   {
     private IContainer components;
-    private TextBox textBox1;
+    private System.Windows.Forms.TextBox textBox1;
     private string LastStr = "";
     private DateTime dtLast = DateTime.Today;
     private DateTime dtNow = DateTime.Now;

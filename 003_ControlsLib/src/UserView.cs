@@ -15,7 +15,7 @@ namespace ControlsLib
         #region Windows Form Designer generated code
 
         private IContainer components;
-        private ListView listView1;
+        internal ListView listView1;
         private Button m_Up;
         private Button m_Down;
         private Button m_Edit;

@@ -228,12 +228,12 @@ namespace ControlsLib
         protected override void OnParentChanged(EventArgs e)
         {
             base.OnParentChanged(e);
-            Set_Timer(BcCtlTimer.ScanTimeType.Timer_1s);
+            Set_Timer(1000);
         }
         public override void SetParent(ScreenFm Fm)
         {
             base.SetParent(Fm);
-            Set_Timer(BcCtlTimer.ScanTimeType.Timer_1s);
+            Set_Timer(1000);
         }
         public override void Scan_1s()
         {

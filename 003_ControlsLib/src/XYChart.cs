@@ -197,6 +197,10 @@ namespace ControlsLib
         private string m_unit = "";
 
         public AxisData() { }
+        public AxisData(int Div, int SubDiv, double RngLo, double RngHi, int Dec)
+            : this(Div, SubDiv, RngLo, RngHi, Dec, "")
+        {
+        }
         public AxisData(int Div, int SubDiv, double RngLo, double RngHi, int Dec, string unit)
         {
             m_Divs = Div;

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using DesignTimeTool;
-using RealtimeAlarmBox;
 namespace ControlsLib
 {
   public class ZoomModesConverter : MyBaseConverter

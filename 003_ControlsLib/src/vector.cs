@@ -101,11 +101,11 @@ namespace ControlsLib
 		{
 			get 
 			{
-				return direction == Direction.Horizontal ? X : Y;
+				return direction == Direction.X ? X : Y;
 			}
 			set 
 			{
-				if (direction == Direction.Horizontal) {
+				if (direction == Direction.X) {
 					this.X = value;
 				} else {
 					this.Y = value;
@@ -149,7 +149,7 @@ namespace ControlsLib
 		/// </summary>
 		public Vector(Direction direction, decimal primary, decimal secodary)
 		{
-			if (direction == Direction.Horizontal) {
+			if (direction == Direction.X) {
 				x = primary;
 				y = secodary;
 			} else {
@@ -252,7 +252,7 @@ namespace ControlsLib
 		/// </summary>
 		public decimal GetSecondaryValue(Direction direction) 
 		{
-			return direction == Direction.Horizontal ? Y : X;
+			return direction == Direction.X ? Y : X;
 		}
 		#endregion
 

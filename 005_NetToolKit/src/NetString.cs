@@ -40,7 +40,7 @@ namespace NetToolKit
             }
         }
         /// <summary>
-        /// Appends a backslash to the end of a string
+        /// Appends a backslash (the directory separator of the system it runs on) to the end of a string
         /// </summary>
         /// <param name="sPath">string to add backslash</param>
         public static string AppendBackslash(string sPath)
@@ -50,12 +50,12 @@ namespace NetToolKit
             {
                 return sPath;
             }
-            if (sPath.EndsWith("\\"))
+            if (sPath.EndsWith("\\") || sPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
                 return sPath;
             }
-            // Padding to one more char appends exactly one backslash.
-            sPath = sPath.PadRight(sPath.Length + 1, '\\');
+            // Padding to one more char appends exactly one separator.
+            sPath = sPath.PadRight(sPath.Length + 1, Path.DirectorySeparatorChar);
             return sPath;
         }
         /// <summary>
@@ -80,12 +80,14 @@ namespace NetToolKit
             {
                 return dirName;
             }
-            if (path.EndsWith("\\"))
+            // A backslash or the system's own directory separator ends a directory name.
+            char[] separators = ("\\" + Path.DirectorySeparatorChar).ToCharArray();
+            if (path.EndsWith("\\") || path.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
                 //remove the backslash at the end
-                path = path.TrimEnd("\\".ToCharArray());
+                path = path.TrimEnd(separators);
             }
-            int pos = path.LastIndexOf("\\", path.Length);
+            int pos = path.LastIndexOfAny(separators);
             // Keeps only the text after the last backslash; when there is none, pos is -1 and the
             // whole trimmed path is returned, e.g. "C:\Tools\Bin\" becomes "C:\Tools\Bin" and
             // gives "Bin".

@@ -10,7 +10,6 @@ using System.Reflection;
 using System.ComponentModel;
 using System.Collections.Generic;
 using ControlsLib;
-using JerrysLib;
 using DataStore;
 using Process;
 using Microsoft.Win32;
@@ -164,7 +163,7 @@ namespace GeneratedForm
 
 	        // System calls from the shared GlobalFunctions hook land in OnSysFunc. Because the
 	        // hook is static, the latest form to run InitScreen replaces any earlier handler.
-	        GlobalFunctions.SystemFunc = new GlobalFunctions.SystemFuncDelegate(OnSysFunc);
+	        ControlsLib.GlobalFunctions.SystemFunc = new ControlsLib.GlobalFunctions.SystemFuncDelegate(OnSysFunc);
 	        
 	        // load control
             this.Tag = DataPath;
@@ -288,6 +287,62 @@ namespace GeneratedForm
 			GotoFirstPage();
 		}
 		#endregion
+		
+		#region ProgramP9
+		public void Screen6Button4_Clicked()
+		{
+			GotoLastPage();
+		}
+		#endregion
+		
+		#region ProgramP10
+		public void Screen6Button3_Clicked()
+		{
+			GotoPreviousPage();
+		}
+		#endregion
+		
+		#region ProgramP11
+		public void Screen6Button2_Clicked()
+		{
+			GotoNextPage();
+		}
+		#endregion
+		
+		#region ProgramP12
+		public void Screen6Button1_Clicked()
+		{
+			GotoFirstPage();
+		}
+		#endregion
+		
+		#region ProgramP13
+		public void Screen7Button4_Clicked()
+		{
+			GotoLastPage();
+		}
+		#endregion
+		
+		#region ProgramP14
+		public void Screen7Button3_Clicked()
+		{
+			GotoPreviousPage();
+		}
+		#endregion
+		
+		#region ProgramP15
+		public void Screen7Button2_Clicked()
+		{
+			GotoNextPage();
+		}
+		#endregion
+		
+		#region ProgramP16
+		public void Screen7Button1_Clicked()
+		{
+			GotoFirstPage();
+		}
+		#endregion
 
         /// <summary>
         /// It is called when the form is loading.
@@ -335,6 +390,12 @@ namespace GeneratedForm
 					break;
 				case "RefreshControl":
 					PC.RefreshControl((string)parm1, (int)parm2);
+					break;
+				case "ShowLoginDialog":
+					Login();
+					break;
+				case "Logout":
+					Logout();
 					break;
 			}
 		}

@@ -1,10 +1,9 @@
-using Soltemex = JerrysLib.Functions;
 using ControlsLib;
 using GlobalFunctions = ControlsLib.GlobalFunctions;
 using System;
 namespace GeneratedForm
 {
-    public class Screen7 : ScreenFm
+    public partial class Screen7 : ScreenFm
     {
         private ControlsLib.NumericUpDown NumericUpDown5;
         private ControlsLib.Label Label18;

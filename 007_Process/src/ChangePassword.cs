@@ -2,11 +2,9 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using BC_Printer;
 using System.Data;
 using System.Timers;
 using System.Security.Cryptography;
-using ObberiaLib;
 namespace Process
 {
 	public class ChangePassword : System.Windows.Forms.Form

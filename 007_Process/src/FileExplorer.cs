@@ -91,6 +91,7 @@ namespace Process
 		    // menuItem2
 		    // 
 		    this.menuItem2.Text = "&Close";
+		    this.menuItem2.Click += new System.EventHandler(this.menuItem2_Click);
 		    // 
 		    // menuItem1
 		    // 
@@ -109,6 +110,7 @@ namespace Process
 		    this.tvFolders.Dock = System.Windows.Forms.DockStyle.Left;
 		    this.tvFolders.Location = new System.Drawing.Point(0, 0);
 		    this.tvFolders.Name = "tvFolders";
+		    this.tvFolders.PathSeparator = System.IO.Path.DirectorySeparatorChar.ToString();
 		    this.tvFolders.Size = new System.Drawing.Size(202, 455);
 		    this.tvFolders.TabIndex = 6;
 		    this.tvFolders.AfterExpand += new System.Windows.Forms.TreeViewEventHandler(this.tvFolders_AfterExpand);
@@ -123,6 +125,7 @@ namespace Process
 		    this.Controls.Add(this.lvFiles);
 		    this.Controls.Add(this.splitter1);
 		    this.Controls.Add(this.tvFolders);
+		    this.Menu = new System.Windows.Forms.MainMenu(new System.Windows.Forms.MenuItem[] { this.menuItem1, this.menuItem3 });
 		    this.MaximizeBox = false;
 		    this.MinimizeBox = false;
 		    this.Name = "FileExplorer";
@@ -238,7 +241,7 @@ namespace Process
 		    string[] strArrPath;
 		    int intLength;
 
-		    strArrPath = strPath.Split(new Char[] {'\\'});
+		    strArrPath = strPath.Split(new Char[] {System.IO.Path.DirectorySeparatorChar});
 		    intLength = strArrPath.Length;
 		    // Split always returns at least one element, so this never indexes below 0.
 		    // "C:\a\b.txt" gives "b.txt"; a path ending in "\" gives "".
@@ -430,7 +433,7 @@ namespace Process
 
             System.Windows.Forms.ListViewItem SelectedEntry = lvFiles.FocusedItem;
             String strCurrFile = this.getFullPath(newSelected.FullPath);
-            strCurrFile = strCurrFile + "\\" + SelectedEntry.Text;
+            strCurrFile = System.IO.Path.Combine(strCurrFile, SelectedEntry.Text);
             try
             {
                   // Opens the file with its associated program. Any failure is reported as a

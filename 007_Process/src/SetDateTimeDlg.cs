@@ -4,6 +4,9 @@ using System.Windows.Forms;
 using ControlsLib;
 using DataStore;
 using System.Resources;
+using Button = System.Windows.Forms.Button;
+using ComboBox = System.Windows.Forms.ComboBox;
+using Label = System.Windows.Forms.Label;
 
 namespace Process
 {

@@ -1090,7 +1090,7 @@ namespace SymbolFactoryNetEngine
 			}
 
 			// copy through a string
-			dest.SetData( source.GetData( "XamlPlainSymbol" ), "XamlPlainSymbol" );
+			dest.SetData( source.GetData( Consts.CodeSymbolReturnString ), Consts.CodeSymbolReturnString );
 		}
 
 		/// <summary>

@@ -263,7 +263,7 @@ namespace SymbolFactoryNetEngine
 		int writeCatHeader()
 		{
 			if(this.resourceWriter == null) return -1;
-			this.resourceWriter.AddResource("CategoryHeader", this.categoryFileHeader);
+			this.WriteSymbolToResource(this.resourceWriter, this.categoryFileHeader);
 			return -1;
 		}
 
@@ -513,6 +513,7 @@ namespace SymbolFactoryNetEngine
 			catch(Exception ex)
 			{
 				string msgE = ex.Message;
+				return -1;
 			}
 			return 1;
 		}

@@ -24,7 +24,7 @@ namespace SymbolFactoryNetEngine
 
     public enum ControlTypes
     {
-       StandardControl = 1, CutawayControl = 2
+       StandardControl = 1, CutawayControl = 2, ActiveSymbol = StandardControl, Cutaway = CutawayControl
     }
 
     /// <summary>

@@ -201,11 +201,11 @@ namespace SymbolFactoryDotNet
 			}
 			else if(ControlType==ControlTypes.Cutaway && cutaway!=null)
 			{
-				cutaway.callbackNotifyRedraw -= new SymbolFactoryNetEngine.Cutaway.NotifyRedrawDelegate(this.UpdateBandAppearance);
+				cutaway.callbackNotifyRedraw -= new Cutaway.NotifyRedrawDelegate(this.UpdateBandAppearance);
 				for(int count=0;count<activeSymbolArray.Count;count++)
 				{
 					Cutaway symbol=(Cutaway)activeSymbolArray[count];
-					symbol.callbackNotifyRedraw -= new SymbolFactoryNetEngine.Cutaway.NotifyRedrawDelegate(this.UpdateBandAppearance);
+					symbol.callbackNotifyRedraw -= new Cutaway.NotifyRedrawDelegate(this.UpdateBandAppearance);
 				}
 				activeSymbolArray.Clear();
 			}
@@ -311,7 +311,7 @@ namespace SymbolFactoryDotNet
 					}
 					else
 					{
-						SymbolFactoryNetEngine.CutawayBands cutawayBand=new SymbolFactoryNetEngine.CutawayBands(0, 0, false, CutawayBandStyleOptions.Original, Color.Red, name); 
+						SymbolFactoryNetEngine.CutawayBands cutawayBand=new SymbolFactoryNetEngine.CutawayBands(0, 0, false, CutawayBandStyleOptions.BandOriginalColor, Color.Red, name); 
 						if(cutaway==null)
 						{
 							Debug.Assert(false,"Cutaway is null in BandAnimation");
@@ -863,7 +863,7 @@ namespace SymbolFactoryDotNet
 							((ActiveSymbol)activeSymbolArray[count]).ActiveBlinkMode=activeSymbol.ActiveBlinkMode;
 							((ActiveSymbol)activeSymbolArray[count]).BlinkColor=activeSymbol.BlinkColor;
 						}
-						else if(((ActiveSymbol)activeSymbolArray[count]).ActiveBlinkMode==BlinkModeOptions.None)
+						else if(((ActiveSymbol)activeSymbolArray[count]).ActiveBlinkMode==BlinkModeOptions.NoBlink)
 						{
 							((ActiveSymbol)activeSymbolArray[count]).ActiveFillColorMode=GetFillColorModeFromBandStyle((BandStyleOptions)style);
 							((ActiveSymbol)activeSymbolArray[count]).ActiveFillColor=GetBandColor(count);
@@ -895,13 +895,13 @@ namespace SymbolFactoryDotNet
 						else if(style==1)
 						{
 							((Cutaway)activeSymbolArray[count]).ActiveFillColor=GetBandColor(count);
-							((Cutaway)activeSymbolArray[count]).ActiveBlinkMode=CutawayBlinkModeOptions.None;
+							((Cutaway)activeSymbolArray[count]).ActiveBlinkMode=CutawayBlinkModeOptions.CutawayNoBlink;
 						}
 						else if (style==2)
 						{
 							((Cutaway)activeSymbolArray[count]).ActiveFillColor=cutaway.ActiveFillColor;
 							((Cutaway)activeSymbolArray[count]).ActiveBlinkColor=GetBandColor(count);
-							((Cutaway)activeSymbolArray[count]).ActiveBlinkMode=CutawayBlinkModeOptions.ColorChange;
+							((Cutaway)activeSymbolArray[count]).ActiveBlinkMode=CutawayBlinkModeOptions.CutawayBlink;
 						}
 					}		
 					((Panel)this.PreviewPanelList[count]).Invalidate();
@@ -927,14 +927,14 @@ namespace SymbolFactoryDotNet
 				case BandStyleOptions.BlinkInvisible:
 				case BandStyleOptions.BlinkShaded:
 				case BandStyleOptions.BlinkSolid:
-					return FillColorModeOptions.ActiveColor;
+					return FillColorModeOptions.Original;
 				case BandStyleOptions.Shaded:
 					return FillColorModeOptions.Shaded;
 				case BandStyleOptions.Solid:
 					return FillColorModeOptions.Solid;
 				default:
 					Debug.Assert(false,"GetFillColorMode from bandStyle");
-					return FillColorModeOptions.ActiveColor;
+					return FillColorModeOptions.Original;
 			}
 		}
 		private  BlinkModeOptions GetBlinkModeFromBandStyle(BandStyleOptions bandStyle)
@@ -944,7 +944,7 @@ namespace SymbolFactoryDotNet
 				case BandStyleOptions.Original:
 				case BandStyleOptions.Shaded:
 				case BandStyleOptions.Solid:
-					return BlinkModeOptions.None;
+					return BlinkModeOptions.NoBlink;
 				case BandStyleOptions.BlinkInvisible:
 					return BlinkModeOptions.Invisible;
 				case BandStyleOptions.BlinkShaded:
@@ -953,7 +953,7 @@ namespace SymbolFactoryDotNet
 					return BlinkModeOptions.Solid;
 				default:
 					Debug.Assert(false,"GetBlink mode from band style");
-					return BlinkModeOptions.None;
+					return BlinkModeOptions.NoBlink;
 			}
 		}
 		private void PreviewPanel_Paint(object sender, PaintEventArgs e)

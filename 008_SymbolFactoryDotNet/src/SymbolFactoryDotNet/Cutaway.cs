@@ -3,8 +3,6 @@ using System.Collections;
 using System.Drawing;
 using System.Diagnostics;
 using System.Reflection;
-using PreEmptive.Dotfuscator.ObfuscationAttributes;
-using ObfuscationAttribute = PreEmptive.Dotfuscator.ObfuscationAttributes.ObfuscationAttribute;
 using NetToolKit;
 using SymbolFactoryNetEngine;
 
@@ -32,15 +30,15 @@ namespace SymbolFactoryDotNet
 		internal bool HideAnalogIntegerColorFillNotes = false;
 		[Obfuscation(Feature="renaming",Exclude=true,StripAfterObfuscation=true)]public bool IsBandValueChanged = false;
 
-		const CutawayBlinkModeOptions DefaultBlinkMode = CutawayBlinkModeOptions.NoBlink;
+		const CutawayBlinkModeOptions DefaultBlinkMode = CutawayBlinkModeOptions.CutawayNoBlink;
 		const int DefaultBandCount = 7;
 		
 		private AnimationModeOptions animationMode = AnimationModeOptions.None;
 		private short bandCount=MinimumBandCount;
 		private Color blinkColor = Color.Red;
 		private CutawayBlinkModeOptions blinkMode = DefaultBlinkMode;
-		private BlinkSpeedOptions blinkSpeed = BlinkSpeedOptions.Medium;
-		private BorderTypeOptions borderType = BorderTypeOptions.Inset;
+		private BlinkSpeedOptions blinkSpeed = BlinkSpeedOptions.Medium_800;
+		private BorderTypeOptions borderType = BorderTypeOptions.BorderTypeInset;
 		private Color emptyColor = Color.FromArgb(50,50,50);
 		private Color fillColor = Color.FromArgb(0,0,255);
 		private double level = 50.0;
@@ -127,7 +125,7 @@ namespace SymbolFactoryDotNet
 						// and no colour.
 						if(iCurCount>=DefaultBandCount)
 						{
-							band = new CutawayBands(-1,-1,false,CutawayBandStyleOptions.OriginalColor,Color.Transparent,sCaption);
+							band = new CutawayBands(-1,-1,false,CutawayBandStyleOptions.BandOriginalColor,Color.Transparent,sCaption);
 						}
 						else
 						{
@@ -137,28 +135,28 @@ namespace SymbolFactoryDotNet
 									// Each preset sets the same value for the float and the
 									// integer breakpoint, in descending order as GetBandFromValue
 									// expects.
-									band = new CutawayBands(90,90,false,CutawayBandStyleOptions.Blink,Color.Red,sCaption);
+									band = new CutawayBands(90,90,false,CutawayBandStyleOptions.BandBlink,Color.Red,sCaption);
 									break;
 								case 1:
-									band = new CutawayBands(80,80,false,CutawayBandStyleOptions.ChangeColor,Color.Yellow,sCaption);
+									band = new CutawayBands(80,80,false,CutawayBandStyleOptions.BandChangeColor,Color.Yellow,sCaption);
 									break;
 								case 2:
-									band = new CutawayBands(70,70,false,CutawayBandStyleOptions.OriginalColor,Color.Green,sCaption);
+									band = new CutawayBands(70,70,false,CutawayBandStyleOptions.BandOriginalColor,Color.Green,sCaption);
 									break;
 								case 3:
-									band = new CutawayBands(50,50,false,CutawayBandStyleOptions.ChangeColor,Color.Yellow,sCaption);
+									band = new CutawayBands(50,50,false,CutawayBandStyleOptions.BandChangeColor,Color.Yellow,sCaption);
 									break;
 								case 4:
-									band = new CutawayBands(30,30,false,CutawayBandStyleOptions.Blink,Color.Red,sCaption);
+									band = new CutawayBands(30,30,false,CutawayBandStyleOptions.BandBlink,Color.Red,sCaption);
 									break;
 								case 5:
-									band = new CutawayBands(20,20,false,CutawayBandStyleOptions.ChangeColor,Color.Yellow,sCaption);
+									band = new CutawayBands(20,20,false,CutawayBandStyleOptions.BandChangeColor,Color.Yellow,sCaption);
 									break;
 								case 6:
-									band = new CutawayBands(10,10,false,CutawayBandStyleOptions.Blink,Color.Red,sCaption);
+									band = new CutawayBands(10,10,false,CutawayBandStyleOptions.BandBlink,Color.Red,sCaption);
 									break;
 								default:
-									band = new CutawayBands(-1,-1,false,CutawayBandStyleOptions.OriginalColor,Color.Transparent,sCaption);
+									band = new CutawayBands(-1,-1,false,CutawayBandStyleOptions.BandOriginalColor,Color.Transparent,sCaption);
 									break;
 							}
 						}
@@ -530,16 +528,16 @@ namespace SymbolFactoryDotNet
 				int OnBand = GetBandFromValue(Level);
 				switch(GetBandStyle(OnBand))
 				{
-					case (short)CutawayBandStyleOptions.OriginalColor:
+					case (short)CutawayBandStyleOptions.BandOriginalColor:
 						break;
-					case (short)CutawayBandStyleOptions.ChangeColor:
+					case (short)CutawayBandStyleOptions.BandChangeColor:
 						FillColor = GetBandColor(OnBand);
 						break;
-					case (short)CutawayBandStyleOptions.Blink:
+					case (short)CutawayBandStyleOptions.BandBlink:
 						BlinkColor = GetBandColor(OnBand);
 						// BlinkMode set here is also what TimerNotify reads, so a band with the
 						// Blink style keeps the timer toggling the blink phase.
-						BlinkMode = CutawayBlinkModeOptions.Blink;
+						BlinkMode = CutawayBlinkModeOptions.CutawayBlink;
 						break;
 				}
 			}
@@ -550,14 +548,14 @@ namespace SymbolFactoryDotNet
 				{
 					switch(GetBandStyle(OnBand))
 					{
-						case (short)CutawayBandStyleOptions.OriginalColor:
+						case (short)CutawayBandStyleOptions.BandOriginalColor:
 							break;
-						case (short)CutawayBandStyleOptions.ChangeColor:
+						case (short)CutawayBandStyleOptions.BandChangeColor:
 							FillColor = GetBandColor(OnBand);
 							break;
-						case (short)CutawayBandStyleOptions.Blink:
+						case (short)CutawayBandStyleOptions.BandBlink:
 							BlinkColor = GetBandColor(OnBand);
-							BlinkMode = CutawayBlinkModeOptions.Blink;
+							BlinkMode = CutawayBlinkModeOptions.CutawayBlink;
 							break;
 					}
 				}
@@ -565,7 +563,7 @@ namespace SymbolFactoryDotNet
 			if(DisableAnimation)
 			{
 				FillColor = ActiveFillColor;
-				BlinkMode = CutawayBlinkModeOptions.NoBlink;
+				BlinkMode = CutawayBlinkModeOptions.CutawayNoBlink;
 				BlinkColor = ActiveBlinkColor;
 				BlinkStateOn = true;
 			}
@@ -574,7 +572,7 @@ namespace SymbolFactoryDotNet
 			Color offColor = EmptyColor;
 			// During the on phase both the liquid and the empty area take the blink colour, so the
 			// whole gauge flashes solid. The off phase shows the normal colours.
-			if(BlinkMode != CutawayBlinkModeOptions.NoBlink)
+			if(BlinkMode != CutawayBlinkModeOptions.CutawayNoBlink)
 			{
 				if(BlinkStateOn)
 				{
@@ -597,7 +595,7 @@ namespace SymbolFactoryDotNet
 			brush.Dispose();
 			brush = null;
 			bool isBlinking = false;
-			if(BlinkMode != CutawayBlinkModeOptions.NoBlink)isBlinking = true;
+			if(BlinkMode != CutawayBlinkModeOptions.CutawayNoBlink)isBlinking = true;
 			// Bands are drawn separately only for analog modes with MultiColorFill and more than
 			// one band. During a blink on-phase the single solid colour is used instead.
 			if(!(this.MultiColorFill && (AnimationMode == AnimationModeOptions.AnalogColorFill || AnimationMode == AnimationModeOptions.AnalogIntegerColorFill) && BandCount > 1 && !(isBlinking && BlinkStateOn)))
@@ -619,7 +617,7 @@ namespace SymbolFactoryDotNet
 			// reaches past the inset.
 			if(invalidRectangle.Left<InsetRectangle.Left || invalidRectangle.Top<InsetRectangle.Top || invalidRectangle.Right > InsetRectangle.Right || invalidRectangle.Bottom > InsetRectangle.Bottom )
 				doBorder = true;
-			if(doBorder && BorderType == BorderTypeOptions.Inset)
+			if(doBorder && BorderType == BorderTypeOptions.BorderTypeInset)
 			{
 				Pen pen = new Pen(Color.FromArgb(128,128,128),1.0f);
 				// Grey lines on the left and top, then white lines on the right and bottom, give
@@ -636,7 +634,7 @@ namespace SymbolFactoryDotNet
 				g.DrawLine(pen,new Point(boundsRectangle.Right-2,boundsRectangle.Top+2),new Point(boundsRectangle.Right-2,boundsRectangle.Bottom-2));
 				g.DrawLine(pen,new Point(boundsRectangle.Right-2,boundsRectangle.Bottom-2),new Point(boundsRectangle.Left+1,boundsRectangle.Bottom-2));
 			}
-			else if(doBorder && BorderType == BorderTypeOptions.FixedSingle)
+			else if(doBorder && BorderType == BorderTypeOptions.BorderTypeFixedSingle)
 			{
 				Pen pen = new Pen(Color.Black,2.0f);
 				g.DrawRectangle(pen,boundsRectangle);
@@ -833,12 +831,12 @@ namespace SymbolFactoryDotNet
 				return;
 			}
 			if(Value == (int)bands[index].BandStyle) return;
-			CutawayBandStyleOptions testEnum = CutawayBandStyleOptions.OriginalColor;
+			CutawayBandStyleOptions testEnum = CutawayBandStyleOptions.BandOriginalColor;
 			// Undefined style values fall back to OriginalColor.
 			if(Enum.IsDefined(testEnum.GetType(),(int)Value))
 				bands[index].BandStyle = (CutawayBandStyleOptions)Value;
 			else
-				bands[index].BandStyle = CutawayBandStyleOptions.OriginalColor;
+				bands[index].BandStyle = CutawayBandStyleOptions.BandOriginalColor;
 		}
 
 		public short GetBandStyle(int index)
@@ -847,7 +845,7 @@ namespace SymbolFactoryDotNet
 			{
 				// Out-of-range indices, including the -1 from the band lookups, read as
 				// OriginalColor, so no colour change is applied.
-				return( (int)CutawayBandStyleOptions.OriginalColor );
+				return( (int)CutawayBandStyleOptions.BandOriginalColor );
 			}
 			return( (short)bands[index].BandStyle );
 		}
@@ -954,12 +952,12 @@ namespace SymbolFactoryDotNet
 				if(callbackNotifyRedraw!=null) callbackNotifyRedraw();
 				IsBandValueChanged=false;
 			}
-			else if(BlinkMode == CutawayBlinkModeOptions.NoBlink && !BlinkStateOn)
+			else if(BlinkMode == CutawayBlinkModeOptions.CutawayNoBlink && !BlinkStateOn)
 			{
 				BlinkStateOn=true;
 				if(callbackNotifyRedraw!=null) callbackNotifyRedraw();
 			}
-			else if(BlinkMode != CutawayBlinkModeOptions.NoBlink)
+			else if(BlinkMode != CutawayBlinkModeOptions.CutawayNoBlink)
 			{
 				bool LastBlinkState = BlinkStateOn;
 				// The blink cycle is twice BlinkSpeed in milliseconds, with the on phase in the

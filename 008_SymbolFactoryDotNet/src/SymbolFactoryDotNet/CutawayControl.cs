@@ -55,6 +55,11 @@ namespace SymbolFactoryDotNet {
         private bool isConfigDone = false;
         private long visiableAnimationMode = 0;
         private string componentPath;
+        /// <summary>
+        /// The screen that draws this control through AlphaDraw (set by the ControlsLib subclass);
+        /// repaints then go to its area.
+        /// </summary>
+        protected Control m_ParentFm;
 
         public virtual void SetShowProps() {
         }
@@ -85,29 +90,29 @@ namespace SymbolFactoryDotNet {
         [Bindable(false)]
         [CLSCompliant(false)]
         [Description("Read/Write property that sets the animation mode of the control")]
-        [DefaultValue(AnimationModeOptions.AnimationModeNone)]
+        [DefaultValue(AnimationModeOptions.None)]
         [Browsable(true)]
         public AnimationModeOptions AnimationMode {
-            get { if(this.cutaway!=null) return cutaway.AnimationMode; return AnimationModeOptions.AnimationModeNone; }
+            get { if(this.cutaway!=null) return cutaway.AnimationMode; return AnimationModeOptions.None; }
             set {
                 if(this.cutaway == null) return;
                 if(value == this.cutaway.AnimationMode) return;
                 // The old mode is widened to long before it is passed to the designer
                 // notification.
                 long oldValue = (int)this.cutaway.AnimationMode;
-                if(value != AnimationModeOptions.AnimationModeNone) {
+                if(value != AnimationModeOptions.None) {
                     // When the config limits the visible mode to a single fill mode, any non-None
                     // request is replaced by that mode. For example, with VisibleAnimationMode set
                     // to AnalogFill, asking for DiscreteFill stores AnalogFill. None is always let
                     // through.
-                    if(this.cutaway.VisibleAnimationMode == (long)AnimationModeOptions.AnimationModeAnalogFill || this.cutaway.VisibleAnimationMode == (long)AnimationModeOptions.AnimationModeDiscreteFill || this.cutaway.VisibleAnimationMode == (long)AnimationModeOptions.AnimationModeAnalogIntegerFill)
+                    if(this.cutaway.VisibleAnimationMode == (long)AnimationModeOptions.AnalogColorFill || this.cutaway.VisibleAnimationMode == (long)AnimationModeOptions.DiscreteColorFill || this.cutaway.VisibleAnimationMode == (long)AnimationModeOptions.AnalogIntegerColorFill)
                         value = (AnimationModeOptions)this.cutaway.VisibleAnimationMode;
                 }
                 // NetClamp works on doubles, so the enum goes through int to double and back
                 // through short; any value outside
                 // AnimationModeNone..AnimationModeAnalogIntegerFill is pulled to the nearest end
                 // of that range.
-                this.cutaway.AnimationMode = (AnimationModeOptions)(short)NetMisc.NetClamp((double)(int)value, (double)AnimationModeOptions.AnimationModeNone, (double)AnimationModeOptions.AnimationModeAnalogIntegerFill);
+                this.cutaway.AnimationMode = (AnimationModeOptions)(short)NetMisc.NetClamp((double)(int)value, (double)AnimationModeOptions.None, (double)AnimationModeOptions.AnalogIntegerColorFill);
                 this.cutaway.SetModifiedFlag();
                 NotifyContainerChanged("AnimationMode", oldValue, this.cutaway.AnimationMode);
                 this.InvalidateEx();
@@ -408,7 +413,7 @@ namespace SymbolFactoryDotNet {
         [GlobalizedCategory("Animation")]
         [CLSCompliant(false)]
         [Bindable(false)]
-        [DefaultValue(CutawayBandStyleOptions.CutAwayStyleVertical)]
+        [DefaultValue(CutawayBandStyleOptions.BandBlink)]
         public CutawayBandStyleOptions Band1Style {
             get { if(this.cutaway != null) return (CutawayBandStyleOptions)cutaway.GetBandStyle(0); return defaultValues.DefaultBand1Style; }
             set {
@@ -429,7 +434,7 @@ namespace SymbolFactoryDotNet {
         [GlobalizedCategory("Animation")]
         [CLSCompliant(false)]
         [Bindable(false)]
-        [DefaultValue(CutawayBandStyleOptions.CutAwayStyleHorizontal)]
+        [DefaultValue(CutawayBandStyleOptions.BandChangeColor)]
         public CutawayBandStyleOptions Band2Style {
             get { if(this.cutaway != null)return (CutawayBandStyleOptions)cutaway.GetBandStyle(1); return defaultValues.DefaultBand2Style; }
             set {
@@ -450,7 +455,7 @@ namespace SymbolFactoryDotNet {
         [GlobalizedCategory("Animation")]
         [CLSCompliant(false)]
         [Bindable(false)]
-        [DefaultValue(CutawayBandStyleOptions.CutAwayStyleRotatedVertical)]
+        [DefaultValue(CutawayBandStyleOptions.BandOriginalColor)]
         public CutawayBandStyleOptions Band3Style {
             get { if(this.cutaway != null)return (CutawayBandStyleOptions)cutaway.GetBandStyle(2); return defaultValues.DefaultBand3Style; }
             set {
@@ -471,7 +476,7 @@ namespace SymbolFactoryDotNet {
         [GlobalizedCategory("Animation")]
         [CLSCompliant(false)]
         [Bindable(false)]
-        [DefaultValue(CutawayBandStyleOptions.CutAwayStyleHorizontal)]
+        [DefaultValue(CutawayBandStyleOptions.BandChangeColor)]
         public CutawayBandStyleOptions Band4Style {
             get { if(this.cutaway != null)return (CutawayBandStyleOptions)cutaway.GetBandStyle(3); return defaultValues.DefaultBand4Style; }
             set {
@@ -492,7 +497,7 @@ namespace SymbolFactoryDotNet {
         [GlobalizedCategory("Animation")]
         [CLSCompliant(false)]
         [Bindable(false)]
-        [DefaultValue(CutawayBandStyleOptions.CutAwayStyleVertical)]
+        [DefaultValue(CutawayBandStyleOptions.BandBlink)]
         public CutawayBandStyleOptions Band5Style {
             get { if(this.cutaway != null)return (CutawayBandStyleOptions)cutaway.GetBandStyle(4); return defaultValues.DefaultBand5Style; }
             set {
@@ -547,7 +552,7 @@ namespace SymbolFactoryDotNet {
         [GlobalizedCategory("Animation")]
         [CLSCompliant(false)]
         [Bindable(false)]
-        [DefaultValue(CutawayBlinkModeOptions.CutAwayBlinkOff)]
+        [DefaultValue(CutawayBlinkModeOptions.CutawayNoBlink)]
         public CutawayBlinkModeOptions BlinkMode {
             get { if(this.cutaway != null) return (this.cutaway.ActiveBlinkMode);return defaultValues.DefaultBlinkMode; }
             set {
@@ -556,7 +561,7 @@ namespace SymbolFactoryDotNet {
                 CutawayBlinkModeOptions oldValue = this.cutaway.ActiveBlinkMode;
                 // Out-of-range values are pulled to the nearest end, between CutAwayBlinkOff and
                 // CutAwayBlinkMediumToForeColor.
-                this.cutaway.ActiveBlinkMode = (CutawayBlinkModeOptions)NetMisc.NetClamp((short)value, (short)CutawayBlinkModeOptions.CutAwayBlinkOff, (short)CutawayBlinkModeOptions.CutAwayBlinkMediumToForeColor);
+                this.cutaway.ActiveBlinkMode = (CutawayBlinkModeOptions)NetMisc.NetClamp((short)value, (short)CutawayBlinkModeOptions.CutawayNoBlink, (short)CutawayBlinkModeOptions.CutawayBlink);
                 // The active mode and the stored mode are kept equal.
                 this.cutaway.BlinkMode = this.cutaway.ActiveBlinkMode;
                 this.cutaway.SetModifiedFlag();
@@ -570,7 +575,7 @@ namespace SymbolFactoryDotNet {
         [GlobalizedCategory("Animation")]
         [CLSCompliant(false)]
         [Bindable(false)]
-        [DefaultValue(BlinkSpeedOptions.BlinkSpeedNormal)]
+        [DefaultValue(BlinkSpeedOptions.Medium_800)]
         public BlinkSpeedOptions BlinkSpeed {
             get { if(this.cutaway != null)return (this.cutaway.BlinkSpeed); return defaultValues.DefaultBlinkSpeed; }
             set {
@@ -590,7 +595,7 @@ namespace SymbolFactoryDotNet {
         [GlobalizedCategory("Appearance")]
         [CLSCompliant(false)]
         [Bindable(false)]
-        [DefaultValue(BorderTypeOptions.SunkBorder)]
+        [DefaultValue(BorderTypeOptions.BorderTypeInset)]
         public BorderTypeOptions BorderType{
             get { if(this.cutaway != null) return (this.cutaway.BorderType); return defaultValues.DefaultBorderType; }
             set {
@@ -754,7 +759,7 @@ namespace SymbolFactoryDotNet {
                 // appears only there.
                 RectangleF unionRegion = RectangleF.Union(cutaway.FillRectangle, cutaway.SurfaceRectangle);
                 Region tempRegion = new Region(unionRegion);
-                this.Invalidate(tempRegion);
+                this.InvalidateEx(tempRegion);
                 tempRegion.Dispose();
                 cutaway.SetModifiedFlag();
                 NotifyContainerChanged("FillColor", oldValue, cutaway.ActiveFillColor);
@@ -778,7 +783,7 @@ namespace SymbolFactoryDotNet {
                     return;
                 }
                 // In integer fill mode this setter does nothing; LevelInt drives the fill instead.
-                if(this.cutaway.AnimationMode != AnimationModeOptions.AnimationModeAnalogIntegerFill) {
+                if(this.cutaway.AnimationMode != AnimationModeOptions.AnalogIntegerColorFill) {
                     double oldValue = cutaway.Level;
                     Rectangle ClientBounds = this.ClientRectangle;
                     // The level is clamped into LevelMin..LevelMax. For example, with 0..100,
@@ -789,7 +794,7 @@ namespace SymbolFactoryDotNet {
                     RectangleF invalidRectF = cutaway.GetInvalidRectFromLevelChange(ClientBounds, cutaway.Level, newValue);
                     cutaway.Level = newValue;
                     Region tempRegion = new Region(invalidRectF);
-                    this.Invalidate(tempRegion);
+                    this.InvalidateEx(tempRegion);
                     tempRegion.Dispose();
                     cutaway.SetModifiedFlag();
                     NotifyContainerChanged("Level", oldValue, cutaway.Level);
@@ -812,7 +817,7 @@ namespace SymbolFactoryDotNet {
                 }
                 // LevelInt is only taken in integer fill mode; in every other mode the value is
                 // dropped.
-                if(this.cutaway.AnimationMode == AnimationModeOptions.AnimationModeAnalogIntegerFill) {
+                if(this.cutaway.AnimationMode == AnimationModeOptions.AnalogIntegerColorFill) {
                     short oldValue = cutaway.LevelInt;
                     Rectangle ClientBounds = this.ClientRectangle;
                     // The clamp uses the double LevelMin and LevelMax, then truncates to short.
@@ -826,7 +831,7 @@ namespace SymbolFactoryDotNet {
                     // the integer value.
                     cutaway.Level = newValue;
                     Region tempRegion = new Region(invalidRectF);
-                    this.Invalidate(tempRegion);
+                    this.InvalidateEx(tempRegion);
                     tempRegion.Dispose();
                     cutaway.SetModifiedFlag();
                     NotifyContainerChanged("LevelInt", oldValue, cutaway.LevelInt);
@@ -1260,24 +1265,65 @@ namespace SymbolFactoryDotNet {
         /// BlinkSpeedSlow.
         /// </summary>
         private BlinkSpeedOptions GetBlinkSpeedRange(short speed) {
-            if(speed <= 400) return BlinkSpeedOptions.BlinkSpeedFast;
-            else if(speed > 400 && speed <= 600) return BlinkSpeedOptions.BlinkSpeedNormal;
-            else return BlinkSpeedOptions.BlinkSpeedSlow;
+            if(speed <= 400) return BlinkSpeedOptions.Fast_400;
+            else if(speed > 400 && speed <= 600) return BlinkSpeedOptions.Medium_800;
+            else return BlinkSpeedOptions.Slow_1200;
         }
 
         private void InvalidateEx() {
-            this.Invalidate();
+            // A control drawn by its screen (m_ParentFm) is repainted through the screen.
+            if(m_ParentFm != null) m_ParentFm.Invalidate(this.Bounds);
+            else this.Invalidate();
+        }
+
+        private void InvalidateEx(Region region) {
+            if(m_ParentFm != null) {
+                region.Translate(this.Left, this.Top);
+                m_ParentFm.Invalidate(region);
+            }
+            else this.Invalidate(region);
         }
 
         internal void RedrawSymbol() {
             // Redraw requests are ignored when there is no blinking and no animation, because then
             // nothing changes on screen between property sets.
-            if(BlinkMode == CutawayBlinkModeOptions.CutAwayBlinkOff)
-                if(AnimationMode == AnimationModeOptions.AnimationModeNone) return;
-            this.Invalidate();
+            if(BlinkMode == CutawayBlinkModeOptions.CutawayNoBlink)
+                if(AnimationMode == AnimationModeOptions.None) return;
+            this.InvalidateEx();
+        }
+
+        /// <summary>
+        /// Draws the cutaway at this control's place on the graphics of the screen that holds it.
+        /// </summary>
+        public void AlphaDraw(Graphics g) {
+            if(this._Initializing) return;
+            if(this.cutaway != null)
+                this.cutaway.Draw(g, this.Bounds, this.Bounds);
         }
 
         #region "Copy & Rename"
+        internal static void CloneCutawayKnockOuts(CutawayControl source, ref CutawayControl dest) {
+            CopyProperties(source, ref dest);
+        }
+
+        internal static void CloneCutawayControl(CutawayControl source, ref CutawayControl dest) {
+            CopyProperties(source, ref dest);
+        }
+
+        /// <summary>
+        /// The cutaway's bands.
+        /// </summary>
+        internal CutawayBandCollection CutMultipletItems {
+            get { return this.BandsCollection; }
+        }
+
+        /// <summary>
+        /// The cutaway this control draws.
+        /// </summary>
+        internal Cutaway currentCutawayDefinition {
+            get { return this.cutaway; }
+        }
+
         internal static void CopyProperties(CutawayControl source, ref CutawayControl dest) {
             CutawayControl mySource = source;
             CutawayControl myDest = dest;
@@ -1467,7 +1513,7 @@ namespace SymbolFactoryDotNet {
             if (controlString == "SwtbOnly" && str == "1") {
                 PropertyDesigner pDesigner = new PropertyDesigner();
                 EventArgs e = new EventArgs();
-                pDesigner.ShowPropertyPage(this, this, e, "SwtbOnly");
+                pDesigner.ShowPropertyPage(this, this, e, "SyrozaOnly");
             }
         }
 
@@ -1593,6 +1639,12 @@ namespace SymbolFactoryDotNet {
 
         public void EndInit() {
             this._Initializing = false;
+            // The bands come back: a collection parked during initialisation, or else the default
+            // bands when none were added.
+            if(this._bandCollection != null)
+                this.BandsCollection = this._bandCollection;
+            else if(this.cutaway.BandCount == 0)
+                this.cutaway.BandCount = defaultValues.DefaultBandCount;
         }
         private void CutawayControl_Load(object sender, EventArgs e) {
             // This repeats the constructor's setup when the control loads, so the config values

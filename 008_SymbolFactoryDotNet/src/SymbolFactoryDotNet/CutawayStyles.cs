@@ -1,6 +1,5 @@
 using System;
 using SymbolFactoryNetEngine;
-using EngineSupport;
 using NetToolKit;
 
 namespace SymbolFactoryDotNet
@@ -78,14 +77,15 @@ namespace SymbolFactoryDotNet
                 propertyPage.BlinkModeComboBox.SelectedIndex = (int)cutawayStyle.BlinkMode;
                 buttonNetBlinkColor.ButtonColor = cutawayStyle.ActiveBlinkColor;
                 // Blink speed values are mapped to combo positions 0, 1 and 2 by explicit
-                // comparison rather than a cast. Any other speed leaves the current selection as
+                // comparison rather than a cast, in the order of BlinkSpeedString (fast, medium, slow), which
+                // GetBlinkValue also follows. Any other speed leaves the current selection as
                 // it is.
-                if (cutawayStyle.BlinkSpeed == BlinkSpeedOptions.blinkSpeedSlow)
-                    propertyPage.BlinkSpeedComboBox.SelectedIndex = 0;
-                else if(cutawayStyle.BlinkSpeed == BlinkSpeedOptions.blinkSpeedMedium)
-                    propertyPage.BlinkSpeedComboBox.SelectedIndex = 1;
-                else if(cutawayStyle.BlinkSpeed == BlinkSpeedOptions.blinkSpeedFast)
+                if (cutawayStyle.BlinkSpeed == BlinkSpeedOptions.Slow_1200)
                     propertyPage.BlinkSpeedComboBox.SelectedIndex = 2;
+                else if(cutawayStyle.BlinkSpeed == BlinkSpeedOptions.Medium_800)
+                    propertyPage.BlinkSpeedComboBox.SelectedIndex = 1;
+                else if(cutawayStyle.BlinkSpeed == BlinkSpeedOptions.Fast_400)
+                    propertyPage.BlinkSpeedComboBox.SelectedIndex = 0;
                 propertyPage.BorderTypeComboBox.SelectedIndex = (int)cutawayStyle.BorderType;
                 if (cutawayStyle.WaterSurface == true)
                     propertyPage.WaterSurfaceCheckBox.CheckState = System.Windows.Forms.CheckState.Checked;
@@ -119,7 +119,7 @@ namespace SymbolFactoryDotNet
                 cutawayStyle.ActiveBlinkMode = (CutawayBlinkModeOptions)(short)propertyPage.BlinkModeComboBox.SelectedIndex;
                 // Speed and colour controls only matter while blinking is on, so they are disabled
                 // when the mode is off.
-                bool blinkControlsFlag = (cutawayStyle.ActiveBlinkMode==CutawayBlinkModeOptions.cswBlinkModeOff) ?  blinkControlsFlag = false : blinkControlsFlag = true;
+                bool blinkControlsFlag = (cutawayStyle.ActiveBlinkMode==CutawayBlinkModeOptions.CutawayNoBlink) ?  blinkControlsFlag = false : blinkControlsFlag = true;
                 propertyPage.BlinkSpeedComboBox.Enabled = blinkControlsFlag;
                 propertyPage.BlinkSpeedLabel.Enabled = blinkControlsFlag;
                 propertyPage.BlinkColorLabel.Enabled = blinkControlsFlag;
@@ -163,12 +163,12 @@ namespace SymbolFactoryDotNet
                 stopUpdating = true;
                 propertyPage.BlinkModeComboBox.SelectedIndex = (int)defaultValues.DefaultBlinkMode;
                 buttonNetBlinkColor.ButtonColor = defaultValues.DefaultBlinkColor;
-                if (defaultValues.DefaultBlinkSpeed == BlinkSpeedOptions.blinkSpeedSlow)
-                    propertyPage.BlinkSpeedComboBox.SelectedIndex = 0;
-                else if (defaultValues.DefaultBlinkSpeed == BlinkSpeedOptions.blinkSpeedMedium)
-                    propertyPage.BlinkSpeedComboBox.SelectedIndex = 1;
-                else if (defaultValues.DefaultBlinkSpeed == BlinkSpeedOptions.blinkSpeedFast)
+                if (defaultValues.DefaultBlinkSpeed == BlinkSpeedOptions.Slow_1200)
                     propertyPage.BlinkSpeedComboBox.SelectedIndex = 2;
+                else if (defaultValues.DefaultBlinkSpeed == BlinkSpeedOptions.Medium_800)
+                    propertyPage.BlinkSpeedComboBox.SelectedIndex = 1;
+                else if (defaultValues.DefaultBlinkSpeed == BlinkSpeedOptions.Fast_400)
+                    propertyPage.BlinkSpeedComboBox.SelectedIndex = 0;
                 propertyPage.BorderTypeComboBox.SelectedIndex = (int)defaultValues.DefaultBorderType;
                 if (defaultValues.DefaultWaterSurface == true)
                     propertyPage.WaterSurfaceCheckBox.CheckState = System.Windows.Forms.CheckState.Checked;

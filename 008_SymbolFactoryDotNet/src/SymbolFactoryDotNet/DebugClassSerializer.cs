@@ -1,7 +1,7 @@
 using System.ComponentModel.Design.Serialization;
 using SymbolFactoryNetEngine;
 using System.CodeDom;
-using PreEmptive.Dotfuscator.ObfuscationAttributes;
+using System.Reflection;
 
 
 

@@ -57,10 +57,10 @@ namespace SymbolFactoryDotNet
 
         public DefaultValues()
         {
-            this.DefaultAnimationMode = AnimationModeOptions.Still;
+            this.DefaultAnimationMode = AnimationModeOptions.None;
             this.DefaultBlinkColor = Color.Red;
-            this.DefaultBlinkMode = CutawayBlinkModeOptions.BlinkOff;
-            this.DefaultBlinkSpeed = BlinkSpeedOptions.Normal;
+            this.DefaultBlinkMode = CutawayBlinkModeOptions.CutawayNoBlink;
+            this.DefaultBlinkSpeed = BlinkSpeedOptions.Medium_800;
             // Breakpoints fall from band 1 to band 7 (90 down to 10). The double and int sets hold
             // the same values and should be changed together.
             this.DefaultBand1BreakPoint = 90.0;
@@ -86,17 +86,17 @@ namespace SymbolFactoryDotNet
             this.DefaultBand5Color = Color.Red;
             this.DefaultBand6Color = Color.Yellow;
             this.DefaultBand7Color = Color.Red;
-            this.DefaultBand1Style = CutawayBandStyleOptions.ScaleRight;
-            this.DefaultBand2Style = CutawayBandStyleOptions.StandardLeft;
-            this.DefaultBand3Style = CutawayBandStyleOptions.None;
-            this.DefaultBand4Style = CutawayBandStyleOptions.StandardLeft;
-            this.DefaultBand5Style = CutawayBandStyleOptions.ScaleRight;
-            this.DefaultBand6Style = CutawayBandStyleOptions.StandardLeft;
-            this.DefaultBand7Style = CutawayBandStyleOptions.ScaleRight;
+            this.DefaultBand1Style = CutawayBandStyleOptions.BandBlink;
+            this.DefaultBand2Style = CutawayBandStyleOptions.BandChangeColor;
+            this.DefaultBand3Style = CutawayBandStyleOptions.BandOriginalColor;
+            this.DefaultBand4Style = CutawayBandStyleOptions.BandChangeColor;
+            this.DefaultBand5Style = CutawayBandStyleOptions.BandBlink;
+            this.DefaultBand6Style = CutawayBandStyleOptions.BandChangeColor;
+            this.DefaultBand7Style = CutawayBandStyleOptions.BandBlink;
             // Matches the seven band fields; a higher count would have no defaults to use.
             this.DefaultBandCount = 7;
             this.DefaultDiscreteValue = false;
-            this.DefaultBorderType = BorderTypeOptions.ThreeDBorder;
+            this.DefaultBorderType = BorderTypeOptions.BorderTypeInset;
             // Opaque dark gray for the empty part of the tank. The fill is opaque pure blue;
             // FromArgb with three arguments sets alpha to 255.
             this.DefaultEmptyColor = Color.FromArgb(50, 50, 50);

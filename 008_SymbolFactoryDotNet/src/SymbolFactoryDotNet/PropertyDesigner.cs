@@ -70,7 +70,7 @@ namespace SymbolFactoryDotNet
                 string catpath = standardControl.config.GetItemValue("CatPath");
                 if (catpath == null)
                     catpath = standardControl.GetComponentPath();
-                ((Symbol)standardControl.activeSymbol).CategoryPath = CategoryTree.GetCategoryPath(catpath);
+                ((ActiveSymbol)standardControl.activeSymbol).CategoryPath = CategoryTree.GetCategoryPath(catpath);
                 object obj = standardControl.activeSymbol;
                 OptionsPropertyPage dlg = new OptionsPropertyPage(this, ref obj, 1, Screen.FromControl(standardControl));
                 dlg.ConfigPath = catpath;
@@ -133,7 +133,7 @@ namespace SymbolFactoryDotNet
                 {
                     catpath = standardControl.GetComponentPath();
                 }
-                ((Symbol)standardControl.activeSymbol).CategoryPath = CategoryTree.GetCategoryPath(catpath);
+                ((ActiveSymbol)standardControl.activeSymbol).CategoryPath = CategoryTree.GetCategoryPath(catpath);
                 object obj = standardControl.activeSymbol;
                 OptionsPropertyPage dlg = new OptionsPropertyPage(this, ref obj, 1, Screen.FromControl(standardControl));
                 dlg.ConfigPath = catpath;
