@@ -15,13 +15,16 @@ namespace ControlsLib
         /// </summary>
         public static ScreenFm GetPageParent(Control ctrl)
         {
-            Control p = (ctrl == null) ? null : ctrl.Parent;
-            while (p != null)
+            Control c = ctrl;
+            while (c != null)
             {
-                ScreenFm fm = p as ScreenFm;
+                ScreenFm fm = c.Parent as ScreenFm;
                 if (fm != null)
                     return fm;
-                p = p.Parent;
+                // A control drawn by its page has no Parent: its page is its ParentFm.
+                if (c.Parent == null && c is BcBase)
+                    return ((BcBase)c).ParentFm;
+                c = c.Parent;
             }
             return null;
         }

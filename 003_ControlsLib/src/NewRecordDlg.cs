@@ -81,7 +81,7 @@ namespace ControlsLib
 			this.CancelBtn.Text = GlobalFunctions.Term_Cancel;
 		}
 
-		public void SetRecords(ComboBox Records)
+		public void SetRecords(System.Windows.Forms.ComboBox Records)
 		{
 			if(IsNew)
 			{

@@ -33,8 +33,9 @@ namespace ControlsLib
         {
             get
             {
-                // Checked is returned as a numeric bit through SetBitValue.
-                return SetBitValue(Checked);
+                // Checked is returned as a numeric bit through the binding's SetBitValue, the pair
+                // of the GetBitValue that UpdateBinding reads with.
+                return _TagBinding.SetBitValue(Checked);
             }
             set
             {
@@ -106,7 +107,12 @@ namespace ControlsLib
         protected virtual bool IsCheckedPoint(int x, int y)
         {
             // The first half along the secondary axis means checked. Reverse swaps the halves by
-            // flipping the comparison.
+            // flipping the comparison. A control drawn by its page gets the page's coordinates.
+            if (IsAlpha)
+            {
+                x -= CtrlPos.X;
+                y -= CtrlPos.Y;
+            }
             if (new Vector(x, y).GetSecondaryValue(this.Direction) < new Vector(this.WorkRectangle.Width, this.WorkRectangle.Height).GetSecondaryValue(this.Direction) / 2 != this.Reverse)
                 return true;
             else
@@ -118,6 +124,7 @@ namespace ControlsLib
             if (mevent.Button == MouseButtons.Left && CheckSecurity())
             {
                 this.Checked = IsCheckedPoint(mevent.X, mevent.Y);
+                WriteTag();
             }
             base.OnMouseDown(mevent);
         }

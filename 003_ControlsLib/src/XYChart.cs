@@ -321,7 +321,7 @@ namespace ControlsLib
         DataSet OpenRecipe(string Recipe, BcBase Ctrl)
         {
             DataSet DS = null;
-            String path = Ctrl.CurDir + "\\Recipe\\" + Recipe + ".Rcp";
+            String path = Ctrl.ResourceFolder + "\\Recipe\\" + Recipe + ".Rcp";
             if (System.IO.File.Exists(path))
             {
                 DS = new DataSet();

@@ -397,6 +397,12 @@ namespace GeneratedForm
 				case "Logout":
 					Logout();
 					break;
+				case "StartScheduler":
+					StartScheduler((int)parm1);
+					break;
+				case "StopScheduler":
+					StopScheduler((int)parm1);
+					break;
 			}
 		}
 

@@ -53,8 +53,6 @@ namespace Process
         /// </summary>
         const int PasswordValidDays = 90;
 
-        public DataStore.DataStore TagDataStore;            // TODO(issue 9): the data log store
-        public List<TAlmList> AlmList = new List<TAlmList>();  // TODO(issue 8): the alarm engine fills it
         public bool CloseCancel = false;
         public Form loginForm;
 
@@ -118,6 +116,7 @@ namespace Process
             ControlsLib.GlobalFunctions.RunTimeDataSet = ds;
 
             WarningDlg = new WarningForm(mainForm);
+            InitAlarmHistory();
         }
 
         static int TagIndex(object tag)
@@ -134,7 +133,6 @@ namespace Process
         {
             ControlsLib.GlobalFunctions.ShutDownFlag = false;
             ControlsLib.GlobalFunctions.LCDStatus = 1;
-            DataStore.GlobalFunctions.LCDStatus = 1;
             for (int k = 0; k < m_Screens.Count; k++)
             {
                 HostPage(m_Screens[k]);
@@ -151,9 +149,10 @@ namespace Process
 
         void ScanTimer_Tick(object sender, EventArgs e)
         {
-            DateTime now = DateTime.Now;
+            DateTime now = DateTime.Now + m_ClockOffset;
             DataStore.GlobalFunctions.CurSystemTime = now;
             m_LCDTime++;
+            ScreenSaver();
 
             // System tags: a trigger flips on every scan / every new second; the RTC tags follow the clock.
             TriggerTag("TriggerPer100ms");
@@ -174,6 +173,7 @@ namespace Process
             {
                 UpdateTag(i);
             }
+            ScanDataLog(now);
             if (ControlsLib.GlobalFunctions.ActivePage != null)
             {
                 ControlsLib.GlobalFunctions.ActivePage.Scan_100ms();
@@ -263,7 +263,6 @@ namespace Process
         public void TouchMousedown(int Mode)
         {
             ControlsLib.GlobalFunctions.LCDStatus = 1;
-            DataStore.GlobalFunctions.LCDStatus = 1;
             LCDTimeReset();
         }
 
@@ -273,7 +272,6 @@ namespace Process
         public void LCDTimeReset()
         {
             m_LCDTime = 0;
-            // TODO(issue 11): ScreenSaverTime / Backlight darken the screen after m_LCDTime scans.
         }
 
         /// <summary>
@@ -645,181 +643,6 @@ namespace Process
         #endregion
 
         #region Later issues
-        public void EnableScheduler(int SchedulerIdx, int Enable)
-        {
-            // TODO(issue 9)
-        }
-
-        public void ClearData()
-        {
-            // TODO(issue 9)
-        }
-
-        public void DumpData()
-        {
-            // TODO(issue 9)
-        }
-
-        public void StartDataLog()
-        {
-            // TODO(issue 9)
-        }
-
-        public void StopDataLog()
-        {
-            // TODO(issue 9)
-        }
-
-        public void AcknowledgeAlarm(int Group)
-        {
-            // TODO(issue 8)
-        }
-
-        public void ClearAlarm()
-        {
-            // TODO(issue 8)
-        }
-
-        public void DumpAlarm()
-        {
-            // TODO(issue 8)
-        }
-
-        public void ClearAlarmandData()
-        {
-            // TODO(issue 8, issue 9)
-        }
-
-        public void DumpAlarmandData()
-        {
-            // TODO(issue 8, issue 9)
-        }
-
-        public void LogEvent(string Mode, string Define, string Message)
-        {
-            // TODO(issue 8)
-        }
-
-        public void ChangeLanguage(string LanguageName)
-        {
-            // TODO(issue 11)
-        }
-
-        public void WriteRecipetoTag(string RecipeName, string DataName)
-        {
-            // TODO(issue 10)
-        }
-
-        public void WriteRecipetoTagByNumber(string RecipeName, AnalogTag RecordTag)
-        {
-            // TODO(issue 10)
-        }
-
-        public void ReadRecipefromTag(string RecipeName, string DataName)
-        {
-            // TODO(issue 10)
-        }
-
-        public void SetRecipeView(string FunctionName, int No)
-        {
-            // TODO(issue 10)
-        }
-
-        public void PlaySound(string FileName, string Loop)
-        {
-            // TODO(issue 12)
-        }
-
-        public void StopSound()
-        {
-            // TODO(issue 12)
-        }
-
-        public bool StartRecording(string SaveFilename)
-        {
-            // TODO(issue 12)
-            return false;
-        }
-
-        public void StopRecording()
-        {
-            // TODO(issue 12)
-        }
-
-        public void StartBeep()
-        {
-            // TODO(issue 12)
-        }
-
-        public void StopBeep()
-        {
-            // TODO(issue 12)
-        }
-
-        public void SetSystemDateTime(string SelectItem, object TagValue)
-        {
-            // TODO(issue 12): the panel's own clock (an offset from this machine's time)
-        }
-
-        public void SetRealtimeTrendBox(string FunctionName, int No)
-        {
-            // TODO(issue 9)
-        }
-
-        public void SetHistoricalTrendBox(string FunctionName, int No)
-        {
-            // TODO(issue 9)
-        }
-
-        public void SetRealtimeAlarmBox(string FunctionName, int No)
-        {
-            // TODO(issue 8)
-        }
-
-        public void SetHistoricalAlarmBox(string FunctionName, int No)
-        {
-            // TODO(issue 8)
-        }
-
-        public void GotoNextControl()
-        {
-            // TODO(issue 11)
-        }
-
-        public void EditInputTag(string Data)
-        {
-            // TODO(issue 11)
-        }
-
-        public void Delay(int Data)
-        {
-            // TODO(issue 11)
-        }
-
-        public void PrintScreen()
-        {
-            // TODO(issue 12)
-        }
-
-        public void PrintHistoricalAlarm(string FunctionName, double Num)
-        {
-            // TODO(issue 12)
-        }
-
-        public void PrintHistoricalData(string FunctionName, double Num, string Interval)
-        {
-            // TODO(issue 12)
-        }
-
-        public void SaveHistoricaltoFile(string FunctionName, double Num, string Interval)
-        {
-            // TODO(issue 12)
-        }
-
-        public void SavetScreentoFile()
-        {
-            // TODO(issue 12)
-        }
         #endregion
     }
 }

@@ -43,8 +43,8 @@ namespace Process
 
             MainForm = mainForm;
             // The date pickers supply only the date and the time pickers only the time. All four
-            // start at now, so the default range is empty.
-            this.vStartDate.Value = this.vStartTime.Value = this.vEndDate.Value = this.vEndTime.Value = System.DateTime.Now;
+            // start at now on the panel's clock (the log's times), so the default range is empty.
+            this.vStartDate.Value = this.vStartTime.Value = this.vEndDate.Value = this.vEndTime.Value = DataStore.GlobalFunctions.CurSystemTime;
 
             // Only whether HaveInterval is empty matters, not its content. A null value also shows
             // the interval row.

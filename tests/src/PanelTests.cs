@@ -162,7 +162,7 @@ namespace HMIPanel.Tests
 		[Fact]
 		public void BitCallsActOnOneBitOfAWord()
 		{
-			AnalogTag t = fm.CANopen_Block5_0;
+			Process.AnalogTag t = fm.CANopen_Block5_0;
 			fm.SetValuetoTag(t, 0);
 			fm.TurnBitOn(t, 3);
 			Assert.Equal(8, t.Value);

@@ -145,6 +145,31 @@ namespace HMIPanel.Tests
 		}
 
 		[Fact]
+		public void ScreenSymbolsRecolourBlinkAndShowTheirLevelFromTheirBinding()
+		{
+			// Placed and bound the way a generated screen does it: the value comes through
+			// BindingValue and the screen draws the control through DrawInternal.
+			ControlsLib.StandardControl symbol = new ControlsLib.StandardControl();
+			symbol.Size = new Size(200, 192);
+			symbol.AnimationMode = AnimationModeOptions.AnalogColorFill;
+			symbol.BindingValue = 25.0;
+			Bitmap bmp = new Bitmap(200, 192);
+			using (Graphics g = Graphics.FromImage(bmp))
+				symbol.DrawInternal(g);
+			Assert.Equal(Color.FromArgb(255, 255, 0), Rgb(bmp.GetPixel(ShapePixel.X, ShapePixel.Y)));
+
+			ControlsLib.CutawayControl tank = new ControlsLib.CutawayControl();
+			Assert.Equal(7, tank.BandCount);
+			tank.Size = new Size(30, 120);
+			tank.BindingValue = 25.0;
+			Bitmap level = new Bitmap(30, 120);
+			using (Graphics g = Graphics.FromImage(level))
+				tank.DrawInternal(g);
+			Assert.Equal(Color.FromArgb(0, 0, 255), Rgb(level.GetPixel(15, 100)));
+			Assert.Equal(Color.FromArgb(50, 50, 50), Rgb(level.GetPixel(15, 40)));
+		}
+
+		[Fact]
 		public void BlinkingBandsShowTheirColourOnlyInTheOnPhase()
 		{
 			ActiveSymbol symbol = new ActiveSymbol();
@@ -246,14 +271,15 @@ namespace HMIPanel.Tests
 		public void ChoosingASymbolOnThePropertyPageSetsTheControlsSymbol()
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "sympage" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(Path.Combine(dir, "Categories"));
-			string cwd = Environment.CurrentDirectory;
+			Directory.CreateDirectory(dir);
 			try
 			{
-				WriteCategory(Path.Combine(dir, "Categories"), "Tanks", Triangle);
-				// Without an install folder the page looks in "Categories" under the current folder.
-				Environment.CurrentDirectory = dir;
+				WriteCategory(dir, "Tanks", Triangle);
 				StandardControl control = new StandardControl();
+				// As a CatPath item in SymbolFactoryDotNet.Config would: the page lists that folder.
+				object config = typeof(StandardControl).GetField("config", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control);
+				Hashtable items = (Hashtable)config.GetType().GetField("items", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(config);
+				items["CatPath"] = dir;
 				string listed = null;
 				Timer timer = new Timer();
 				timer.Interval = 300;
@@ -281,7 +307,6 @@ namespace HMIPanel.Tests
 			}
 			finally
 			{
-				Environment.CurrentDirectory = cwd;
 				Directory.Delete(dir, true);
 			}
 		}
