@@ -299,6 +299,16 @@ namespace ControlsLib
                 page = ctrl.Parent;
             if (page == null)
                 return null;
+            // A control drawn by its page (IsAlpha) is in its FormControls, not in its Controls.
+            ScreenFm fm = page as ScreenFm;
+            if (fm != null)
+            {
+                foreach (Control c in fm.FormControls)
+                {
+                    if (c.Name == target)
+                        return c;
+                }
+            }
             Control[] found = page.Controls.Find(target, true);
             return found.Length > 0 ? found[0] : null;
         }

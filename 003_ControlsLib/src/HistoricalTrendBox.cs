@@ -631,8 +631,8 @@ namespace ControlsLib
         if (IsDecoding == true)
         {
           // Invoke blocks this thread until the UI-thread decode finishes, so decodes never
-          // overlap.
-          HT.Invoke(new GetHistDataHandler(GetHistDataA), new object[] { false });
+          // overlap. An alpha box has no window of its own: its page's window runs the decode.
+          (HT.IsAlpha ? (Control)HT.ParentFm : HT).Invoke(new GetHistDataHandler(GetHistDataA), new object[] { false });
         }
       }
     }

@@ -75,6 +75,8 @@ namespace Process
             m_Screens = screenLst;
             m_Simulation = Simulation;
             ControlsLib.GlobalFunctions.m_MainForm = mainForm;
+            ControlsLib.GlobalFunctions.ActivePage = null;
+            ControlsLib.GlobalFunctions.ActivePopup = null;
             DataStore.GlobalFunctions.CurSystemTime = DateTime.Now;
 
             // The tag table: every AnalogTag / StringTag field of the main form, named after the field.
@@ -108,7 +110,7 @@ namespace Process
 
             // The runtime data (users...) lies beside the program.
             DataSet ds = new DataSet("RunTimeDataSet");
-            string dataFile = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "RunTimeData.xml");
+            string dataFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RunTimeData.xml");
             if (File.Exists(dataFile))
             {
                 ds.ReadXml(dataFile);

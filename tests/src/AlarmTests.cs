@@ -32,9 +32,6 @@ namespace HMIPanel.Tests
 
 		static MainForm Start()
 		{
-			// The pages of an earlier MainForm are disposed.
-			ControlsLib.GlobalFunctions.ActivePage = null;
-			ControlsLib.GlobalFunctions.ActivePopup = null;
 			MainForm f = new MainForm();
 			f.Show();
 			Scan(250);
@@ -96,16 +93,22 @@ namespace HMIPanel.Tests
 			Assert.Equal("Alarm", rt.GetAlarmType(fm.GetAlmList[0]));
 			Assert.Equal("Event", rt.GetAlarmType(fm.GetAlmList[1]));
 
+			// The history box reloads on a page's script call.
+			fm.LogEvent("Event", "Door", "Closed");
+			Assert.Equal(2, hist.AlarmListCount);
+			fm.SetHistoricalAlarmBox("UpdateHistorical", 1);
+			Assert.Equal(3, hist.AlarmListCount);
+
 			string disk = Path.Combine(DataStore.GlobalFunctions.ResourceFolder, "RemovableDisk");
 			Directory.CreateDirectory(disk);
 			fm.DumpAlarm();
 			Assert.Equal(File.ReadAllBytes(AlarmFile), File.ReadAllBytes(Path.Combine(disk, "Alarm/Alarm.lst")));
 
-			// After a restart the realtime list is empty and the history still holds both.
+			// After a restart the realtime list is empty and the history still holds them.
 			Stop(fm);
 			fm = Start();
 			Assert.Empty(fm.GetAlmList);
-			Assert.Equal(2, fm.NumberofHistoricalAlarm.Value);
+			Assert.Equal(3, fm.NumberofHistoricalAlarm.Value);
 
 			fm.ClearAlarm();
 			Assert.False(File.Exists(AlarmFile));

@@ -23,9 +23,6 @@ namespace HMIPanel.Tests
 
 		public DataLogTests()
 		{
-			// The pages of an earlier test's MainForm are disposed.
-			ControlsLib.GlobalFunctions.ActivePage = null;
-			ControlsLib.GlobalFunctions.ActivePopup = null;
 			fm = new MainForm();
 			fm.Show();
 			Scan(250);
@@ -56,7 +53,7 @@ namespace HMIPanel.Tests
 		}
 
 		[Fact]
-		public void LoggedValuesPlotDecodeAndDump()
+		public void LoggedValuesPlotPageAndDump()
 		{
 			RealtimeTrendBox rt = new RealtimeTrendBox();
 			MyPen rtPen = new MyPen();
@@ -64,6 +61,17 @@ namespace HMIPanel.Tests
 			rt.Pens.Add(rtPen);
 			rt.Size = new System.Drawing.Size(300, 200);
 			fm.Screen2.AddControl(rt);
+			HistoricalTrendBox hist = new HistoricalTrendBox();
+			MyHistPen histPen = new MyHistPen();
+			histPen.DataSource = "CANopen_Block33_0";
+			hist.Pens.Add(histPen);
+			hist.Name = "Hist1";
+			hist.Size = new System.Drawing.Size(400, 200);
+			fm.Screen2.AddControl(hist);
+			HistoricalTrendControl last = new HistoricalTrendControl();
+			last.Target = "Hist1";
+			last.Function = HistoricalTrendControl.TrendFuncs.LastPage;
+			fm.Screen2.AddControl(last);
 			fm.GotoNextPage();
 
 			fm.StartDataLog();
@@ -72,7 +80,7 @@ namespace HMIPanel.Tests
 			fm.WriteTag("CANopen_Block33_0", 7);
 			Scan(1100);
 			fm.WriteTag("CANopen_Block33_0", 9);
-			Scan(1100);
+			Scan(2100);
 			fm.StopDataLog();
 			Assert.Equal(0, fm.IsDataLoging.Value);
 			long len = new FileInfo(LogFile("CANopen_Block33_0")).Length;
@@ -83,21 +91,17 @@ namespace HMIPanel.Tests
 			RTData[] rtData = (RTData[])typeof(TrendBase).GetField("m_RTData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(rt);
 			Assert.True(rtData[0].GetDataCount() >= 2);
 
-			// The historical trend's pen (DataLog row 1) decodes what was logged: one dot per second.
-			CPenData pen = fm.TagDataStore.m_Pens[0];
-			Assert.Equal("CANopen_Block33_0", pen.Name);
-			fm.TagDataStore.FixPageData(new[] { pen });
-			DateTime st, et;
-			pen.GetTimeRange(out st, out et);
-			Assert.InRange(st, start.AddSeconds(-1), et);
-			Assert.InRange(et, st.AddSeconds(1), DateTime.Now);
-			double[] dots = new double[6];
-			pen.Decode(new DateTime(st.Ticks - st.Ticks % TimeSpan.TicksPerSecond), dots, 6, TimeSpan.TicksPerSecond, false);
-			List<double> values = new List<double>(dots);
+			// The historical trend's range is the log's, and its last page (one dot per second) shows it.
+			Assert.InRange(hist.StartTime, start.AddSeconds(-1), hist.EndTime);
+			Assert.InRange(hist.EndTime, hist.StartTime.AddSeconds(1), DateTime.Now);
+			ControlsLib.GlobalFunctions.OperateByUser = true;
+			last.DoControl();
+			Scan(600);
+			ControlsLib.GlobalFunctions.OperateByUser = false;
+			List<double> values = new List<double>(hist.m_HistData[0]);
 			values.RemoveAll(v => v == ControlsLib.GlobalFunctions.NULL_DATA);
 			Assert.Equal(7, values[0]);
 			Assert.Equal(9, values[values.Count - 1]);
-			Assert.Equal(ControlsLib.GlobalFunctions.NULL_DATA, dots[5]);
 
 			string disk = Path.Combine(DataStore.GlobalFunctions.ResourceFolder, "RemovableDisk");
 			Directory.CreateDirectory(disk);
@@ -106,7 +110,9 @@ namespace HMIPanel.Tests
 
 			fm.ClearData();
 			Assert.False(File.Exists(LogFile("CANopen_Block33_0")));
+			CPenData pen = fm.TagDataStore.m_Pens[0];
 			fm.TagDataStore.FixPageData(new[] { pen });
+			DateTime st, et;
 			pen.GetTimeRange(out st, out et);
 			Assert.Equal(new DateTime(0), st);
 		}

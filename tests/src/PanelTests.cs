@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Diagnostics;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ControlsLib;
@@ -120,19 +121,44 @@ namespace HMIPanel.Tests
 			Assert.Equal("Op", ControlsLib.GlobalFunctions.Tags[1].ValueString);
 		}
 
+		/// <summary>
+		/// Taps the text box the way a touch does and answers the keypad it opens with entry and OK.
+		/// </summary>
+		static void TapAndEnter(ControlsLib.TextBox box, string entry)
+		{
+			System.Windows.Forms.Timer t = new System.Windows.Forms.Timer();
+			t.Interval = 300;
+			t.Tick += delegate
+			{
+				t.Stop();
+				Form[] forms = new Form[Application.OpenForms.Count];
+				((System.Collections.ICollection)Application.OpenForms).CopyTo(forms, 0);
+				foreach (Form f in forms)
+				{
+					NumericDlg dlg = f as NumericDlg;
+					if (dlg != null)
+					{
+						dlg.Result = entry;
+						typeof(NumericDlg).GetMethod("OkBtn_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { null, EventArgs.Empty });
+					}
+				}
+			};
+			t.Start();
+			typeof(ControlsLib.TextBox).GetMethod("TextBox1_MouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { null, null });
+		}
+
 		[Fact]
-		public void Screen2TextBoxWritesOnlyValuesInItsRange()
+		public void Screen2KeypadEntryWritesTheTagOnlyInRange()
 		{
 			fm.GotoNextPage();
 			ControlsLib.TextBox box = (ControlsLib.TextBox)BoundTo(fm.Screen2, "CANopen_Block34_0");
-			box.Text = "65535";
-			box.WriteTag();
+			TapAndEnter(box, "65535");
 			Assert.Equal(65535, fm.CANopen_Block34_0.Value);
-			box.Text = "65536";
-			box.WriteTag();
+			Assert.Equal("65535", box.Text);
+			TapAndEnter(box, "65536");
 			Assert.Equal(65535, fm.CANopen_Block34_0.Value);
+			Assert.Equal("65535", box.Text);
 			box.Text = "";
-			box.WriteTag();
 			Assert.Equal(65535, fm.CANopen_Block34_0.Value);
 		}
 

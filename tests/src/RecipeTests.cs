@@ -164,7 +164,7 @@ namespace HMIPanel.Tests
 			{
 				foreach (Form f in Application.OpenForms)
 				{
-					if (!(f is NewRecordDlg) && f != fm && f.Visible && f.Owner == null && f.Text == "")
+					if (!(f is NewRecordDlg) && f != fm && f.Visible)
 					{
 						refused++;
 						f.Close();
@@ -178,7 +178,7 @@ namespace HMIPanel.Tests
 				if (tries >= names.Length)
 					return;
 				((Control)Field(dlg, "NameBox")).Text = names[tries++];
-				((System.Windows.Forms.Button)Field(dlg, "OKBtn")).PerformClick();
+				typeof(NewRecordDlg).GetMethod("OKBtn_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { null, EventArgs.Empty });
 			});
 			fm.SetRecipeView("NewRecord", 1);
 			t.Stop();
