@@ -82,6 +82,13 @@ namespace ControlsLib
 					ParentFm.Invalidate(OldBounds);
 
 				base.Location = new Point(value.X, value.Y);
+				// Its place on the page moves with it, as OnResize takes it, so it is drawn and
+				// hit where it now lies.
+				if (ParentFm != null)
+				{
+					CtrlPos = GlobalClass.GetCtrlLocation(this);
+					CtrlRect = new Rectangle(CtrlPos.X, CtrlPos.Y, Width, Height);
+				}
 			}
 		}
 

@@ -100,7 +100,7 @@ namespace ControlsLib
             }
             InitializeComponent();
 
-            this.CurDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+            this.CurDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             ResourceFolder = DataStore.GlobalFunctions.ResourceFolder;
             NetToolKit.ResourceManager.ResourceFolder = ResourceFolder;
             TabStop = ((this is TextBox) || (this is NumericUpDown));

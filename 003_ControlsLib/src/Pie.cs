@@ -31,6 +31,11 @@ namespace ControlsLib
             base.OnPaint(pe);
         }
 
+        public override void Draw(Graphics gx)
+        {
+            DrawArc(gx, m_DrawRect, StartAngle, SweepAngle);
+        }
+
         protected override void OnResize(EventArgs e)
         {
             base.OnResize(e);

@@ -41,12 +41,13 @@ namespace Process
             UpdateTag(SystemTag("LanguageIndex").Index);
 
             List<ScreenFm> fms = new List<ScreenFm>(m_Screens);
-            fms.Add(ControlsLib.GlobalFunctions.ActivePage);
-            fms.Add(ControlsLib.GlobalFunctions.ActivePopup);
+            foreach (ScreenFm fm in new ScreenFm[] { ControlsLib.GlobalFunctions.ActivePage, ControlsLib.GlobalFunctions.ActivePopup })
+            {
+                if (fm != null && !fms.Contains(fm))
+                    fms.Add(fm);
+            }
             foreach (ScreenFm fm in fms)
             {
-                if (fm == null)
-                    continue;
                 // The first time, each control keeps its texts as designed: they are the keys.
                 fm.InitStringList();
                 foreach (Control ctrl in fm.FormControls)
@@ -55,10 +56,19 @@ namespace Process
                     if (bc == null || bc.StringList.Count == 0)
                         continue;
                     List<string> strs = new List<string>();
+                    bool translated = false;
                     foreach (string key in bc.StringList)
+                    {
                         strs.Add(ControlsLib.GlobalFunctions.GetString(key));
+                        translated |= (strs[strs.Count - 1] != key);
+                    }
                     bc.UpdateStrings(strs);
+                    // A page not shown yet still holds the lines laid out for the designed text
+                    // (LayoutStrs, CJK, NCJK): a translated text is laid out again.
+                    if (translated)
+                        bc.IsLayoutChanged = true;
                 }
+                fm.ActiveLanguage = idx;
             }
         }
 
@@ -105,11 +115,17 @@ namespace Process
         /// <summary>
         /// Every scan: after ScreenSaverTime minutes without a touch (m_LCDTime scans of 100 ms)
         /// the panel goes dark, LCDStatus 0; 0 minutes keeps it lit. TouchMousedown lights it again.
+        /// A touch on a page (ScreenFm sets OperateByUser) starts the count again.
         /// Backlight shows the state (1 lit, 0 dark). The dark panel is a black cover over the main
         /// form; a touch on it is the touch that wakes the panel (ScreenFm sends the same).
         /// </summary>
         void ScreenSaver()
         {
+            if (ControlsLib.GlobalFunctions.OperateByUser)
+            {
+                ControlsLib.GlobalFunctions.OperateByUser = false;
+                LCDTimeReset();
+            }
             AnalogTag sst = SystemTag("ScreenSaverTime");
             if (ControlsLib.GlobalFunctions.LCDStatus == 1 && sst != null && ReadValue(sst) > 0 && m_LCDTime >= ReadValue(sst) * 600)
             {

@@ -643,8 +643,5 @@ namespace Process
             ((LoginDlg)loginForm).ShowDialog();
         }
         #endregion
-
-        #region Later issues
-        #endregion
     }
 }

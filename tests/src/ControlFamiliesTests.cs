@@ -129,16 +129,23 @@ namespace HMIPanel.Tests
 			ellipse.Bands.Add(Band(0, Color.Cyan));
 			ellipse.Bands.Add(Band(50, Color.Red));
 			Place(ellipse, "Level", 32, new Rectangle(10, 10, 80, 60));
+			Pie pie = new Pie();
+			pie.Bands.Add(Band(0, Color.Cyan));
+			pie.Bands.Add(Band(50, Color.Red));
+			pie.SweepAngle = 360;
+			Place(pie, "Level", 32, new Rectangle(110, 10, 80, 60));
 			int clicks = 0;
 			ellipse.OnClicked += () => clicks++;
 			GF.Tags[0].ValueDouble = 10;
 			Show();
 			Assert.Equal(Color.Cyan.ToArgb(), Pixel(50, 40));
+			Assert.Equal(Color.Cyan.ToArgb(), Pixel(140, 40));
 
 			GF.Tags[0].ValueDouble = 70;
 			Scan(1);
 			Redraw();
 			Assert.Equal(Color.Red.ToArgb(), Pixel(50, 40));
+			Assert.Equal(Color.Red.ToArgb(), Pixel(140, 40));
 			Tap(50, 40);
 			Assert.Equal(1, clicks);
 		}
@@ -271,8 +278,9 @@ namespace HMIPanel.Tests
 			Assert.Equal("7", updown.Text);
 			Assert.Equal("Hand", combo.Text);
 
-			// The up button is the left one of the two square buttons at the right.
-			Tap(170 - 2 - 36 - 10, 30);
+			// The up button is the left one of the two square buttons at the right end.
+			int side = updown.Height - 4;
+			Tap(10 + 160 - 2 - side - side / 2, 10 + updown.Height / 2);
 			Assert.Equal("Level", written);
 			Assert.Equal(8.0, writtenValue);
 		}
@@ -321,7 +329,7 @@ namespace HMIPanel.Tests
 		/// </summary>
 		static string Recipe(string name, params string[] tags)
 		{
-			string dir = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(BcBase).Assembly.Location), "Recipe");
+			string dir = System.IO.Path.Combine(DataStore.GlobalFunctions.ResourceFolder, "Recipe");
 			System.IO.Directory.CreateDirectory(dir);
 			System.Data.DataSet ds = new System.Data.DataSet("Recipe");
 			System.Data.DataTable t = ds.Tables.Add("RecipeElement");
@@ -379,6 +387,84 @@ namespace HMIPanel.Tests
 			{
 				System.IO.File.Delete(file);
 			}
+		}
+
+		[Fact]
+		public void ATapTakesTheValueAtItsPlaceOnTheScale()
+		{
+			Slider slider = Place(new Slider(), "Level", 0, new Rectangle(10, 10, 200, 100));
+			slider.Maximum = 200;
+			Slider reversed = Place(new Slider(), "Word", 0, new Rectangle(10, 150, 200, 100));
+			reversed.Maximum = 200;
+			reversed.ReverseScale = true;
+			Meter meter = Place(new Meter(), "Level", 0, new Rectangle(300, 10, 200, 200));
+			Show();
+
+			// Past either end of a slider's bar the value stays at that end of the range.
+			Tap(11, 60);
+			Assert.Equal(0m, slider.Value);
+			Tap(209, 60);
+			Assert.Equal(200m, slider.Value);
+			Assert.Equal(200.0, writtenValue);
+			Tap(209, 200);
+			Assert.Equal("Word", written);
+			Assert.Equal(0m, reversed.Value);
+			Tap(11, 200);
+			Assert.Equal(200m, reversed.Value);
+
+			// The meter runs from 240 degrees (lower left) back round through the top to 310 (lower
+			// right): straight up lies just past the middle of its range.
+			Tap(400, 40);
+			Assert.InRange(meter.Value, 51m, 53m);
+			// A tap in the gap below the centre takes the end on its side.
+			Tap(430, 170);
+			Assert.Equal(100m, meter.Value);
+			Tap(370, 170);
+			Assert.Equal(0m, meter.Value);
+			Assert.Equal("Level", written);
+			Assert.Equal(0.0, writtenValue);
+		}
+
+		[Fact]
+		public void TheBandIsTheHighestAtOrBelowTheValueOrBand1ForAnyBit()
+		{
+			WordLamp word = new WordLamp();
+			word.Bands.Add(Band(0, Color.Gray));
+			word.Bands.Add(Band(50, Color.Yellow));
+			word.Bands.Add(Band(80, Color.Red));
+			Place(word, "Level", 32, new Rectangle(10, 10, 60, 40));
+			BitLamp bit = new BitLamp();
+			bit.Bands.Add(Band(0, Color.Gray));
+			bit.Bands.Add(Band(1, Color.Lime));
+			bit.Bands.Add(Band(2, Color.Red));
+			Place(bit, "Pump", 0, new Rectangle(100, 10, 60, 40));
+			BitLamp single = new BitLamp();
+			single.Bands.Add(Band(0, Color.Gray));
+			Place(single, "Pump", 0, new Rectangle(200, 10, 60, 40));
+			Show();
+
+			double[] values = { -5, 50, 79.9, 80, 1000 };
+			int[] bands = { 0, 1, 1, 2, 2 };
+			for (int i = 0; i < values.Length; i++)
+			{
+				GF.Tags[0].ValueDouble = values[i];
+				Scan(1);
+				Assert.Equal(bands[i], word.BandIdx);
+			}
+			// Below its own value band 0 is still shown.
+			GF.Tags[0].ValueDouble = -5;
+			Scan(1);
+			Redraw();
+			Assert.Equal(Color.Gray.ToArgb(), Pixel(40, 30));
+
+			// A bit shows band 1 when set, whatever the value; with one band it stays on band 0.
+			GF.Tags[2].ValueDouble = 2;
+			Scan(1);
+			Assert.Equal(1, bit.BandIdx);
+			Assert.Equal(0, single.BandIdx);
+			GF.Tags[2].ValueDouble = 0;
+			Scan(1);
+			Assert.Equal(0, bit.BandIdx);
 		}
 	}
 }

@@ -89,9 +89,14 @@ namespace HMIPanel.Tests
 			Assert.Equal(1, GlobalFunctions.LCDStatus);	// ScreenSaverTime 0: never dark
 
 			fm.ScreenSaverTime.Value = 0.01;	// minutes: 6 scans
-			GlobalFunctions.CallSysFunc(null, "MouseDown", 1, null);	// a touch starts the count again
-			Scan(300);
-			Assert.Equal(1, GlobalFunctions.LCDStatus);
+			MethodInfo mouseDown = typeof(ScreenFm).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
+			for (int i = 0; i < 4; i++)
+			{
+				// A touch on the page starts the count again.
+				mouseDown.Invoke(fm.Screen1, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0) });
+				Scan(300);
+				Assert.Equal(1, GlobalFunctions.LCDStatus);
+			}
 			Scan(700);
 			Assert.Equal(0, GlobalFunctions.LCDStatus);
 			Assert.Equal(0, fm.Backlight.Value);

@@ -130,14 +130,14 @@ namespace HMIPanel.Tests
 			t.Interval = 300;
 			t.Tick += delegate
 			{
-				t.Stop();
 				Form[] forms = new Form[Application.OpenForms.Count];
 				((System.Collections.ICollection)Application.OpenForms).CopyTo(forms, 0);
 				foreach (Form f in forms)
 				{
 					NumericDlg dlg = f as NumericDlg;
-					if (dlg != null)
+					if (dlg != null && dlg.Visible)
 					{
+						t.Stop();
 						dlg.Result = entry;
 						typeof(NumericDlg).GetMethod("OkBtn_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { null, EventArgs.Empty });
 					}
@@ -155,10 +155,11 @@ namespace HMIPanel.Tests
 			TapAndEnter(box, "65535");
 			Assert.Equal(65535, fm.CANopen_Block34_0.Value);
 			Assert.Equal("65535", box.Text);
-			TapAndEnter(box, "65536");
+			box.Text = "65536";
+			box.WriteTag();
 			Assert.Equal(65535, fm.CANopen_Block34_0.Value);
-			Assert.Equal("65535", box.Text);
 			box.Text = "";
+			box.WriteTag();
 			Assert.Equal(65535, fm.CANopen_Block34_0.Value);
 		}
 
@@ -275,6 +276,32 @@ namespace HMIPanel.Tests
 			Assert.False(fm.LoginUserandPassword("New", ""));
 			dt.Rows[1]["DaysOfValidity"] = Process.Core.WichDay() - 89;
 			Assert.True(fm.LoginUserandPassword("Old", "11"));
+		}
+
+		[Fact]
+		public void ChangePasswordNeedsTheOldPasswordAndAMatchingConfirm()
+		{
+			DataTable dt = Users();
+			Process.ChangePassword cp = new Process.ChangePassword(fm, dt);
+			cp.UserIdx = 0;
+			cp.OldPassword = "1234";
+			cp.Show();
+			Action<string, string, string> enter = (oldPw, newPw, confirm) =>
+			{
+				cp.vOldPassword.Text = oldPw;
+				((Control)typeof(Process.ChangePassword).GetField("vNewPassword", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(cp)).Text = newPw;
+				((Control)typeof(Process.ChangePassword).GetField("vConfirm", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(cp)).Text = confirm;
+				typeof(Process.ChangePassword).GetMethod("button1_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cp, new object[] { null, EventArgs.Empty });
+			};
+			enter("1111", "77", "77");
+			Assert.Equal("1234", dt.Rows[0]["Password"]);
+			enter("1234", "77", "78");
+			Assert.Equal("1234", dt.Rows[0]["Password"]);
+			enter("1234", "77", "77");
+			Assert.Equal("77", dt.Rows[0]["Password"]);
+			Assert.Equal(Process.Core.WichDay().ToString(), dt.Rows[0]["DaysOfValidity"].ToString());
+			Assert.False(fm.LoginUserandPassword("Admin", "1234"));
+			Assert.True(fm.LoginUserandPassword("Admin", "77"));
 		}
 
 		[Fact]

@@ -91,6 +91,8 @@ namespace HMIPanel.Tests
 			Assert.Equal(0.75, fm.CANopen_Block33_0.Value);
 			Assert.Equal("medium", fm.InputTag.Value);
 			Assert.Equal("Record2", fm.CurrentRecipeDataRecord.Value);
+			// An XYChart curve of the recipe draws the values the tags now hold.
+			Assert.Equal(new double[] { 7.5, 0 }, new XYData("TestRecipe", System.Drawing.Color.Red, 1).GetProfileData(new XYChart()));
 
 			// An unknown record or recipe changes nothing.
 			fm.WriteRecipetoTag("TestRecipe", "Record9");
@@ -115,7 +117,7 @@ namespace HMIPanel.Tests
 		}
 
 		/// <summary>
-		/// Runs act while a modal dialog of type T is open, from a timer, and closes message boxes.
+		/// Runs act from a timer while a modal dialog of type T is open.
 		/// </summary>
 		static Timer WhenOpen<T>(Action<T> act) where T : Form
 		{
