@@ -18,16 +18,25 @@ test)
 	dotnet build tests/HMIPanel.Tests.csproj -nologo -v q -clp:NoSummary
 	cp -f "$out"/libhmistubs.so tests/bin/Debug/net48/ 2>/dev/null || true
 	runner=$(ls -d ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net452)
-	log=$(mktemp)
-	set +e
-	xvfb-run -a mono "$runner/xunit.console.exe" tests/bin/Debug/net48/HMIPanel.Tests.dll -parallel none -noshadow 2>&1 | tee "$log"
-	rc=${PIPESTATUS[0]}
-	set -e
-	line=$(grep -E "Total: [0-9]+" "$log" | tail -1)
-	total=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/')
-	failed=$(echo "$line" | sed -E 's/.*Failed: ([0-9]+).*/\1/')
-	[ -n "$total" ] || { echo "0 passed, 1 failed"; exit 1; }
-	echo "$((total - failed)) passed, $failed failed"
+	# Each test class runs in a process of its own: the panel's state is static, one panel a process,
+	# as in a real run.
+	passed=0; failed=0; rc=0
+	for class in $(sed -n 's/^[[:space:]]*public class \([A-Za-z0-9_]*\).*/\1/p' tests/src/*.cs); do
+		log=$(mktemp)
+		timeout 600 xvfb-run -a mono "$runner/xunit.console.exe" tests/bin/Debug/net48/HMIPanel.Tests.dll \
+			-parallel none -noshadow -class "HMIPanel.Tests.$class" > "$log" 2>&1 || rc=1
+		grep -E "\[FAIL\]|^      |Total:" "$log" || true
+		line=$(grep -E "Total: [0-9]+" "$log" | tail -1)
+		if [ -z "$line" ]; then
+			echo "$class: no result"; cat "$log"; failed=$((failed + 1)); rc=1
+		else
+			total=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/')
+			f=$(echo "$line" | sed -E 's/.*Failed: ([0-9]+).*/\1/')
+			passed=$((passed + total - f)); failed=$((failed + f))
+		fi
+		rm -f "$log"
+	done
+	echo "$passed passed, $failed failed"
 	exit $rc
 	;;
 run)

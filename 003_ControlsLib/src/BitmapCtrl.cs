@@ -159,7 +159,7 @@ namespace ControlsLib
                 else
                 {
                     StringBuilder sBmpFile = new StringBuilder(ResourceManager.ResourceFolder);
-                    sBmpFile.Append(@"\");
+                    sBmpFile.Append(Path.DirectorySeparatorChar);
                     sBmpFile.Append(m_CeBmpFile);
                     sBmpFile.Append("_BmpFile");
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -191,6 +192,9 @@ namespace HMIPanel.Tests
 			dlg.SetValueRange(0, 65535);
 			MethodInfo ok = typeof(NumericDlg).GetMethod("OkBtn_Click", BindingFlags.NonPublic | BindingFlags.Instance);
 			Timer closer = new Timer();
+			List<Form> open = new List<Form>();
+			foreach (Form f in Application.OpenForms)
+				open.Add(f);
 			int refused = 0;
 			// Each refusal shows a message box; it is closed as soon as it is open.
 			closer.Interval = 50;
@@ -198,7 +202,7 @@ namespace HMIPanel.Tests
 			{
 				foreach (Form f in Application.OpenForms)
 				{
-					if (f != dlg && f != host && f.Visible)
+					if (f != dlg && !open.Contains(f) && f.Visible)
 					{
 						refused++;
 						f.Close();

@@ -92,6 +92,7 @@ namespace HMIPanel.Tests
 			Assert.Equal(file, SoundDevice.Playing);
 			fm.StopSound();
 			Assert.Null(SoundDevice.Playing);
+			File.Delete(file);
 		}
 
 		[Fact]
