@@ -14,7 +14,7 @@ namespace SymbolFactoryDotNet {
     [ToolboxBitmap(typeof(StandardControl), "CutawayCtrl.bmp")]
     [Designer(typeof(PropertyDesigner))]
     public class CutawayControl : UserControl, ICloneable, IDisposable, ISupportInitialize {
-        private const string InstallPathKey = @"SOFTWARE\Example Vendor\Symbol Factory .NET";
+        internal const string InstallPathKey = @"SOFTWARE\Example Vendor\Symbol Factory .NET";
 
         internal Cutaway cutaway;
         private Container components = null;

@@ -256,7 +256,7 @@ namespace SymbolFactoryDotNet
             this.MinimizeBox = false;
             this.Name = "CutawayPropertyPage";
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
-            this.Text = "Symbol Factory .NET Properties";
+            this.Text = "Properties";
             this.Load += new System.EventHandler(this.CutawayPropertyPage_Load);
             this.tabControl.ResumeLayout(false);
             this.styleTabPage.ResumeLayout(false);

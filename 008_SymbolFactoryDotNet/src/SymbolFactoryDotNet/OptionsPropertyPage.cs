@@ -152,7 +152,7 @@ namespace SymbolFactoryDotNet
             this.MinimizeBox = false;
             this.Name = "OptionsPropertyPage";
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
-            this.Text = "Symbol Factory .NET Properties";
+            this.Text = "Properties";
             this.Load += new System.EventHandler(this.OptionsPropertyPage_Load);
             this.tabControl.ResumeLayout(false);
             this.symbolTabPage.ResumeLayout(false);

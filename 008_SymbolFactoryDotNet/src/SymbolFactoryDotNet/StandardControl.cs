@@ -17,7 +17,6 @@ namespace SymbolFactoryDotNet {
     [Designer(typeof(PropertyDesigner))]
     [DesignerSerializer(typeof(StdControlCodeDomSerializer), typeof(CodeDomSerializer))]
     public class StandardControl : UserControl, ISupportInitialize {
-        private const string InstallPathKey = @"SOFTWARE\Example Vendor\Symbol Factory .NET";
 
         /// <summary>
         /// Version written at the head of the shape text; ActiveSymbol reads back only this one.
@@ -50,7 +49,7 @@ namespace SymbolFactoryDotNet {
         /// </summary>
         public static string SymbolFactoryPath {
             get {
-                RegistryKey key = Registry.LocalMachine.OpenSubKey(InstallPathKey);
+                RegistryKey key = Registry.LocalMachine.OpenSubKey(CutawayControl.InstallPathKey);
                 if(key == null) return "";
                 object path = key.GetValue("");
                 key.Close();
