@@ -31,7 +31,7 @@ namespace ControlsLib
         internal double OldValue = GlobalFunctions.NULL_DATA;
         private static List<Type> ClickedTypes;
         private string m_fontName = "Tahoma";
-        private int m_fontSize = 12;
+        private float m_fontSize = 12;
         private FontStyle m_fontStyle;
         private string m_ControlType = "Analog";
         internal string m_TagSrc = "";
@@ -220,7 +220,7 @@ namespace ControlsLib
             set { m_fontName = value; }
         }
 
-        public int FontSize
+        public float FontSize
         {
             get { return m_fontSize; }
             set { m_fontSize = value; }

@@ -202,7 +202,7 @@ namespace GeneratedForm
 			this.TextBox1.CJK.Add("");
 			this.TextBox1.Decimal = 0;
 			this.TextBox1.FontName = "Tahoma";
-			this.TextBox1.FontSize = 12;
+			this.TextBox1.FontSize = 12F;
 			this.TextBox1.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox1.GroupName = "";
 			this.TextBox1.LayoutStrs.Add("TextBox");
@@ -226,7 +226,7 @@ namespace GeneratedForm
 			this.TextBox25.CJK.Add("");
 			this.TextBox25.Decimal = 0;
 			this.TextBox25.FontName = "Tahoma";
-			this.TextBox25.FontSize = 12;
+			this.TextBox25.FontSize = 12F;
 			this.TextBox25.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox25.GroupName = "";
 			this.TextBox25.LayoutStrs.Add("TextBox");
@@ -250,7 +250,7 @@ namespace GeneratedForm
 			this.TextBox26.CJK.Add("");
 			this.TextBox26.Decimal = 0;
 			this.TextBox26.FontName = "Tahoma";
-			this.TextBox26.FontSize = 12;
+			this.TextBox26.FontSize = 12F;
 			this.TextBox26.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox26.GroupName = "";
 			this.TextBox26.LayoutStrs.Add("TextBox");
@@ -274,7 +274,7 @@ namespace GeneratedForm
 			this.TextBox27.CJK.Add("");
 			this.TextBox27.Decimal = 0;
 			this.TextBox27.FontName = "Tahoma";
-			this.TextBox27.FontSize = 12;
+			this.TextBox27.FontSize = 12F;
 			this.TextBox27.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox27.GroupName = "";
 			this.TextBox27.LayoutStrs.Add("TextBox");
@@ -298,7 +298,7 @@ namespace GeneratedForm
 			this.TextBox28.CJK.Add("");
 			this.TextBox28.Decimal = 0;
 			this.TextBox28.FontName = "Tahoma";
-			this.TextBox28.FontSize = 12;
+			this.TextBox28.FontSize = 12F;
 			this.TextBox28.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox28.GroupName = "";
 			this.TextBox28.LayoutStrs.Add("TextBox");
@@ -322,7 +322,7 @@ namespace GeneratedForm
 			this.TextBox29.CJK.Add("");
 			this.TextBox29.Decimal = 0;
 			this.TextBox29.FontName = "Tahoma";
-			this.TextBox29.FontSize = 12;
+			this.TextBox29.FontSize = 12F;
 			this.TextBox29.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox29.GroupName = "";
 			this.TextBox29.LayoutStrs.Add("TextBox");
@@ -346,7 +346,7 @@ namespace GeneratedForm
 			this.TextBox30.CJK.Add("");
 			this.TextBox30.Decimal = 0;
 			this.TextBox30.FontName = "Tahoma";
-			this.TextBox30.FontSize = 12;
+			this.TextBox30.FontSize = 12F;
 			this.TextBox30.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox30.GroupName = "";
 			this.TextBox30.LayoutStrs.Add("TextBox");
@@ -370,7 +370,7 @@ namespace GeneratedForm
 			this.TextBox31.CJK.Add("");
 			this.TextBox31.Decimal = 0;
 			this.TextBox31.FontName = "Tahoma";
-			this.TextBox31.FontSize = 12;
+			this.TextBox31.FontSize = 12F;
 			this.TextBox31.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox31.GroupName = "";
 			this.TextBox31.LayoutStrs.Add("TextBox");
@@ -394,7 +394,7 @@ namespace GeneratedForm
 			this.TextBox32.CJK.Add("");
 			this.TextBox32.Decimal = 0;
 			this.TextBox32.FontName = "Tahoma";
-			this.TextBox32.FontSize = 12;
+			this.TextBox32.FontSize = 12F;
 			this.TextBox32.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox32.GroupName = "";
 			this.TextBox32.LayoutStrs.Add("TextBox");
@@ -418,7 +418,7 @@ namespace GeneratedForm
 			this.TextBox17.CJK.Add("");
 			this.TextBox17.Decimal = 0;
 			this.TextBox17.FontName = "Tahoma";
-			this.TextBox17.FontSize = 12;
+			this.TextBox17.FontSize = 12F;
 			this.TextBox17.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox17.GroupName = "";
 			this.TextBox17.LayoutStrs.Add("TextBox");
@@ -442,7 +442,7 @@ namespace GeneratedForm
 			this.TextBox18.CJK.Add("");
 			this.TextBox18.Decimal = 0;
 			this.TextBox18.FontName = "Tahoma";
-			this.TextBox18.FontSize = 12;
+			this.TextBox18.FontSize = 12F;
 			this.TextBox18.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox18.GroupName = "";
 			this.TextBox18.LayoutStrs.Add("TextBox");
@@ -466,7 +466,7 @@ namespace GeneratedForm
 			this.TextBox19.CJK.Add("");
 			this.TextBox19.Decimal = 0;
 			this.TextBox19.FontName = "Tahoma";
-			this.TextBox19.FontSize = 12;
+			this.TextBox19.FontSize = 12F;
 			this.TextBox19.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox19.GroupName = "";
 			this.TextBox19.LayoutStrs.Add("TextBox");
@@ -490,7 +490,7 @@ namespace GeneratedForm
 			this.TextBox20.CJK.Add("");
 			this.TextBox20.Decimal = 0;
 			this.TextBox20.FontName = "Tahoma";
-			this.TextBox20.FontSize = 12;
+			this.TextBox20.FontSize = 12F;
 			this.TextBox20.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox20.GroupName = "";
 			this.TextBox20.LayoutStrs.Add("TextBox");
@@ -514,7 +514,7 @@ namespace GeneratedForm
 			this.TextBox21.CJK.Add("");
 			this.TextBox21.Decimal = 0;
 			this.TextBox21.FontName = "Tahoma";
-			this.TextBox21.FontSize = 12;
+			this.TextBox21.FontSize = 12F;
 			this.TextBox21.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox21.GroupName = "";
 			this.TextBox21.LayoutStrs.Add("TextBox");
@@ -538,7 +538,7 @@ namespace GeneratedForm
 			this.TextBox22.CJK.Add("");
 			this.TextBox22.Decimal = 0;
 			this.TextBox22.FontName = "Tahoma";
-			this.TextBox22.FontSize = 12;
+			this.TextBox22.FontSize = 12F;
 			this.TextBox22.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox22.GroupName = "";
 			this.TextBox22.LayoutStrs.Add("TextBox");
@@ -562,7 +562,7 @@ namespace GeneratedForm
 			this.TextBox23.CJK.Add("");
 			this.TextBox23.Decimal = 0;
 			this.TextBox23.FontName = "Tahoma";
-			this.TextBox23.FontSize = 12;
+			this.TextBox23.FontSize = 12F;
 			this.TextBox23.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox23.GroupName = "";
 			this.TextBox23.LayoutStrs.Add("TextBox");
@@ -586,7 +586,7 @@ namespace GeneratedForm
 			this.TextBox24.CJK.Add("");
 			this.TextBox24.Decimal = 0;
 			this.TextBox24.FontName = "Tahoma";
-			this.TextBox24.FontSize = 12;
+			this.TextBox24.FontSize = 12F;
 			this.TextBox24.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox24.GroupName = "";
 			this.TextBox24.LayoutStrs.Add("TextBox");
@@ -610,7 +610,7 @@ namespace GeneratedForm
 			this.TextBox9.CJK.Add("");
 			this.TextBox9.Decimal = 0;
 			this.TextBox9.FontName = "Tahoma";
-			this.TextBox9.FontSize = 12;
+			this.TextBox9.FontSize = 12F;
 			this.TextBox9.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox9.GroupName = "";
 			this.TextBox9.LayoutStrs.Add("TextBox");
@@ -634,7 +634,7 @@ namespace GeneratedForm
 			this.TextBox10.CJK.Add("");
 			this.TextBox10.Decimal = 0;
 			this.TextBox10.FontName = "Tahoma";
-			this.TextBox10.FontSize = 12;
+			this.TextBox10.FontSize = 12F;
 			this.TextBox10.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox10.GroupName = "";
 			this.TextBox10.LayoutStrs.Add("TextBox");
@@ -658,7 +658,7 @@ namespace GeneratedForm
 			this.TextBox11.CJK.Add("");
 			this.TextBox11.Decimal = 0;
 			this.TextBox11.FontName = "Tahoma";
-			this.TextBox11.FontSize = 12;
+			this.TextBox11.FontSize = 12F;
 			this.TextBox11.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox11.GroupName = "";
 			this.TextBox11.LayoutStrs.Add("TextBox");
@@ -682,7 +682,7 @@ namespace GeneratedForm
 			this.TextBox12.CJK.Add("");
 			this.TextBox12.Decimal = 0;
 			this.TextBox12.FontName = "Tahoma";
-			this.TextBox12.FontSize = 12;
+			this.TextBox12.FontSize = 12F;
 			this.TextBox12.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox12.GroupName = "";
 			this.TextBox12.LayoutStrs.Add("TextBox");
@@ -706,7 +706,7 @@ namespace GeneratedForm
 			this.TextBox13.CJK.Add("");
 			this.TextBox13.Decimal = 0;
 			this.TextBox13.FontName = "Tahoma";
-			this.TextBox13.FontSize = 12;
+			this.TextBox13.FontSize = 12F;
 			this.TextBox13.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox13.GroupName = "";
 			this.TextBox13.LayoutStrs.Add("TextBox");
@@ -730,7 +730,7 @@ namespace GeneratedForm
 			this.TextBox14.CJK.Add("");
 			this.TextBox14.Decimal = 0;
 			this.TextBox14.FontName = "Tahoma";
-			this.TextBox14.FontSize = 12;
+			this.TextBox14.FontSize = 12F;
 			this.TextBox14.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox14.GroupName = "";
 			this.TextBox14.LayoutStrs.Add("TextBox");
@@ -754,7 +754,7 @@ namespace GeneratedForm
 			this.TextBox15.CJK.Add("");
 			this.TextBox15.Decimal = 0;
 			this.TextBox15.FontName = "Tahoma";
-			this.TextBox15.FontSize = 12;
+			this.TextBox15.FontSize = 12F;
 			this.TextBox15.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox15.GroupName = "";
 			this.TextBox15.LayoutStrs.Add("TextBox");
@@ -778,7 +778,7 @@ namespace GeneratedForm
 			this.TextBox16.CJK.Add("");
 			this.TextBox16.Decimal = 0;
 			this.TextBox16.FontName = "Tahoma";
-			this.TextBox16.FontSize = 12;
+			this.TextBox16.FontSize = 12F;
 			this.TextBox16.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox16.GroupName = "";
 			this.TextBox16.LayoutStrs.Add("TextBox");
@@ -802,7 +802,7 @@ namespace GeneratedForm
 			this.TextBox8.CJK.Add("");
 			this.TextBox8.Decimal = 0;
 			this.TextBox8.FontName = "Tahoma";
-			this.TextBox8.FontSize = 12;
+			this.TextBox8.FontSize = 12F;
 			this.TextBox8.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox8.GroupName = "";
 			this.TextBox8.LayoutStrs.Add("TextBox");
@@ -826,7 +826,7 @@ namespace GeneratedForm
 			this.TextBox7.CJK.Add("");
 			this.TextBox7.Decimal = 0;
 			this.TextBox7.FontName = "Tahoma";
-			this.TextBox7.FontSize = 12;
+			this.TextBox7.FontSize = 12F;
 			this.TextBox7.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox7.GroupName = "";
 			this.TextBox7.LayoutStrs.Add("TextBox");
@@ -850,7 +850,7 @@ namespace GeneratedForm
 			this.TextBox6.CJK.Add("");
 			this.TextBox6.Decimal = 0;
 			this.TextBox6.FontName = "Tahoma";
-			this.TextBox6.FontSize = 12;
+			this.TextBox6.FontSize = 12F;
 			this.TextBox6.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox6.GroupName = "";
 			this.TextBox6.LayoutStrs.Add("TextBox");
@@ -874,7 +874,7 @@ namespace GeneratedForm
 			this.TextBox5.CJK.Add("");
 			this.TextBox5.Decimal = 0;
 			this.TextBox5.FontName = "Tahoma";
-			this.TextBox5.FontSize = 12;
+			this.TextBox5.FontSize = 12F;
 			this.TextBox5.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox5.GroupName = "";
 			this.TextBox5.LayoutStrs.Add("TextBox");
@@ -898,7 +898,7 @@ namespace GeneratedForm
 			this.TextBox4.CJK.Add("");
 			this.TextBox4.Decimal = 0;
 			this.TextBox4.FontName = "Tahoma";
-			this.TextBox4.FontSize = 12;
+			this.TextBox4.FontSize = 12F;
 			this.TextBox4.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox4.GroupName = "";
 			this.TextBox4.LayoutStrs.Add("TextBox");
@@ -922,7 +922,7 @@ namespace GeneratedForm
 			this.TextBox3.CJK.Add("");
 			this.TextBox3.Decimal = 0;
 			this.TextBox3.FontName = "Tahoma";
-			this.TextBox3.FontSize = 12;
+			this.TextBox3.FontSize = 12F;
 			this.TextBox3.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox3.GroupName = "";
 			this.TextBox3.LayoutStrs.Add("TextBox");
@@ -946,7 +946,7 @@ namespace GeneratedForm
 			this.TextBox2.CJK.Add("");
 			this.TextBox2.Decimal = 0;
 			this.TextBox2.FontName = "Tahoma";
-			this.TextBox2.FontSize = 12;
+			this.TextBox2.FontSize = 12F;
 			this.TextBox2.FontStyle = System.Drawing.FontStyle.Bold;
 			this.TextBox2.GroupName = "";
 			this.TextBox2.LayoutStrs.Add("TextBox");
@@ -966,7 +966,7 @@ namespace GeneratedForm
 			// 
 			this.Label114.CJK.Add("");
 			this.Label114.FontName = "Tahoma";
-			this.Label114.FontSize = 12;
+			this.Label114.FontSize = 12F;
 			this.Label114.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label114.GroupName = "";
 			this.Label114.LayoutStrs.Add("TxPDO32");
@@ -980,7 +980,7 @@ namespace GeneratedForm
 			// 
 			this.Label99.CJK.Add("");
 			this.Label99.FontName = "Tahoma";
-			this.Label99.FontSize = 12;
+			this.Label99.FontSize = 12F;
 			this.Label99.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label99.GroupName = "";
 			this.Label99.LayoutStrs.Add("TxPDO31");
@@ -994,7 +994,7 @@ namespace GeneratedForm
 			// 
 			this.Label100.CJK.Add("");
 			this.Label100.FontName = "Tahoma";
-			this.Label100.FontSize = 12;
+			this.Label100.FontSize = 12F;
 			this.Label100.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label100.GroupName = "";
 			this.Label100.LayoutStrs.Add("TxPDO30");
@@ -1008,7 +1008,7 @@ namespace GeneratedForm
 			// 
 			this.Label101.CJK.Add("");
 			this.Label101.FontName = "Tahoma";
-			this.Label101.FontSize = 12;
+			this.Label101.FontSize = 12F;
 			this.Label101.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label101.GroupName = "";
 			this.Label101.LayoutStrs.Add("TxPDO29");
@@ -1022,7 +1022,7 @@ namespace GeneratedForm
 			// 
 			this.Label102.CJK.Add("");
 			this.Label102.FontName = "Tahoma";
-			this.Label102.FontSize = 12;
+			this.Label102.FontSize = 12F;
 			this.Label102.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label102.GroupName = "";
 			this.Label102.LayoutStrs.Add("TxPDO28");
@@ -1036,7 +1036,7 @@ namespace GeneratedForm
 			// 
 			this.Label103.CJK.Add("");
 			this.Label103.FontName = "Tahoma";
-			this.Label103.FontSize = 12;
+			this.Label103.FontSize = 12F;
 			this.Label103.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label103.GroupName = "";
 			this.Label103.LayoutStrs.Add("TxPDO27");
@@ -1050,7 +1050,7 @@ namespace GeneratedForm
 			// 
 			this.Label104.CJK.Add("");
 			this.Label104.FontName = "Tahoma";
-			this.Label104.FontSize = 12;
+			this.Label104.FontSize = 12F;
 			this.Label104.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label104.GroupName = "";
 			this.Label104.LayoutStrs.Add("TxPDO26");
@@ -1064,7 +1064,7 @@ namespace GeneratedForm
 			// 
 			this.Label113.CJK.Add("");
 			this.Label113.FontName = "Tahoma";
-			this.Label113.FontSize = 12;
+			this.Label113.FontSize = 12F;
 			this.Label113.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label113.GroupName = "";
 			this.Label113.LayoutStrs.Add("TxPDO25");
@@ -1078,7 +1078,7 @@ namespace GeneratedForm
 			// 
 			this.Label82.CJK.Add("");
 			this.Label82.FontName = "Tahoma";
-			this.Label82.FontSize = 12;
+			this.Label82.FontSize = 12F;
 			this.Label82.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label82.GroupName = "";
 			this.Label82.LayoutStrs.Add("TxPDO24");
@@ -1092,7 +1092,7 @@ namespace GeneratedForm
 			// 
 			this.Label83.CJK.Add("");
 			this.Label83.FontName = "Tahoma";
-			this.Label83.FontSize = 12;
+			this.Label83.FontSize = 12F;
 			this.Label83.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label83.GroupName = "";
 			this.Label83.LayoutStrs.Add("TxPDO23");
@@ -1106,7 +1106,7 @@ namespace GeneratedForm
 			// 
 			this.Label84.CJK.Add("");
 			this.Label84.FontName = "Tahoma";
-			this.Label84.FontSize = 12;
+			this.Label84.FontSize = 12F;
 			this.Label84.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label84.GroupName = "";
 			this.Label84.LayoutStrs.Add("TxPDO22");
@@ -1120,7 +1120,7 @@ namespace GeneratedForm
 			// 
 			this.Label85.CJK.Add("");
 			this.Label85.FontName = "Tahoma";
-			this.Label85.FontSize = 12;
+			this.Label85.FontSize = 12F;
 			this.Label85.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label85.GroupName = "";
 			this.Label85.LayoutStrs.Add("TxPDO21");
@@ -1134,7 +1134,7 @@ namespace GeneratedForm
 			// 
 			this.Label86.CJK.Add("");
 			this.Label86.FontName = "Tahoma";
-			this.Label86.FontSize = 12;
+			this.Label86.FontSize = 12F;
 			this.Label86.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label86.GroupName = "";
 			this.Label86.LayoutStrs.Add("TxPDO20");
@@ -1148,7 +1148,7 @@ namespace GeneratedForm
 			// 
 			this.Label87.CJK.Add("");
 			this.Label87.FontName = "Tahoma";
-			this.Label87.FontSize = 12;
+			this.Label87.FontSize = 12F;
 			this.Label87.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label87.GroupName = "";
 			this.Label87.LayoutStrs.Add("TxPDO19");
@@ -1162,7 +1162,7 @@ namespace GeneratedForm
 			// 
 			this.Label88.CJK.Add("");
 			this.Label88.FontName = "Tahoma";
-			this.Label88.FontSize = 12;
+			this.Label88.FontSize = 12F;
 			this.Label88.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label88.GroupName = "";
 			this.Label88.LayoutStrs.Add("TxPDO18");
@@ -1176,7 +1176,7 @@ namespace GeneratedForm
 			// 
 			this.Label97.CJK.Add("");
 			this.Label97.FontName = "Tahoma";
-			this.Label97.FontSize = 12;
+			this.Label97.FontSize = 12F;
 			this.Label97.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label97.GroupName = "";
 			this.Label97.LayoutStrs.Add("TxPDO17");
@@ -1190,7 +1190,7 @@ namespace GeneratedForm
 			// 
 			this.Label66.CJK.Add("");
 			this.Label66.FontName = "Tahoma";
-			this.Label66.FontSize = 12;
+			this.Label66.FontSize = 12F;
 			this.Label66.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label66.GroupName = "";
 			this.Label66.LayoutStrs.Add("TxPDO16");
@@ -1204,7 +1204,7 @@ namespace GeneratedForm
 			// 
 			this.Label67.CJK.Add("");
 			this.Label67.FontName = "Tahoma";
-			this.Label67.FontSize = 12;
+			this.Label67.FontSize = 12F;
 			this.Label67.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label67.GroupName = "";
 			this.Label67.LayoutStrs.Add("TxPDO15");
@@ -1218,7 +1218,7 @@ namespace GeneratedForm
 			// 
 			this.Label68.CJK.Add("");
 			this.Label68.FontName = "Tahoma";
-			this.Label68.FontSize = 12;
+			this.Label68.FontSize = 12F;
 			this.Label68.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label68.GroupName = "";
 			this.Label68.LayoutStrs.Add("TxPDO14");
@@ -1232,7 +1232,7 @@ namespace GeneratedForm
 			// 
 			this.Label69.CJK.Add("");
 			this.Label69.FontName = "Tahoma";
-			this.Label69.FontSize = 12;
+			this.Label69.FontSize = 12F;
 			this.Label69.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label69.GroupName = "";
 			this.Label69.LayoutStrs.Add("TxPDO13");
@@ -1246,7 +1246,7 @@ namespace GeneratedForm
 			// 
 			this.Label70.CJK.Add("");
 			this.Label70.FontName = "Tahoma";
-			this.Label70.FontSize = 12;
+			this.Label70.FontSize = 12F;
 			this.Label70.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label70.GroupName = "";
 			this.Label70.LayoutStrs.Add("TxPDO12");
@@ -1260,7 +1260,7 @@ namespace GeneratedForm
 			// 
 			this.Label71.CJK.Add("");
 			this.Label71.FontName = "Tahoma";
-			this.Label71.FontSize = 12;
+			this.Label71.FontSize = 12F;
 			this.Label71.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label71.GroupName = "";
 			this.Label71.LayoutStrs.Add("TxPDO11");
@@ -1274,7 +1274,7 @@ namespace GeneratedForm
 			// 
 			this.Label72.CJK.Add("");
 			this.Label72.FontName = "Tahoma";
-			this.Label72.FontSize = 12;
+			this.Label72.FontSize = 12F;
 			this.Label72.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label72.GroupName = "";
 			this.Label72.LayoutStrs.Add("TxPDO10");
@@ -1288,7 +1288,7 @@ namespace GeneratedForm
 			// 
 			this.Label81.CJK.Add("");
 			this.Label81.FontName = "Tahoma";
-			this.Label81.FontSize = 12;
+			this.Label81.FontSize = 12F;
 			this.Label81.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label81.GroupName = "";
 			this.Label81.LayoutStrs.Add("TxPDO9");
@@ -1302,7 +1302,7 @@ namespace GeneratedForm
 			// 
 			this.Label65.CJK.Add("");
 			this.Label65.FontName = "Tahoma";
-			this.Label65.FontSize = 12;
+			this.Label65.FontSize = 12F;
 			this.Label65.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label65.GroupName = "";
 			this.Label65.LayoutStrs.Add("RxPDO8");
@@ -1316,7 +1316,7 @@ namespace GeneratedForm
 			// 
 			this.Label64.CJK.Add("");
 			this.Label64.FontName = "Tahoma";
-			this.Label64.FontSize = 12;
+			this.Label64.FontSize = 12F;
 			this.Label64.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label64.GroupName = "";
 			this.Label64.LayoutStrs.Add("TxPDO7");
@@ -1330,7 +1330,7 @@ namespace GeneratedForm
 			// 
 			this.Label63.CJK.Add("");
 			this.Label63.FontName = "Tahoma";
-			this.Label63.FontSize = 12;
+			this.Label63.FontSize = 12F;
 			this.Label63.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label63.GroupName = "";
 			this.Label63.LayoutStrs.Add("TxPDO6");
@@ -1344,7 +1344,7 @@ namespace GeneratedForm
 			// 
 			this.Label62.CJK.Add("");
 			this.Label62.FontName = "Tahoma";
-			this.Label62.FontSize = 12;
+			this.Label62.FontSize = 12F;
 			this.Label62.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label62.GroupName = "";
 			this.Label62.LayoutStrs.Add("TxPDO5");
@@ -1358,7 +1358,7 @@ namespace GeneratedForm
 			// 
 			this.Label61.CJK.Add("");
 			this.Label61.FontName = "Tahoma";
-			this.Label61.FontSize = 12;
+			this.Label61.FontSize = 12F;
 			this.Label61.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label61.GroupName = "";
 			this.Label61.LayoutStrs.Add("TxPDO4");
@@ -1372,7 +1372,7 @@ namespace GeneratedForm
 			// 
 			this.Label60.CJK.Add("");
 			this.Label60.FontName = "Tahoma";
-			this.Label60.FontSize = 12;
+			this.Label60.FontSize = 12F;
 			this.Label60.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label60.GroupName = "";
 			this.Label60.LayoutStrs.Add("TxPDO3");
@@ -1386,7 +1386,7 @@ namespace GeneratedForm
 			// 
 			this.Label59.CJK.Add("");
 			this.Label59.FontName = "Tahoma";
-			this.Label59.FontSize = 12;
+			this.Label59.FontSize = 12F;
 			this.Label59.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label59.GroupName = "";
 			this.Label59.LayoutStrs.Add("TxPDO2");
@@ -1401,7 +1401,7 @@ namespace GeneratedForm
 			this.Label18.Back_Color = System.Drawing.Color.Yellow;
 			this.Label18.CJK.Add("");
 			this.Label18.FontName = "Tahoma";
-			this.Label18.FontSize = 12;
+			this.Label18.FontSize = 12F;
 			this.Label18.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label18.Fore_Color = System.Drawing.Color.Blue;
 			this.Label18.GroupName = "";
@@ -1417,7 +1417,7 @@ namespace GeneratedForm
 			// 
 			this.Label2.CJK.Add("");
 			this.Label2.FontName = "Tahoma";
-			this.Label2.FontSize = 12;
+			this.Label2.FontSize = 12F;
 			this.Label2.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label2.GroupName = "";
 			this.Label2.LayoutStrs.Add("TxPDO1");
@@ -1432,7 +1432,7 @@ namespace GeneratedForm
 			this.Label1.Back_Color = System.Drawing.Color.Yellow;
 			this.Label1.CJK.Add("");
 			this.Label1.FontName = "Tahoma";
-			this.Label1.FontSize = 14;
+			this.Label1.FontSize = 14F;
 			this.Label1.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Label1.Fore_Color = System.Drawing.Color.Blue;
 			this.Label1.GroupName = "";
@@ -1451,7 +1451,7 @@ namespace GeneratedForm
 			this.Rect1.Bands.Add(b);
 			this.Rect1.CJK.Add("");
 			this.Rect1.FontName = "Tahoma";
-			this.Rect1.FontSize = 12;
+			this.Rect1.FontSize = 12F;
 			this.Rect1.FontStyle = System.Drawing.FontStyle.Regular;
 			this.Rect1.Fore_Color = System.Drawing.Color.Black;
 			this.Rect1.GroupName = "";
@@ -1472,7 +1472,7 @@ namespace GeneratedForm
 			this.Button4.CJK.Add("");
 			this.Button4.Clicked = "GotoLastPage();\r\n";
 			this.Button4.FontName = "Tahoma";
-			this.Button4.FontSize = 12;
+			this.Button4.FontSize = 12F;
 			this.Button4.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Button4.GroupName = "";
 			this.Button4.LayoutStrs.Add("Last");
@@ -1495,7 +1495,7 @@ namespace GeneratedForm
 			this.Button3.CJK.Add("");
 			this.Button3.Clicked = "GotoPreviousPage();\r\n";
 			this.Button3.FontName = "Tahoma";
-			this.Button3.FontSize = 12;
+			this.Button3.FontSize = 12F;
 			this.Button3.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Button3.GroupName = "";
 			this.Button3.LayoutStrs.Add("Prev");
@@ -1518,7 +1518,7 @@ namespace GeneratedForm
 			this.Button2.CJK.Add("");
 			this.Button2.Clicked = "GotoNextPage();\r\n";
 			this.Button2.FontName = "Tahoma";
-			this.Button2.FontSize = 12;
+			this.Button2.FontSize = 12F;
 			this.Button2.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Button2.GroupName = "";
 			this.Button2.LayoutStrs.Add("Next");
@@ -1541,7 +1541,7 @@ namespace GeneratedForm
 			this.Button1.CJK.Add("");
 			this.Button1.Clicked = "GotoFirstPage();\r\n";
 			this.Button1.FontName = "Tahoma";
-			this.Button1.FontSize = 12;
+			this.Button1.FontSize = 12F;
 			this.Button1.FontStyle = System.Drawing.FontStyle.Bold;
 			this.Button1.GroupName = "";
 			this.Button1.LayoutStrs.Add("First");
