@@ -91,6 +91,7 @@ namespace ControlsLib
             this.listView1 = new System.Windows.Forms.ListView();
             this.listView1.View = System.Windows.Forms.View.Details;
             this.listView1.FullRowSelect = true;
+            this.listView1.MultiSelect = false;
             this.listView1.Columns.Add("UserID", UserIdWidth, HorizontalAlignment.Center);
 
             this.listView1.Columns.Add("SecurityLevel", SecurityLevelWidth, HorizontalAlignment.Center);

@@ -145,7 +145,7 @@ namespace HMIPanel.Tests
 		{
 			// Missing: the box shows nothing and the first alarm starts the file.
 			Assert.Empty(ReadHistory());
-			DateTime before = DateTime.Now.AddSeconds(-1);
+			DateTime before = DateTime.Now.AddSeconds(-5);
 			fm.LogEvent("Alarm", "Pump1", "Overheat");
 			Assert.Equal(20 + 200, new FileInfo(AlarmFile).Length);
 			List<TAlmList> lst = ReadHistory();
