@@ -1,20 +1,16 @@
 namespace SymbolFactoryDotNet
 {
     using System;
-    using System.Drawing;
     using System.Windows.Forms;
     using SymbolFactoryNetEngine;
-    using NetToolKit;
 
     /// <summary>
     /// Property page of a CutawayControl: the style page (CutawayStyles reads and writes its
     /// controls) and the band page (BandAnimation). The control's Cutaway is edited in place.
     /// </summary>
-    internal class CutawayPropertyPage : Form
+    internal class CutawayPropertyPage : BandPropertyPage
     {
-        private TabControl tabControl;
         private TabPage styleTabPage;
-        private TabPage bandTabPage;
         internal Panel CutawayPreviewPanel;
         internal Button EmptyColorButton;
         internal Button FillColorButton;
@@ -35,43 +31,22 @@ namespace SymbolFactoryDotNet
         private Label levelMaxLabel;
         private Label levelMinLabel;
         private Label levelLabel;
-        internal Panel BandPanel;
-        internal ComboBox AnimationModeComboBox;
-        internal NumericUpDown BandCountUpDown;
-        private Label animationModeLabel;
-        private Label bandCountLabel;
         private Button buttonDefaults;
-        private Button buttonOK;
-        private Button buttonCancel;
-        private Button buttonAbout;
 
         private CutawayControl cutawayControl;
         private Cutaway cutaway;
         private CutawayStyles cutawayStyles;
-        private BandAnimation bandAnimation;
-        private string configPath;
 
-        public CutawayPropertyPage(ref object cutawayControl, Screen screen)
+        public CutawayPropertyPage(ref object cutawayControl, Screen screen) : base(screen)
         {
             this.InitializeComponent();
             this.cutawayControl = (CutawayControl)cutawayControl;
             this.cutaway = this.cutawayControl.cutaway;
-            if(screen != null)
-                this.Location = new Point(screen.WorkingArea.Left + (screen.WorkingArea.Width - this.Width) / 2,
-                    screen.WorkingArea.Top + (screen.WorkingArea.Height - this.Height) / 2);
-        }
-
-        public string ConfigPath
-        {
-            get { return this.configPath; }
-            set { this.configPath = value; }
         }
 
         private void InitializeComponent()
         {
-            this.tabControl = new System.Windows.Forms.TabControl();
             this.styleTabPage = new System.Windows.Forms.TabPage();
-            this.bandTabPage = new System.Windows.Forms.TabPage();
             this.CutawayPreviewPanel = new System.Windows.Forms.Panel();
             this.EmptyColorButton = new System.Windows.Forms.Button();
             this.FillColorButton = new System.Windows.Forms.Button();
@@ -92,24 +67,12 @@ namespace SymbolFactoryDotNet
             this.levelMaxLabel = new System.Windows.Forms.Label();
             this.levelMinLabel = new System.Windows.Forms.Label();
             this.levelLabel = new System.Windows.Forms.Label();
-            this.BandPanel = new System.Windows.Forms.Panel();
-            this.AnimationModeComboBox = new System.Windows.Forms.ComboBox();
-            this.BandCountUpDown = new System.Windows.Forms.NumericUpDown();
-            this.animationModeLabel = new System.Windows.Forms.Label();
-            this.bandCountLabel = new System.Windows.Forms.Label();
             this.buttonDefaults = new System.Windows.Forms.Button();
-            this.buttonOK = new System.Windows.Forms.Button();
-            this.buttonCancel = new System.Windows.Forms.Button();
-            this.buttonAbout = new System.Windows.Forms.Button();
             this.tabControl.SuspendLayout();
             this.styleTabPage.SuspendLayout();
-            this.bandTabPage.SuspendLayout();
             this.SuspendLayout();
             this.tabControl.Controls.Add(this.styleTabPage);
             this.tabControl.Controls.Add(this.bandTabPage);
-            this.tabControl.Location = new System.Drawing.Point(8, 8);
-            this.tabControl.Name = "tabControl";
-            this.tabControl.Size = new System.Drawing.Size(520, 400);
             this.styleTabPage.Controls.Add(this.CutawayPreviewPanel);
             this.styleTabPage.Controls.Add(this.emptyColorLabel);
             this.styleTabPage.Controls.Add(this.EmptyColorButton);
@@ -205,62 +168,10 @@ namespace SymbolFactoryDotNet
             this.buttonDefaults.Name = "buttonDefaults";
             this.buttonDefaults.Text = "Defaults";
             this.buttonDefaults.Click += new System.EventHandler(this.buttonDefaults_Click);
-            this.bandTabPage.Controls.Add(this.animationModeLabel);
-            this.bandTabPage.Controls.Add(this.AnimationModeComboBox);
-            this.bandTabPage.Controls.Add(this.bandCountLabel);
-            this.bandTabPage.Controls.Add(this.BandCountUpDown);
-            this.bandTabPage.Controls.Add(this.BandPanel);
-            this.bandTabPage.Name = "bandTabPage";
-            this.bandTabPage.Text = "Animation";
-            this.animationModeLabel.Location = new System.Drawing.Point(8, 12);
-            this.animationModeLabel.Size = new System.Drawing.Size(100, 16);
-            this.animationModeLabel.Text = "Animation Mode";
-            this.AnimationModeComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.AnimationModeComboBox.Location = new System.Drawing.Point(112, 8);
-            this.AnimationModeComboBox.Name = "AnimationModeComboBox";
-            this.AnimationModeComboBox.Size = new System.Drawing.Size(160, 21);
-            this.bandCountLabel.Location = new System.Drawing.Point(288, 12);
-            this.bandCountLabel.Size = new System.Drawing.Size(80, 16);
-            this.bandCountLabel.Text = "Band Count";
-            this.BandCountUpDown.Location = new System.Drawing.Point(368, 8);
-            this.BandCountUpDown.Minimum = new decimal(1);
-            this.BandCountUpDown.Maximum = new decimal(20);
-            this.BandCountUpDown.Name = "BandCountUpDown";
-            this.BandCountUpDown.Size = new System.Drawing.Size(56, 20);
-            this.BandPanel.AutoScroll = true;
-            this.BandPanel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-            this.BandPanel.Location = new System.Drawing.Point(8, 40);
-            this.BandPanel.Name = "BandPanel";
-            this.BandPanel.Size = new System.Drawing.Size(496, 318);
-            this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.buttonOK.Location = new System.Drawing.Point(280, 416);
-            this.buttonOK.Name = "buttonOK";
-            this.buttonOK.Text = "OK";
-            this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.buttonCancel.Location = new System.Drawing.Point(364, 416);
-            this.buttonCancel.Name = "buttonCancel";
-            this.buttonCancel.Text = "Cancel";
-            this.buttonAbout.Location = new System.Drawing.Point(448, 416);
-            this.buttonAbout.Name = "buttonAbout";
-            this.buttonAbout.Text = "About";
-            this.buttonAbout.Click += new System.EventHandler(this.buttonAbout_Click);
-            this.AcceptButton = this.buttonOK;
-            this.CancelButton = this.buttonCancel;
-            this.ClientSize = new System.Drawing.Size(536, 448);
-            this.Controls.Add(this.tabControl);
-            this.Controls.Add(this.buttonOK);
-            this.Controls.Add(this.buttonCancel);
-            this.Controls.Add(this.buttonAbout);
-            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
             this.Name = "CutawayPropertyPage";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
-            this.Text = "Properties";
             this.Load += new System.EventHandler(this.CutawayPropertyPage_Load);
             this.tabControl.ResumeLayout(false);
             this.styleTabPage.ResumeLayout(false);
-            this.bandTabPage.ResumeLayout(false);
             this.ResumeLayout(false);
         }
 
@@ -276,13 +187,7 @@ namespace SymbolFactoryDotNet
             this.LevelMaxTextBox.TextChanged += new System.EventHandler(this.StyleControl_Changed);
             this.LevelMinTextBox.TextChanged += new System.EventHandler(this.StyleControl_Changed);
             this.LevelTextBox.TextChanged += new System.EventHandler(this.StyleControl_Changed);
-            object symbol = this.cutaway;
-            this.bandAnimation = new BandAnimation(this.BandPanel, symbol);
-            NetMisc.PopulateCombo(this.AnimationModeComboBox, this.bandAnimation.FillAnimationModeString());
-            this.AnimationModeComboBox.SelectedIndex = (int)this.cutaway.AnimationMode;
-            this.BandCountUpDown.Value = Math.Max(this.cutaway.BandCount, (short)1);
-            this.AnimationModeComboBox.SelectedIndexChanged += new System.EventHandler(this.AnimationModeComboBox_SelectedIndexChanged);
-            this.BandCountUpDown.ValueChanged += new System.EventHandler(this.BandCountUpDown_ValueChanged);
+            this.ShowBands(this.cutaway, this.cutaway.AnimationMode, Math.Max(this.cutaway.BandCount, (short)1));
         }
 
         private void StyleControl_Changed(object sender, EventArgs e)
@@ -302,30 +207,10 @@ namespace SymbolFactoryDotNet
             this.cutawayStyles.SetDefaultValues();
         }
 
-        private void AnimationModeComboBox_SelectedIndexChanged(object sender, EventArgs e)
+        protected override void AnimationModeComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
             this.cutaway.AnimationMode = (AnimationModeOptions)(short)this.AnimationModeComboBox.SelectedIndex;
             this.bandAnimation.Mode = this.cutaway.AnimationMode;
-        }
-
-        private void BandCountUpDown_ValueChanged(object sender, EventArgs e)
-        {
-            this.bandAnimation.BandCount = (short)this.BandCountUpDown.Value;
-        }
-
-        private void buttonAbout_Click(object sender, EventArgs e)
-        {
-            About about = new About();
-            about.ConfigPath = this.configPath;
-            about.ShowDialog(this);
-            about.Dispose();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if(disposing && this.bandAnimation != null)
-                this.bandAnimation.ClearBandNotification();
-            base.Dispose(disposing);
         }
     }
 }
