@@ -27,25 +27,5 @@ namespace ControlsLib
                 g.FillRectangle(LevelBrush, new VectorRectangle(v1, v2).PositiveRectangle().Round());
             base.DrawDynamic(g);
         }
-
-        public override void InitialControl()
-        {
-            _WriteDesignTimeValue();
-        }
-
-        public override void UpdateBinding(object value)
-        {
-            IsError = ((double)value >= (double)GlobalFunctions.DEC_ERROR_DATA);
-            if (CanUpdate || IsIndicatorOnly || IsError)
-            {
-                if (IsError)
-                    Value = GlobalFunctions.DEC_ERROR_DATA;
-                else
-                    Value = (decimal)(double)value;
-            }
-            else
-                CheckStartWait(IsEqual(Value, (decimal)(double)value, Decimal));
-            base.UpdateBinding(value);
-        }
     }
 }

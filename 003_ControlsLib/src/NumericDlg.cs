@@ -22,7 +22,7 @@ namespace ControlsLib
 		#region controls
 		private Button OkBtn;
 		private Button CancelBtn;
-		private System.Windows.Forms.TextBox textBox1;
+		protected System.Windows.Forms.TextBox textBox1;
 		#endregion
 
 		private Button Btn7;
@@ -46,7 +46,7 @@ namespace ControlsLib
 		/// Indices 0-15 fill a 4 x 4 grid: column i % 4, row i / 4. Index 16 is OK and 17 is
 		/// Cancel, both on a fifth row.
 		/// </summary>
-		Button[] Btns;
+		protected Button[] Btns;
 		bool m_Inited = false;
 		public bool First = true;
 		double m_Min = double.MinValue;
@@ -289,7 +289,7 @@ namespace ControlsLib
 				Btns[i].Height = AvailableHeight;
 			}
 		}
-		private void OkBtn_Click(object sender, EventArgs e)
+		protected virtual void OkBtn_Click(object sender, EventArgs e)
 		{
 			// A value that is not a number, or is outside the range, keeps the dialog open after
 			// the message.
@@ -303,12 +303,12 @@ namespace ControlsLib
 			this.DialogResult = DialogResult.OK;
 		}
 
-		private void CancelBtn_Click(object sender, EventArgs e)
+		protected void CancelBtn_Click(object sender, EventArgs e)
 		{
 			this.DialogResult = DialogResult.Cancel;
 		}
 
-		private void NumericDlg_ButtonClicked(Control sender)
+		protected void NumericDlg_ButtonClicked(Control sender)
 		{
 			Button button = sender as Button;
 			

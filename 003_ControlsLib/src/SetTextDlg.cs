@@ -8,19 +8,10 @@ namespace ControlsLib
 	/// Touch text keypad, the text counterpart of NumericDlg: a line of text above rows of keys
 	/// (digits, letters, space, Caps, BS, cursor keys, Clr), OK and Cancel. TextBox.GetTextFromDlg
 	/// sets DlgPos, PasswordChar, First and Result, shows it and reads Result after OK.
+	/// It is a NumericDlg with its keys laid out again and the letter keys added; OK takes any text.
 	/// </summary>
-	public class SetTextDlg : DataStore.DlgBase
+	public class SetTextDlg : NumericDlg
 	{
-		private System.ComponentModel.IContainer components;
-
-		private TextAlignment m_DlgPos = TextAlignment.MiddleCenter;
-		private System.Windows.Forms.TextBox textBox1;
-		private Button OkBtn;
-		private Button CancelBtn;
-		private Button BtnBS;
-		private Button BtnB;
-		private Button BtnF;
-		private Button BtnClr;
 		private Button BtnCaps;
 		private Button BtnSpace;
 		/// <summary>
@@ -28,84 +19,48 @@ namespace ControlsLib
 		/// </summary>
 		private Button[] CharBtns;
 		private bool m_Upper = true;
-		public bool First = true;
 
 		static readonly string[] KeyRows = { "1234567890", "QWERTYUIOP", "ASDFGHJKL-", "ZXCVBNM.,_" };
 		const int KeyW = 46, KeyH = 44, Gap = 3, LeftEdge = 10, TopEdge = 46;
 
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing)
-			{
-				if (components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose(disposing);
-		}
-
 		public SetTextDlg()
 		{
-			components = new System.ComponentModel.Container();
 			this.SuspendLayout();
-			Font KeyFont = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Bold);
-
-			this.textBox1 = new System.Windows.Forms.TextBox();
-			this.textBox1.Font = KeyFont;
 			this.textBox1.Location = new Point(LeftEdge, 11);
-			this.textBox1.Size = new Size(10 * (KeyW + Gap) - Gap, 26);
-			this.Controls.Add(this.textBox1);
+			this.textBox1.Width = 10 * (KeyW + Gap) - Gap;
 
 			CharBtns = new Button[40];
-			int n = 0;
-			for (int r = 0; r < KeyRows.Length; r++)
+			for (int n = 0; n < CharBtns.Length; n++)
 			{
-				for (int c = 0; c < KeyRows[r].Length; c++)
-				{
-					CharBtns[n] = NewKey(KeyRows[r][c].ToString(), c, r, 1, KeyFont);
-					n++;
-				}
+				string key = KeyRows[n / 10][n % 10].ToString();
+				// NumericDlg's digit, "." and "-" keys keep their text and take their places here.
+				CharBtns[n] = PlaceKey(Array.Find(Btns, b => b.Text == key) ?? NewKey(key), n % 10, n / 10, 1);
 			}
-			BtnCaps = NewKey("Caps", 0, 4, 2, KeyFont);
-			BtnSpace = NewKey("Space", 2, 4, 3, KeyFont);
-			BtnB = NewKey("<--", 5, 4, 1, KeyFont);
-			BtnF = NewKey("-->", 6, 4, 1, KeyFont);
-			BtnBS = NewKey("BS", 7, 4, 1, KeyFont);
-			BtnClr = NewKey("Clr", 8, 4, 2, KeyFont);
-			OkBtn = NewKey("OK", 0, 5, 5, KeyFont);
-			CancelBtn = NewKey("Cancel", 5, 5, 5, KeyFont);
-			// OK and Cancel close through their Click handlers, the other keys edit the text.
-			OkBtn.ButtonClicked -= new Button.MyClickDelegate(SetTextDlg_ButtonClicked);
-			CancelBtn.ButtonClicked -= new Button.MyClickDelegate(SetTextDlg_ButtonClicked);
-			this.OkBtn.Click += new EventHandler(OkBtn_Click);
-			this.CancelBtn.Click += new EventHandler(CancelBtn_Click);
+			// Btns[3], [7], [11], [15], [16] and [17] are NumericDlg's BS, <--, -->, Clr, OK and Cancel.
+			BtnCaps = PlaceKey(NewKey("Caps"), 0, 4, 2);
+			BtnSpace = PlaceKey(NewKey("Space"), 2, 4, 3);
+			PlaceKey(Btns[7], 5, 4, 1);
+			PlaceKey(Btns[11], 6, 4, 1);
+			PlaceKey(Btns[3], 7, 4, 1);
+			PlaceKey(Btns[15], 8, 4, 2);
+			PlaceKey(Btns[16], 0, 5, 5);
+			PlaceKey(Btns[17], 5, 5, 5);
 
-			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
-			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.ClientSize = new Size(2 * LeftEdge + 10 * (KeyW + Gap) - Gap, TopEdge + 6 * (KeyH + Gap) + 4);
-			this.MaximizeBox = false;
-			this.MinimizeBox = false;
 			this.Name = "SetTextDlg";
-			this.Text = "Input";
 			this.ResumeLayout(false);
-
 			GlobalFunctions.CenterWindow(this);
-			this.TopMost = true;
-			m_BtnCancel = this.CancelBtn;
 		}
 
 		/// <summary>
-		/// A key span columns wide at grid cell (col, row), built like NumericDlg's keys.
+		/// A new key set up as NumericDlg sets up its keys.
 		/// </summary>
-		private Button NewKey(string text, int col, int row, int span, Font font)
+		private Button NewKey(string text)
 		{
 			Button btn = new Button();
-			btn.Font = font;
+			btn.Font = Btns[0].Font;
 			btn.Text = text;
 			btn.TabStop = false;
-			btn.Location = new Point(LeftEdge + col * (KeyW + Gap), TopEdge + row * (KeyH + Gap));
-			btn.Size = new Size(span * (KeyW + Gap) - Gap, KeyH);
 			btn.BackColor = System.Drawing.SystemColors.Control;
 			btn.Timing = new TimingData(true, 100, false, 0);
 			btn.ButtonClicked += new Button.MyClickDelegate(SetTextDlg_ButtonClicked);
@@ -115,25 +70,14 @@ namespace ControlsLib
 			return btn;
 		}
 
-		public void UpdateLanguage()
+		/// <summary>
+		/// Puts a key span columns wide at grid cell (col, row).
+		/// </summary>
+		private Button PlaceKey(Button btn, int col, int row, int span)
 		{
-			this.OkBtn.Text = GlobalFunctions.Term_OK;
-			this.CancelBtn.Text = GlobalFunctions.Term_Cancel;
-		}
-
-		public TextAlignment DlgPos
-		{
-			get
-			{
-				return m_DlgPos;
-			}
-			set
-			{
-				m_DlgPos = value;
-				GlobalFunctions.CenterWindow(this, m_DlgPos);
-				m_MiddleCenter = (m_DlgPos == TextAlignment.MiddleCenter);
-				UpdateLanguage();
-			}
+			btn.Location = new Point(LeftEdge + col * (KeyW + Gap), TopEdge + row * (KeyH + Gap));
+			btn.Size = new Size(span * (KeyW + Gap) - Gap, KeyH);
+			return btn;
 		}
 
 		public char PasswordChar
@@ -142,47 +86,19 @@ namespace ControlsLib
 			set { textBox1.PasswordChar = value; }
 		}
 
-		private void OkBtn_Click(object sender, EventArgs e)
+		protected override void OkBtn_Click(object sender, EventArgs e)
 		{
 			this.DialogResult = DialogResult.OK;
 		}
 
-		private void CancelBtn_Click(object sender, EventArgs e)
-		{
-			this.DialogResult = DialogResult.Cancel;
-		}
-
 		private void SetTextDlg_ButtonClicked(Control sender)
 		{
-			Button button = sender as Button;
-			if (button == null)
-				return;
-			if (button == BtnClr)
-			{
-				Result = "";
-				return;
-			}
-			if (button == BtnBS)
-			{
-				GlobalFunctions.KeyInString(textBox1, "\b");
-				return;
-			}
-			if (button == BtnB)
-			{
-				SelectedIdx--;
-				return;
-			}
-			if (button == BtnF)
-			{
-				SelectedIdx++;
-				return;
-			}
-			if (button == BtnSpace)
+			if (sender == BtnSpace)
 			{
 				GlobalFunctions.KeyInString(textBox1, " ");
 				return;
 			}
-			if (button == BtnCaps)
+			if (sender == BtnCaps)
 			{
 				// Caps switches the letter keys between upper and lower case.
 				m_Upper = !m_Upper;
@@ -193,40 +109,7 @@ namespace ControlsLib
 				textBox1.Focus();
 				return;
 			}
-			GlobalFunctions.KeyInString(textBox1, button.Text);
-		}
-
-		public string Result
-		{
-			get
-			{
-				return textBox1.Text;
-			}
-			set
-			{
-				textBox1.Text = value;
-				textBox1.Focus();
-				// Only the first assignment selects all the text, as in NumericDlg.
-				if (First)
-				{
-					First = false;
-					textBox1.SelectAll();
-				}
-			}
-		}
-
-		public int SelectedIdx
-		{
-			get
-			{
-				return textBox1.SelectionStart;
-			}
-			set
-			{
-				if (value >= 0)
-					textBox1.SelectionStart = value;
-				textBox1.Focus();
-			}
+			NumericDlg_ButtonClicked(sender);
 		}
 	}
 }

@@ -128,7 +128,7 @@ namespace ControlsLib
         /// A new layout and new drawings are built on every paint, so axis and curve changes take
         /// effect on the next repaint without being cached.
         /// </summary>
-        void CreateXYData(Graphics g)
+        protected virtual void CreateXYData(Graphics g)
         {
             // The XYCtrl constructor computes the plot rectangle first, so m_rcBkg is ready when
             // each drawing is created.
