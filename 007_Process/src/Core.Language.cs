@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ControlsLib;
@@ -9,18 +10,24 @@ using ControlsLib;
 namespace Process
 {
     /// <summary>
-    /// Language, the input helpers, screen saver and backlight (issue 11).
+    /// Language, the input helpers, screen saver and backlight.
     /// </summary>
     public partial class Core
     {
         System.Windows.Forms.Panel m_DarkCover;
+        /// <summary>
+        /// The dialogs' texts as designed (CoreLanguageStrings and ControlsLib's message strings):
+        /// the keys their translations are looked up by.
+        /// </summary>
+        static string[] m_DesignedStrings;
+        static Dictionary<FieldInfo, string> m_DesignedTerms;
 
         /// <summary>
         /// Switches to the language of that name, a row of the runtime data's Language table
         /// (unknown names do nothing): LanguageTool.LangFuncs takes that language's column of the
         /// LanguageText table (Key = the text as designed; an empty cell or no column leaves the
-        /// text as designed), LanguageIndex the language's row, and the controls of the pages show
-        /// their texts in it.
+        /// text as designed), LanguageIndex the language's row, and the controls of the pages and the
+        /// dialogs' texts (CoreLanguageStrings, ControlsLib's message strings) show in it.
         /// </summary>
         public void ChangeLanguage(string LanguageName)
         {
@@ -40,6 +47,21 @@ namespace Process
             SetSystemTag("LanguageIndex", idx);
             UpdateTag(SystemTag("LanguageIndex").Index);
 
+            if (m_DesignedStrings == null)
+            {
+                m_DesignedStrings = (string[])CoreLanguageStrings.Clone();
+                m_DesignedTerms = new Dictionary<FieldInfo, string>();
+                foreach (FieldInfo fi in typeof(ControlsLib.GlobalFunctions).GetFields(BindingFlags.Public | BindingFlags.Static))
+                {
+                    if (fi.FieldType == typeof(string) && (fi.Name.StartsWith("Term_") || fi.Name.EndsWith("Term") || fi.Name.EndsWith("Msg")))
+                        m_DesignedTerms[fi] = (string)fi.GetValue(null);
+                }
+            }
+            for (int k = 0; k < m_DesignedStrings.Length; k++)
+                CoreLanguageStrings[k] = ControlsLib.GlobalFunctions.GetString(m_DesignedStrings[k]);
+            foreach (KeyValuePair<FieldInfo, string> term in m_DesignedTerms)
+                term.Key.SetValue(null, ControlsLib.GlobalFunctions.GetString(term.Value));
+
             List<ScreenFm> fms = new List<ScreenFm>(m_Screens);
             foreach (ScreenFm fm in new ScreenFm[] { ControlsLib.GlobalFunctions.ActivePage, ControlsLib.GlobalFunctions.ActivePopup })
             {
@@ -47,29 +69,36 @@ namespace Process
                     fms.Add(fm);
             }
             foreach (ScreenFm fm in fms)
+                TranslatePage(fm);
+        }
+
+        /// <summary>
+        /// Shows the controls' texts of fm in the current language (LanguageIndex); a page is
+        /// translated again when it is shown after a language change.
+        /// </summary>
+        void TranslatePage(ScreenFm fm)
+        {
+            // The first time, each control keeps its texts as designed: they are the keys.
+            fm.InitStringList();
+            foreach (Control ctrl in fm.FormControls)
             {
-                // The first time, each control keeps its texts as designed: they are the keys.
-                fm.InitStringList();
-                foreach (Control ctrl in fm.FormControls)
+                BcBase bc = ctrl as BcBase;
+                if (bc == null || bc.StringList.Count == 0)
+                    continue;
+                List<string> strs = new List<string>();
+                bool translated = false;
+                foreach (string key in bc.StringList)
                 {
-                    BcBase bc = ctrl as BcBase;
-                    if (bc == null || bc.StringList.Count == 0)
-                        continue;
-                    List<string> strs = new List<string>();
-                    bool translated = false;
-                    foreach (string key in bc.StringList)
-                    {
-                        strs.Add(ControlsLib.GlobalFunctions.GetString(key));
-                        translated |= (strs[strs.Count - 1] != key);
-                    }
-                    bc.UpdateStrings(strs);
-                    // A page not shown yet still holds the lines laid out for the designed text
-                    // (LayoutStrs, CJK, NCJK): a translated text is laid out again.
-                    if (translated)
-                        bc.IsLayoutChanged = true;
+                    strs.Add(ControlsLib.GlobalFunctions.GetString(key));
+                    translated |= (strs[strs.Count - 1] != key);
                 }
-                fm.ActiveLanguage = idx;
+                bc.UpdateStrings(strs);
+                // A page not shown yet still holds the lines laid out for the designed text
+                // (LayoutStrs, CJK, NCJK): a translated text is laid out again.
+                if (translated)
+                    bc.IsLayoutChanged = true;
             }
+            fm.ActiveLanguage = (int)SystemTag("LanguageIndex").Value;
         }
 
         /// <summary>

@@ -316,6 +316,8 @@ namespace Process
                 return;
             }
             HostPage(fm);
+            if (fm.ActiveLanguage != (int)SystemTag("LanguageIndex").Value)
+                TranslatePage(fm);
             ControlsLib.GlobalFunctions.ActivePage = fm;
             if (old != null)
             {
@@ -402,6 +404,8 @@ namespace Process
                 fm.Location = new Point(0, 0);
                 host.Controls.Add(fm);
             }
+            if (fm.ActiveLanguage != (int)SystemTag("LanguageIndex").Value)
+                TranslatePage(fm);
             ScreenFm.SetPosition(m_MainForm, host, (m_MainForm.Width - host.Width) / 2, (m_MainForm.Height - host.Height) / 2);
             ControlsLib.GlobalFunctions.ActivePopup = fm;
             fm.Visible = true;

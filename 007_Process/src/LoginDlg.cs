@@ -24,8 +24,8 @@ namespace Process
 		{
 			InitializeComponent();
 			MainForm = mainForm;
-			vUser.TagType = ControlsLib.GlobalFunctions.TagTypes.String;
-			vPassword.TagType = ControlsLib.GlobalFunctions.TagTypes.String;
+			vUser._TagBinding.TagType = ControlsLib.GlobalFunctions.TagTypes.String;
+			vPassword._TagBinding.TagType = ControlsLib.GlobalFunctions.TagTypes.String;
 			m_BtnCancel = btCancel;
 		}
 

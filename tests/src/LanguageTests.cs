@@ -83,6 +83,42 @@ namespace HMIPanel.Tests
 		}
 
 		[Fact]
+		public void APageMadeAfterALanguageChangeShowsItTranslated()
+		{
+			fm.ChangeLanguage("Deutsch");
+			Screen6 s6 = new Screen6();
+			fm.GotoPage(s6);
+			Assert.Equal("Erste", Named(s6, "Button1").Text);
+			Screen7 s7 = new Screen7();
+			fm.GotoPopup(s7);
+			Assert.Equal("Letzte", Named(s7, "Button4").Text);
+			fm.ClosePopup(s7);
+		}
+
+		[Fact]
+		public void TheDialogsShowTheTextsOfTheLanguage()
+		{
+			fm.ChangeLanguage("Deutsch");
+			Process.LoginDlg login = new Process.LoginDlg(fm);
+			login.Show();
+			Assert.Equal("Anmelden", login.Text);
+			login.Close();
+			Process.ChangePassword cp = new Process.ChangePassword(fm, GlobalFunctions.RunTimeDataSet.Tables["Security"]);
+			cp.OldPassword = "1";
+			cp.Show();
+			Assert.Equal("Passwort", cp.Controls["tPassword"].Text);
+			Assert.Equal("Abbrechen", cp.Controls["btCancel"].Text);
+			Assert.Equal("OK", cp.Controls["btOK"].Text);	// no translation: as designed
+			cp.Close();
+
+			fm.ChangeLanguage("English");
+			login = new Process.LoginDlg(fm);
+			login.Show();
+			Assert.Equal("Login", login.Text);
+			login.Close();
+		}
+
+		[Fact]
 		public void TheScreenSaverDarkensAfterItsTimeAndATouchWakesIt()
 		{
 			Scan(800);

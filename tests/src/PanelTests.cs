@@ -155,9 +155,10 @@ namespace HMIPanel.Tests
 			TapAndEnter(box, "65535");
 			Assert.Equal(65535, fm.CANopen_Block34_0.Value);
 			Assert.Equal("65535", box.Text);
-			box.Text = "65536";
-			box.WriteTag();
+			// Above Maximum: TextBox.WriteTag writes nothing and shows the tag's value again.
+			TapAndEnter(box, "70000");
 			Assert.Equal(65535, fm.CANopen_Block34_0.Value);
+			Assert.Equal("65535", box.Text);
 			box.Text = "";
 			box.WriteTag();
 			Assert.Equal(65535, fm.CANopen_Block34_0.Value);
@@ -266,6 +267,65 @@ namespace HMIPanel.Tests
 			fm.Logout();
 			Assert.Equal("", fm.CurrentUser.Value);
 			Assert.Equal(0, fm.CurrentSecurityLevel.Value);
+		}
+
+		[Fact]
+		public void TheLoginDialogTakesAUserNameAndANumericPasswordFromTheTextKeypad()
+		{
+			Users();
+			const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+			// Taps on the user box, the password box, OK (a wrong password), the password box, OK.
+			string[] taps = { "vUser", "vPassword", "btOK", "vPassword", "btOK" };
+			string[] entries = { "Admin", "1", "1234" };
+			int tap = 0, entry = 0, refused = 0;
+			// One timer answers the keypads and messages, the other taps while the dialog waits (a
+			// tap on a box waits in the keypad it opens).
+			System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer();
+			answer.Interval = 100;
+			answer.Tick += delegate
+			{
+				SetTextDlg keypad = ControlsLib.GlobalFunctions.TextDlg;
+				if (keypad != null && keypad.Visible)
+				{
+					keypad.Result = entries[entry++];
+					typeof(SetTextDlg).GetMethod("OkBtn_Click", Private).Invoke(keypad, new object[] { null, EventArgs.Empty });
+				}
+				foreach (Form f in Application.OpenForms)
+				{
+					if (f is Process.nMessageBox && f.Visible && f.Owner == fm.PC.loginForm)
+					{
+						refused++;
+						f.Close();
+						return;
+					}
+					if (f is NumericDlg && f != keypad && f.Visible)
+						f.DialogResult = DialogResult.Cancel;	// a number keypad: not the one the boxes use
+				}
+			};
+			System.Windows.Forms.Timer t = new System.Windows.Forms.Timer();
+			t.Interval = 150;
+			t.Tick += delegate
+			{
+				Form login = fm.PC.loginForm;
+				if (login != null && login.Visible && login.Enabled && tap == taps.Length)
+					login.Close();
+				else if (login != null && login.Visible && login.Enabled)
+				{
+					object target = typeof(Process.LoginDlg).GetField(taps[tap++], Private).GetValue(login);
+					if (target is ControlsLib.TextBox)
+						typeof(ControlsLib.TextBox).GetMethod("TextBox1_MouseDown", Private).Invoke(target, new object[] { null, null });
+					else
+						((System.Windows.Forms.Button)target).PerformClick();
+				}
+			};
+			answer.Start();
+			t.Start();
+			fm.Login();
+			t.Stop();
+			answer.Stop();
+			Assert.Equal(1, refused);
+			Assert.Equal("Admin", fm.CurrentUser.Value);
+			Assert.Equal(9, fm.CurrentSecurityLevel.Value);
 		}
 
 		[Fact]
