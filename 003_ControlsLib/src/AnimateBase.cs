@@ -199,7 +199,7 @@ namespace ControlsLib
 
 		public void DoBlink()
 		{
-			if(Bands[BandIdx].Blink)
+			if(Bands.Count > 0 && Bands[BandIdx].Blink)
 				Bands[BandIdx].DoBlink(this);
 		}
 

@@ -57,7 +57,7 @@ namespace ControlsLib
         {
             if (_TagBinding.TagBinding != "")
             {
-                GlobalFunctions.CallSysFunc(this, "WriteTag", _TagBinding.TagBinding, SetBitValue(Checked));
+                GlobalFunctions.CallSysFunc(this, "WriteTag", _TagBinding.TagBinding, _TagBinding.SetBitValue(Checked));
             }
             else if (m_bChanged)
             {
@@ -69,7 +69,7 @@ namespace ControlsLib
         public override void UpdateBinding(object value)
         {
             IsError = ((double)value == GlobalFunctions.ERROR_DATA);
-            bool check = (GetBitValue((double)value) != 0);
+            bool check = (_TagBinding.GetBitValue((double)value) != 0);
             if (CanUpdate)
                 Checked = check;
             else

@@ -25,9 +25,11 @@ namespace ControlsLib
     {
       InitializeComponent();
       // This low-priority thread polls IsDecoding every 100 ms and marshals GetHistDataA onto the
-      // UI thread. It runs until Dispose sets m_StopThread.
+      // UI thread. It runs until Dispose sets m_StopThread; a background thread, it does not keep
+      // the process alive.
       WaitThread = new Thread(WaitProperties);
       WaitThread.Priority = ThreadPriority.Lowest;
+      WaitThread.IsBackground = true;
       WaitThread.Start();
       // (-1, -1) means no cursor has been placed yet. fm_OnActivated checks for it before
       // redrawing.

@@ -233,6 +233,10 @@ namespace ControlsLib
         public override void SetParent(ScreenFm Fm)
         {
             base.SetParent(Fm);
+            // Its parts find their page through the recorder only now: they take their places on it.
+            foreach (BcBase ctrl in Controls)
+                ctrl.ParentFm = ParentFm;
+            OnResize(EventArgs.Empty);
             Set_Timer(1000);
         }
         public override void Scan_1s()

@@ -8,7 +8,7 @@ using ControlsLib;
 namespace Process
 {
     /// <summary>
-    /// Recipes (issue 10): a recipe is the file RecipeView.RecipeFile(name), its elements bound to
+    /// Recipes: a recipe is the file RecipeView.RecipeFile(name), its elements bound to
     /// tags by name (RecipeElement: Name, Tag) and its records holding a value per element
     /// (RecipeData: Name and one column per element name).
     /// </summary>
@@ -48,7 +48,7 @@ namespace Process
             foreach (DataRow dr in ds.Tables["RecipeElement"].Rows)
             {
                 string name = dr["Name"].ToString();
-                if (RcpData.Columns.Contains(name) && rec[name] != DBNull.Value)
+                if (RcpData.Columns.Contains(name) && rec[name] != DBNull.Value && rec[name].ToString() != "")
                     WriteTag(dr["Tag"].ToString(), rec[name]);
             }
             SetCurrentRecipe(RecipeName, rec["Name"].ToString());

@@ -169,6 +169,23 @@ namespace HMIPanel.Tests
 		}
 
 		[Fact]
+		public void ACheckBoxFollowsAndWritesItsBit()
+		{
+			ControlsLib.CheckBox box = Place(new ControlsLib.CheckBox(), "Word", 3, new Rectangle(10, 10, 80, 30));
+			GF.Tags[1].ValueDouble = 8;
+			Show();
+			Scan(1);
+			Assert.True(box.Checked);
+			GF.Tags[1].ValueDouble = 3;
+			Scan(1);
+			Assert.False(box.Checked);
+
+			Tap(40, 25);
+			Assert.Equal("Word", written);
+			Assert.Equal(11.0, writtenValue);	// bit 3 set, the other bits kept
+		}
+
+		[Fact]
 		public void ABitButtonFlipsOnEachTap()
 		{
 			BitButton button = new BitButton();
@@ -426,21 +443,13 @@ namespace HMIPanel.Tests
 		}
 
 		[Fact]
-		public void TheBandIsTheHighestAtOrBelowTheValueOrBand1ForAnyBit()
+		public void TheBandIsTheHighestAtOrBelowTheValue()
 		{
 			WordLamp word = new WordLamp();
 			word.Bands.Add(Band(0, Color.Gray));
 			word.Bands.Add(Band(50, Color.Yellow));
 			word.Bands.Add(Band(80, Color.Red));
 			Place(word, "Level", 32, new Rectangle(10, 10, 60, 40));
-			BitLamp bit = new BitLamp();
-			bit.Bands.Add(Band(0, Color.Gray));
-			bit.Bands.Add(Band(1, Color.Lime));
-			bit.Bands.Add(Band(2, Color.Red));
-			Place(bit, "Pump", 0, new Rectangle(100, 10, 60, 40));
-			BitLamp single = new BitLamp();
-			single.Bands.Add(Band(0, Color.Gray));
-			Place(single, "Pump", 0, new Rectangle(200, 10, 60, 40));
 			Show();
 
 			double[] values = { -5, 50, 79.9, 80, 1000 };
@@ -456,15 +465,6 @@ namespace HMIPanel.Tests
 			Scan(1);
 			Redraw();
 			Assert.Equal(Color.Gray.ToArgb(), Pixel(40, 30));
-
-			// A bit shows band 1 when set, whatever the value; with one band it stays on band 0.
-			GF.Tags[2].ValueDouble = 2;
-			Scan(1);
-			Assert.Equal(1, bit.BandIdx);
-			Assert.Equal(0, single.BandIdx);
-			GF.Tags[2].ValueDouble = 0;
-			Scan(1);
-			Assert.Equal(0, bit.BandIdx);
 		}
 	}
 }

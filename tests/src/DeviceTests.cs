@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ControlsLib;
@@ -92,6 +93,42 @@ namespace HMIPanel.Tests
 			Assert.Equal(file, SoundDevice.Playing);
 			fm.StopSound();
 			Assert.Null(SoundDevice.Playing);
+			File.Delete(file);
+		}
+
+		/// <summary>
+		/// A touch on the page: press, click and release, as the panel's screen receives them.
+		/// </summary>
+		static void Tap(ScreenFm page, int x, int y)
+		{
+			MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+			foreach (string name in new string[] { "OnMouseDown", "OnClick", "OnMouseUp" })
+				typeof(ScreenFm).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance, null,
+					new Type[] { name == "OnClick" ? typeof(EventArgs) : typeof(MouseEventArgs) }, null).Invoke(page, new object[] { e });
+		}
+
+		[Fact]
+		public void AVoiceRecorderOnAPageRecordsAndPlaysItsSlotsWithRealClicks()
+		{
+			ScreenFm page = new ScreenFm();
+			page.Size = new Size(800, 454);
+			VoiceRecorder recorder = new VoiceRecorder();
+			recorder.Location = new Point(100, 100);
+			recorder.Size = new Size(300, 110);
+			page.AddControl(recorder);
+			fm.GotoPage(page);
+			string file = Path.Combine(DataStore.GlobalFunctions.InternalStorage, "2.wav");
+			File.Delete(file);
+
+			// The buttons, 40 x 40 from x 110 at y 161: Prev, Next, Play, Stop, Rec, PlayAll, Clear.
+			Tap(page, 170, 181);	// Next: slot 2
+			Tap(page, 290, 181);	// Rec
+			Scan(1200);
+			Tap(page, 250, 181);	// Stop
+			Assert.Equal(1, MediaFunctions.GetMediaLength(file));
+			Tap(page, 210, 181);	// Play
+			Assert.Equal(file, SoundDevice.Playing);
+			Tap(page, 250, 181);
 			File.Delete(file);
 		}
 

@@ -116,6 +116,17 @@ namespace HMIPanel.Tests
 			}
 		}
 
+		[Fact]
+		public void AnEmptyValueIsLeftOutAndTheRestOfTheRecordWritten()
+		{
+			File.WriteAllText(file, Recipe.Replace("<Speed>2.5</Speed>", "<Speed></Speed>"));
+			fm.SetValuetoTag(fm.CANopen_Block33_0, 5);
+			fm.WriteRecipetoTag("TestRecipe", "Record2");
+			Assert.Equal(5, fm.CANopen_Block33_0.Value);
+			Assert.Equal("fast", fm.InputTag.Value);
+			Assert.Equal("Record2", fm.CurrentRecipeDataRecord.Value);
+		}
+
 		/// <summary>
 		/// Runs act from a timer while a modal dialog of type T is open.
 		/// </summary>
