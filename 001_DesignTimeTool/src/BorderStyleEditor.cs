@@ -22,9 +22,9 @@ namespace DesignTimeTool
 			 // 이프 컨텍스트에 대한 Instance를 디내믹 레퍼런스를 이용하여 검사한다.
 
 			 Type IC = context.Instance.GetType();
-			// The instance is probed by name, so any component with a bool IsCircle property gets
+			// The instance is probed by name, so any component with a bool Circle property (the lamps) gets
 			// the round choices.
-			PropertyInfo PT = IC.GetProperty("IsCircle");
+			PropertyInfo PT = IC.GetProperty("Circle");
 			bool IsCircle=false;
 			if(PT!=null)
 			{

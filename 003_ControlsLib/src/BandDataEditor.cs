@@ -61,10 +61,12 @@ namespace ControlsLib
 					GlobalLib.GlobalFunctions.DisposeBmp(array);
 					return list2;
 				}
-				// Throws IndexOutOfRange when the list is empty.
-				array[0].BitmapFile = array[0].BitmapFile;
-				array[0].Rotate = array[0].Rotate;
-				array[0].Flip = array[0].Flip;
+				if (array.Length > 0)
+				{
+					array[0].BitmapFile = array[0].BitmapFile;
+					array[0].Rotate = array[0].Rotate;
+					array[0].Flip = array[0].Flip;
+				}
 				// On Cancel the original bitmaps and the bitmaps held by the dialog's items are
 				// released, and only the snapshot survives.
 				GlobalLib.GlobalFunctions.DisposeBmp(list);

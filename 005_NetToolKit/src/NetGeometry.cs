@@ -55,10 +55,7 @@ namespace NetToolKit
         public static void RotatePoints(int angle, Point center, ref Point[] points)
         {
             Matrix m = new Matrix();
-            // Translate is applied before Rotate, so each point is rotated about the origin and
-            // then shifted by center; it does not rotate about center.
-            m.Translate(center.X, center.Y);
-            m.Rotate(angle);
+            m.RotateAt(angle, center);
             // The points are changed in the array itself.
             m.TransformPoints(points);
         }

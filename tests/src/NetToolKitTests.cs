@@ -9,10 +9,10 @@ namespace HMIPanel.Tests
 		[Fact]
 		public void GeometryRotatesAPointAboutTheCentre()
 		{
-			Point[] pts = { new Point(10, 0) };
-			NetGeometry.RotatePoints(90, new Point(0, 0), ref pts);
-			Assert.True(System.Math.Abs(pts[0].X) <= 1);
-			Assert.True(System.Math.Abs(System.Math.Abs(pts[0].Y) - 10) <= 1);
+			Point[] pts = { new Point(110, 100) };
+			NetGeometry.RotatePoints(90, new Point(100, 100), ref pts);
+			Assert.True(System.Math.Abs(pts[0].X - 100) <= 1);
+			Assert.True(System.Math.Abs(pts[0].Y - 110) <= 1);
 		}
 	}
 }

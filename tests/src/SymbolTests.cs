@@ -312,6 +312,31 @@ namespace HMIPanel.Tests
 		}
 
 		[Fact]
+		public void ABreakpointTypedLastOnTheBandPageIsKeptOnOK()
+		{
+			CutawayControl cutaway = new CutawayControl();
+			Timer timer = new Timer();
+			timer.Interval = 300;
+			timer.Tick += delegate
+			{
+				timer.Stop();
+				foreach (Form page in Application.OpenForms)
+				{
+					if (page.GetType().Name != "CutawayPropertyPage")
+						continue;
+					object bands = page.GetType().BaseType.GetField("bandAnimation", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+					ArrayList boxes = (ArrayList)bands.GetType().GetField("BandValueTextList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(bands);
+					((TextBox)boxes[1]).Text = "85";
+					((Button)Find(page, "buttonOK")).PerformClick();
+					break;
+				}
+			};
+			timer.Start();
+			new PropertyDesigner().ShowPropertyPage(cutaway, null, null, "SyrozaOnly");
+			Assert.Equal(85.0, cutaway.Band2Breakpoint);
+		}
+
+		[Fact]
 		public void CategoryFileRoundTripAndABadFileIsRefused()
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "symcat" + Guid.NewGuid().ToString("N"));

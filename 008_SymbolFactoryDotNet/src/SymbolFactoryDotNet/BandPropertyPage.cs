@@ -92,6 +92,7 @@ namespace SymbolFactoryDotNet
             this.buttonOK.Location = new System.Drawing.Point(280, 416);
             this.buttonOK.Name = "buttonOK";
             this.buttonOK.Text = "OK";
+            this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
             this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.buttonCancel.Location = new System.Drawing.Point(364, 416);
             this.buttonCancel.Name = "buttonCancel";
@@ -138,6 +139,15 @@ namespace SymbolFactoryDotNet
         private void BandCountUpDown_ValueChanged(object sender, EventArgs e)
         {
             this.bandAnimation.BandCount = (short)this.BandCountUpDown.Value;
+        }
+
+        /// <summary>
+        /// A breakpoint typed after the last style or colour change reaches the symbol here.
+        /// </summary>
+        private void buttonOK_Click(object sender, EventArgs e)
+        {
+            if(this.bandAnimation != null)
+                this.bandAnimation.ExchangeBandValue();
         }
 
         private void buttonAbout_Click(object sender, EventArgs e)
