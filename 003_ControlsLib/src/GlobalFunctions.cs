@@ -616,32 +616,6 @@ namespace ControlsLib
         public static bool DesignMode = false;
         public static PropertyGrid PropGrid;
         public static PropertyGrid EditorPropGrid;
-        public static bool m_UseGrid = false;
-        public static bool m_SnapToGrid = false;
-        public static int m_GridX = 10;
-        public static int m_GridY = 10;
-        public static float ZoomRate = 1;
-        public static bool ResizeByZoom = false;
-
-        public static bool IsLocked(Control ctrl)
-        {
-            ITemplate t = ctrl as ITemplate;
-            return t != null && t.BCLock;
-        }
-
-        /// <summary>
-        /// Moves the control so its top-left corner lands on the grid, when snapping is on.
-        /// </summary>
-        public static void AdjustBounds(Control ctrl)
-        {
-            if (!(m_UseGrid && m_SnapToGrid))
-                return;
-            int gx = (int)(m_GridX * ZoomRate);
-            int gy = (int)(m_GridY * ZoomRate);
-            if (gx <= 0 || gy <= 0)
-                return;
-            ctrl.Location = new Point(ctrl.Left - ctrl.Left % gx, ctrl.Top - ctrl.Top % gy);
-        }
 
         /// <summary>
         /// Edits a control's text in a multi-line box.

@@ -49,8 +49,6 @@ namespace ControlsLib
 		protected Button[] Btns;
 		bool m_Inited = false;
 		public bool First = true;
-		double m_Min = double.MinValue;
-		double m_Max = double.MaxValue;
 
 		protected override void Dispose(bool disposing)
 		{
@@ -165,14 +163,12 @@ namespace ControlsLib
 		}
 
 		/// <summary>
-		/// Sets the range OkBtn_Click accepts and shows it in the title. With min 0 and max 100 the
-		/// title reads "&lt;InputTerm&gt; ( &lt;RangeTerm&gt;: 0 ~ 100 )", formatted in the current
-		/// culture.
+		/// Only the title changes here. OkBtn_Click does not compare the value with min or max.
+		/// With min 0 and max 100 the title reads "&lt;InputTerm&gt; ( &lt;RangeTerm&gt;: 0 ~ 100
+		/// )", formatted in the current culture.
 		/// </summary>
 		public void SetValueRange(double min, double max)
 		{
-			m_Min = min;
-			m_Max = max;
 			Text = GlobalFunctions.InputTerm + " ( " + GlobalFunctions.RangeTerm + ": " + min.ToString() + " ~ " + max.ToString() + " )";
 		}
 
@@ -291,9 +287,8 @@ namespace ControlsLib
 		}
 		protected virtual void OkBtn_Click(object sender, EventArgs e)
 		{
-			// A value that is not a number, or is outside the range, keeps the dialog open after
-			// the message.
-			if( !GlobalFunctions.IsNumber(Result) || double.Parse(Result) < m_Min || double.Parse(Result) > m_Max )
+			// A value that is not a number keeps the dialog open after the message.
+			if( !GlobalFunctions.IsNumber(Result) )
 			{
 				GlobalFunctions.ShowMsg(GlobalFunctions.InvalidValueMsg, "", MessageBoxButtons.OK);
 				return;

@@ -84,7 +84,7 @@ public class Screen6 : ScreenFm
     Label18.NCJK.Add ("Slave to Master");
     Label18.Size = new Size (138, 30);
     Label18.Text = "Slave to Master";
-    Label18.TextAlign = TextAlignment.MiddleCenter;
+    Label18.TextAlign = TextAlignment.MC;
     // 
     // NumericUpDown4
     // 

@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
-using System.Reflection;
 using System.Windows.Forms;
 using ControlsLib;
 using Xunit;
@@ -11,7 +9,7 @@ namespace HMIPanel.Tests
 {
 	/// <summary>
 	/// The screens' controls (Label, Button, Rect, TextBox) on a ScreenFm bound to tags, the way the
-	/// generated screens place them, and the binding and keypad rules they rest on.
+	/// generated screens place them, and the binding rules they rest on.
 	/// </summary>
 	public class ControlsTests : IDisposable
 	{
@@ -183,47 +181,6 @@ namespace HMIPanel.Tests
 			btn.CheckRuntimeDigital();
 			Assert.True(btn.IsRuntimeDigital);
 			Assert.Equal(1, btn.GetBitValue(2));
-		}
-
-		[Fact]
-		public void TheKeypadRefusesAnEntryOutsideItsRange()
-		{
-			NumericDlg dlg = new NumericDlg();
-			dlg.SetValueRange(0, 65535);
-			MethodInfo ok = typeof(NumericDlg).GetMethod("OkBtn_Click", BindingFlags.NonPublic | BindingFlags.Instance);
-			Timer closer = new Timer();
-			List<Form> open = new List<Form>();
-			foreach (Form f in Application.OpenForms)
-				open.Add(f);
-			int refused = 0;
-			// Each refusal shows a message box; it is closed as soon as it is open.
-			closer.Interval = 50;
-			closer.Tick += (s, e) =>
-			{
-				foreach (Form f in Application.OpenForms)
-				{
-					if (f != dlg && !open.Contains(f) && f.Visible)
-					{
-						refused++;
-						f.Close();
-						return;
-					}
-				}
-			};
-			closer.Start();
-			foreach (string entry in new string[] { "65536", "-1", "", "12a" })
-			{
-				dlg.DialogResult = DialogResult.None;
-				dlg.Result = entry;
-				ok.Invoke(dlg, new object[] { null, EventArgs.Empty });
-				Assert.Equal(DialogResult.None, dlg.DialogResult);
-			}
-			closer.Stop();
-			Assert.Equal(4, refused);
-			dlg.Result = "65535";
-			ok.Invoke(dlg, new object[] { null, EventArgs.Empty });
-			Assert.Equal(DialogResult.OK, dlg.DialogResult);
-			dlg.Dispose();
 		}
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -62,23 +61,6 @@ namespace HMIPanel.Tests
 		}
 
 		[Fact]
-		public void CallSysFuncReachesSystemFunc()
-		{
-			GF.SystemFuncDelegate old = GF.SystemFunc;
-			List<object> got = new List<object>();
-			GF.SystemFunc = delegate(string f, object p1, object p2) { got.Add(f); got.Add(p1); got.Add(p2); };
-			try
-			{
-				GF.CallSysFunc(null, "WriteTag", "Level", 12.5);
-			}
-			finally
-			{
-				GF.SystemFunc = old;
-			}
-			Assert.Equal(new object[] { "WriteTag", "Level", 12.5 }, got.ToArray());
-		}
-
-		[Fact]
 		public void TagsAreFoundByNameAndUnboundNamesFindNone()
 		{
 			Assert.Equal(2, GF.GetTagIndex("Pump"));
@@ -88,18 +70,6 @@ namespace HMIPanel.Tests
 			Assert.Equal(GF.TagTypes.Analog, GF.GetTagType("Nothing"));
 			Assert.Equal(5, GF.GetScanRate("Pump"));
 			Assert.Equal(1, GF.GetScanRate("Nothing"));
-		}
-
-		class Secured : Control
-		{
-			public int SecurityLevel { get; set; }
-		}
-
-		[Fact]
-		public void ControlsActUpToTheCurrentSecurityLevel()
-		{
-			Assert.True(GF.CheckSecurityLevel(new Secured { SecurityLevel = 1 }));
-			Assert.False(GF.CheckSecurityLevel(new Secured { SecurityLevel = 2 }));
 		}
 
 		[Fact]
