@@ -267,6 +267,28 @@ namespace HMIPanel.Tests
 			return null;
 		}
 
+		/// <summary>
+		/// Runs act on the property page of that type once the next call has opened it.
+		/// </summary>
+		static void WhenOpen(string pageType, Action<Form> act)
+		{
+			Timer timer = new Timer();
+			timer.Interval = 300;
+			timer.Tick += delegate
+			{
+				timer.Stop();
+				foreach (Form page in Application.OpenForms)
+				{
+					if (page.GetType().Name == pageType)
+					{
+						act(page);
+						break;
+					}
+				}
+			};
+			timer.Start();
+		}
+
 		[Fact]
 		public void ChoosingASymbolOnThePropertyPageSetsTheControlsSymbol()
 		{
@@ -281,25 +303,15 @@ namespace HMIPanel.Tests
 				Hashtable items = (Hashtable)config.GetType().GetField("items", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(config);
 				items["CatPath"] = dir;
 				string listed = null;
-				Timer timer = new Timer();
-				timer.Interval = 300;
-				timer.Tick += delegate
+				WhenOpen("OptionsPropertyPage", page =>
 				{
-					timer.Stop();
-					foreach (Form page in Application.OpenForms)
-					{
-						if (page.GetType().Name != "OptionsPropertyPage")
-							continue;
-						listed = (string)((ListBox)Find(page, "CategoryListBox")).Items[0];
-						// A click on the first thumbnail chooses it.
-						Control view = Find(page, "SymbolViewPanel");
-						typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
-							.Invoke(view, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0) });
-						page.DialogResult = DialogResult.OK;
-						break;
-					}
-				};
-				timer.Start();
+					listed = (string)((ListBox)Find(page, "CategoryListBox")).Items[0];
+					// A click on the first thumbnail chooses it.
+					Control view = Find(page, "SymbolViewPanel");
+					typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+						.Invoke(view, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0) });
+					page.DialogResult = DialogResult.OK;
+				});
 				new PropertyDesigner().ShowPropertyPage(control, null, null, "SyrozaOnly");
 				Assert.Equal("Tanks", listed);
 				Assert.Single(control.GetDataList("SyrozaOnly"));
@@ -315,23 +327,13 @@ namespace HMIPanel.Tests
 		public void ABreakpointTypedLastOnTheBandPageIsKeptOnOK()
 		{
 			CutawayControl cutaway = new CutawayControl();
-			Timer timer = new Timer();
-			timer.Interval = 300;
-			timer.Tick += delegate
+			WhenOpen("CutawayPropertyPage", page =>
 			{
-				timer.Stop();
-				foreach (Form page in Application.OpenForms)
-				{
-					if (page.GetType().Name != "CutawayPropertyPage")
-						continue;
-					object bands = page.GetType().BaseType.GetField("bandAnimation", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
-					ArrayList boxes = (ArrayList)bands.GetType().GetField("BandValueTextList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(bands);
-					((TextBox)boxes[1]).Text = "85";
-					((Button)Find(page, "buttonOK")).PerformClick();
-					break;
-				}
-			};
-			timer.Start();
+				object bands = page.GetType().BaseType.GetField("bandAnimation", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+				ArrayList boxes = (ArrayList)bands.GetType().GetField("BandValueTextList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(bands);
+				((TextBox)boxes[1]).Text = "85";
+				((Button)Find(page, "buttonOK")).PerformClick();
+			});
 			new PropertyDesigner().ShowPropertyPage(cutaway, null, null, "SyrozaOnly");
 			Assert.Equal(85.0, cutaway.Band2Breakpoint);
 		}
