@@ -43,9 +43,9 @@ namespace DesignTimeTool
 		{
 			for(int i=0;i<itemStrs.Length; i++)
 			{	
-				// Matches the untranslated ToString, not the translated label; a translated label
-				// from the dropdown returns null.
-				if(items[i].ToString()==value)
+				// Matches the translated label from the dropdown or the untranslated ToString
+				// written while saving.
+				if(itemStrs[i]==value || items[i].ToString()==value)
 					return items[i];
 			}
 			return null;
