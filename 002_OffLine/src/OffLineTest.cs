@@ -206,7 +206,11 @@ namespace OffLine
         {
             // Both grids use a row height of 24, so copying the first shown row index keeps their
             // rows level.
-            simulatorGrid.FirstDisplayedScrollingRowIndex = offLineGrid.FirstDisplayedScrollingRowIndex;
+            int firstRowIndex = offLineGrid.FirstDisplayedScrollingRowIndex;
+            if (firstRowIndex >= 0 && firstRowIndex < simulatorGrid.Rows.Count)
+            {
+                simulatorGrid.FirstDisplayedScrollingRowIndex = firstRowIndex;
+            }
         }
 
         private void offLineGrid_SelectionChanged(object sender, EventArgs e)
