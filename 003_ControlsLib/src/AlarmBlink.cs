@@ -15,6 +15,7 @@ namespace ControlsLib
 		/// that finds them missing.
 		/// </summary>
 		static Bitmap[] Bmps = new Bitmap[2];
+		static int BmpUsers;
 		private	int ImgIdx;
 		/// <summary> 
 		/// Clean up any resources being used.
@@ -24,7 +25,8 @@ namespace ControlsLib
 			if( disposing && components != null )
 			{
 				components.Dispose();
-				if(Bmps != null)
+				components = null;
+				if(--BmpUsers == 0 && Bmps != null)
 				{
 					Bmps[0].Dispose();
 					Bmps[0] = null;
@@ -50,6 +52,7 @@ namespace ControlsLib
 		public AlarmBlink()
 		{
 			InitializeComponent();
+			BmpUsers++;
 
 			// Dispose nulls the shared array, so a control created afterwards has to rebuild it
 			// here.
