@@ -33,9 +33,10 @@ namespace ControlsLib
             base.OnResize(e);
         }
 
-        protected void OnLoad(EventArgs e)
+        protected override void OnLoad(EventArgs e)
         {
             _alphaManager.OnLoad(e);
+            base.OnLoad(e);
         }
 
         protected override void OnMouseDown(System.Windows.Forms.MouseEventArgs e)
