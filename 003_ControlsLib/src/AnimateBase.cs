@@ -324,6 +324,8 @@ namespace ControlsLib
 
 		private void fm_OnDeactivated()
 		{
+			if (Bands == null)
+				return;
 			for (int i = 0; i < Bands.Count; i++)
 			{
 				Bands[i].BmpCtrl.PageDeactive();
