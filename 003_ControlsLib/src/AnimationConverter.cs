@@ -37,19 +37,20 @@ namespace ControlsLib
 			string s = (string)value;
 			char[] separator = new char[1] { c };
 			// Point and Size text uses the list separator of the culture, usually ',', so it does
-			// not clash with ';'. A culture whose list separator is ';' would split these fields
-			// apart.
+			// not clash with ';'. For a culture whose list separator is ';', the invariant culture
+			// is used for these fields.
+			CultureInfo partCulture = PartCulture(culture, c);
 			string[] array = s.Split(separator);
 			animation.EnableMove = (bool)new MyBoolConverter().ConvertFromString(array[0]);
 			// This is System.Drawing.PointConverter, not _PointConverter, so the text is in the
 			// "x, y" form.
-			animation.StartPosition = (Point)new PointConverter().ConvertFromString(context, culture, array[1]);
-			animation.EndPosition = (Point)new PointConverter().ConvertFromString(context, culture, array[2]);
+			animation.StartPosition = (Point)new PointConverter().ConvertFromString(context, partCulture, array[1]);
+			animation.EndPosition = (Point)new PointConverter().ConvertFromString(context, partCulture, array[2]);
 			animation.From = (double)new DoubleConverter().ConvertFromString(context, culture, array[3]);
 			animation.To = (double)new DoubleConverter().ConvertFromString(context, culture, array[4]);
 			animation.EnableSize = (bool)new MyBoolConverter().ConvertFromString(array[5]);
-			animation.StartSize = (Size)new SizeConverter().ConvertFromString(context, culture, array[6]);
-			animation.EndSize = (Size)new SizeConverter().ConvertFromString(context, culture, array[7]);
+			animation.StartSize = (Size)new SizeConverter().ConvertFromString(context, partCulture, array[6]);
+			animation.EndSize = (Size)new SizeConverter().ConvertFromString(context, partCulture, array[7]);
 			new ColorConverter();
 			animation.EnableFill = (bool)new MyBoolConverter().ConvertFromString(array[8]);
 			// Fields 9 and 10 hold the fill range as integers.
@@ -84,19 +85,20 @@ namespace ControlsLib
 				TypeDescriptor.GetConverter(typeof(Color));
 				TypeConverter converter4 = TypeDescriptor.GetConverter(typeof(int));
 				MyBoolConverter obj = new MyBoolConverter();
+				CultureInfo partCulture = PartCulture(culture, c);
 				// Order: EnableMove, StartPosition, EndPosition, From, To, EnableSize, StartSize,
 				// EndSize, EnableFill, StartFill, EndFill. It must match the indexes in
 				// ConvertFrom.
 				string[] values = new string[11]
 				{
 					((MyBaseConverter)obj).ValueToString(animation.EnableMove),
-					converter2.ConvertToString(context, culture, animation.StartPosition),
-					converter2.ConvertToString(context, culture, animation.EndPosition),
+					converter2.ConvertToString(context, partCulture, animation.StartPosition),
+					converter2.ConvertToString(context, partCulture, animation.EndPosition),
 					converter.ConvertToString(context, culture, animation.From),
 					converter.ConvertToString(context, culture, animation.To),
 					((MyBaseConverter)obj).ValueToString(animation.EnableSize),
-					converter3.ConvertToString(context, culture, animation.StartSize),
-					converter3.ConvertToString(context, culture, animation.EndSize),
+					converter3.ConvertToString(context, partCulture, animation.StartSize),
+					converter3.ConvertToString(context, partCulture, animation.EndSize),
 					((MyBaseConverter)obj).ValueToString(animation.EnableFill),
 					converter4.ConvertToString(context, culture, animation.StartFill),
 					converter4.ConvertToString(context, culture, animation.EndFill)
@@ -104,6 +106,12 @@ namespace ControlsLib
 				return string.Join(c.ToString(), values);
 			}
 			return string.Empty;
+		}
+
+		private static CultureInfo PartCulture(CultureInfo culture, char c)
+		{
+			CultureInfo cultureInfo = culture ?? CultureInfo.CurrentCulture;
+			return cultureInfo.TextInfo.ListSeparator.IndexOf(c) >= 0 ? CultureInfo.InvariantCulture : cultureInfo;
 		}
 	}
 }
