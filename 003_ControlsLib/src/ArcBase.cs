@@ -184,9 +184,9 @@ namespace ControlsLib
                 tempPts.Add(GetAnglePoint(Rect2, Alfa));
             }
 
-            // For thick lines, the inner points are appended in reverse so that the outer and
-            // inner edges form one closed ring shape.
-            if (LineWidth > 1)
+            // For thick lines that are not pies, the inner points are appended in reverse so that
+            // the outer and inner edges form one closed ring shape.
+            if (LineWidth > 1 && !IsPie)
             {
                 for (int i = 0; i < tempPts.Count; i++)
                 {
@@ -229,7 +229,8 @@ namespace ControlsLib
                     ForeBr = GlobalFunctions.GetBrush(ForeColor);
                     if (LineWidth == 1)
                     {
-                        g.DrawLines(m_BasePen, ArcPts.ToArray());
+                        if (ArcPts.Count > 1)
+                        { g.DrawLines(m_BasePen, ArcPts.ToArray()); }
                     }
                     else
                     {
