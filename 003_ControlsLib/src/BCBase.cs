@@ -107,8 +107,8 @@ namespace ControlsLib
         }
 
         /// <summary>
-        /// Releases the pen and brushes only on explicit dispose. The binding objects are just
-        /// dropped.
+        /// Drops the pen, the brushes and the binding objects only on explicit dispose. The pen and
+        /// brushes are GlobalFunctions' shared ones, so they are not disposed here.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
@@ -122,22 +122,18 @@ namespace ControlsLib
                 }
                 if (m_BasePen != null)
                 {
-                    m_BasePen.Dispose();
                     m_BasePen = null;
                 }
                 if (m_BackBrush != null)
                 {
-                    m_BackBrush.Dispose();
                     m_BackBrush = null;
                 }
                 if (m_ForeBrush != null)
                 {
-                    m_ForeBrush.Dispose();
                     m_ForeBrush = null;
                 }
                 if (m_FillBrush != null)
                 {
-                    m_FillBrush.Dispose();
                     m_FillBrush = null;
                 }
                 if (m_Enable_ != null)

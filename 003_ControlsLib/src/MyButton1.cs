@@ -87,7 +87,6 @@ namespace ControlsLib
                 components.Dispose();
                 if (br != null)
                 {
-                    br.Dispose();
                     br = null;
                 }
             }

@@ -72,13 +72,11 @@ namespace ControlsLib
 
                     if (BkLine != null)
                     {
-                        BkLine.Dispose();
                         BkLine = null;
                     }
 
                     if (GridPen != null)
                     {
-                        GridPen.Dispose();
                         GridPen = null;
                     }
 

@@ -148,6 +148,19 @@ namespace HMIPanel.Tests
 			Assert.Equal(Color.Red.ToArgb(), Pixel(140, 40));
 			Tap(50, 40);
 			Assert.Equal(1, clicks);
+
+			// A shape drawn in cyan elsewhere and disposed leaves the shared cyan brush to this page.
+			Rect other = new Rect();
+			other.FillColor = Color.Cyan;
+			other.Size = new Size(20, 20);
+			using (Bitmap bmp = new Bitmap(20, 20))
+			using (Graphics g = Graphics.FromImage(bmp))
+				other.Draw(g);
+			other.Dispose();
+			GF.Tags[0].ValueDouble = 10;
+			Scan(1);
+			Redraw();
+			Assert.Equal(Color.Cyan.ToArgb(), Pixel(50, 40));
 		}
 
 		[Fact]
