@@ -43,18 +43,18 @@ namespace ControlsLib
 			ColorConverter colorConverter = new ColorConverter();
 			// Colour text may contain commas, such as "255, 0, 0", but never ';', so it fits
 			// inside one field.
-			bandData.BackColor = (Color)colorConverter.ConvertFromString(context, culture, array[2]);
-			bandData.ForeColor = (Color)colorConverter.ConvertFromString(context, culture, array[3]);
-			bandData.FillColor = (Color)colorConverter.ConvertFromString(context, culture, array[4]);
+			bandData.BackColor = (Color)colorConverter.ConvertFromString(context, CultureInfo.InvariantCulture, array[2]);
+			bandData.ForeColor = (Color)colorConverter.ConvertFromString(context, CultureInfo.InvariantCulture, array[3]);
+			bandData.FillColor = (Color)colorConverter.ConvertFromString(context, CultureInfo.InvariantCulture, array[4]);
 			bandData.Text = array[5];
 			MyBoolConverter obj = new MyBoolConverter();
 			bandData.Visible = (bool)((MyBaseConverter)obj).StringToValue(array[6]);
 			bandData.Blink = (bool)((MyBaseConverter)obj).StringToValue(array[7]);
-			bandData.BlinkColor = (Color)colorConverter.ConvertFromString(context, culture, array[8]);
+			bandData.BlinkColor = (Color)colorConverter.ConvertFromString(context, CultureInfo.InvariantCulture, array[8]);
 			bandData.BitmapFile = array[9];
 			bandData.Transparent = (bool)((MyBaseConverter)obj).StringToValue(array[10]);
 			// The transparent colour is stored as a plain Color and wrapped again in MyColor.
-			bandData.TransparentColor = new MyColor((Color)colorConverter.ConvertFromString(context, culture, array[11]));
+			bandData.TransparentColor = new MyColor((Color)colorConverter.ConvertFromString(context, CultureInfo.InvariantCulture, array[11]));
 			bandData.ImageLayout = (PictureBox.ImageLayouts)TypeDescriptor.GetConverter(typeof(PictureBox.ImageLayouts)).ConvertFromString(context, culture, array[12]);
 			bandData.Flip = (BandData.Flips)TypeDescriptor.GetConverter(typeof(BandData.Flips)).ConvertFromString(context, culture, array[13]);
 			Int32Converter int32Converter = new Int32Converter();
@@ -96,16 +96,16 @@ namespace ControlsLib
 				{
 					converter.ConvertToString(context, culture, bandData.No),
 					converter3.ConvertToString(context, culture, bandData.Value),
-					converter2.ConvertToString(context, culture, bandData.BackColor),
-					converter2.ConvertToString(context, culture, bandData.ForeColor),
-					converter2.ConvertToString(context, culture, bandData.FillColor),
+					converter2.ConvertToString(context, CultureInfo.InvariantCulture, bandData.BackColor),
+					converter2.ConvertToString(context, CultureInfo.InvariantCulture, bandData.ForeColor),
+					converter2.ConvertToString(context, CultureInfo.InvariantCulture, bandData.FillColor),
 					bandData.Text,
 					((MyBaseConverter)obj).ValueToString(bandData.Visible),
 					((MyBaseConverter)obj).ValueToString(bandData.Blink),
-					converter2.ConvertToString(context, culture, bandData.BlinkColor),
+					converter2.ConvertToString(context, CultureInfo.InvariantCulture, bandData.BlinkColor),
 					bandData.BitmapFile,
 					((MyBaseConverter)obj).ValueToString(bandData.Transparent),
-					converter2.ConvertToString(context, culture, bandData.TransparentColor.TransColor),
+					converter2.ConvertToString(context, CultureInfo.InvariantCulture, bandData.TransparentColor.TransColor),
 					converter5.ConvertToString(context, culture, bandData.ImageLayout),
 					converter4.ConvertToString(context, culture, bandData.Flip),
 					converter.ConvertToString(context, culture, bandData.Rotate),
