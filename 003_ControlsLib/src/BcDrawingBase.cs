@@ -136,9 +136,9 @@ namespace ControlsLib
 		protected override void OnPaint(System.Windows.Forms.PaintEventArgs pe)
 		{
 			// The cached bitmap is drawn only for a scaled, static shape: no fill or size
-			// animation, at most one band, and that band not blinking. Bands[0] is read after the
-			// count test, so at least one band must exist or this throws.
-			if(m_Bmp != null && _IsScale && !Animation.EnableFill && ! Animation.EnableSize && Bands.Count <= 1 && ! Bands[0].Blink)
+			// animation, at most one band, and that band not blinking. Bands[0] is read only
+			// when a band exists.
+			if(m_Bmp != null && _IsScale && !Animation.EnableFill && ! Animation.EnableSize && Bands.Count <= 1 && (Bands.Count == 0 || ! Bands[0].Blink))
 			{
 				pe.Graphics.DrawImage(m_Bmp, 0, 0);
 			}
@@ -171,6 +171,8 @@ namespace ControlsLib
                     Width = Height;
                 }
             }
+            OldW = this.Width;
+            OldH = this.Height;
 
             base.OnResize(e);
         }
