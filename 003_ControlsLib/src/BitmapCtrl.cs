@@ -155,7 +155,10 @@ namespace ControlsLib
             if (MyBitmap == null)
             {
                 if (CanAnimate && GifMs != null)
-                { MyBitmap = new Bitmap(GifMs[FrameIdx]); }
+                {
+                    if (GifMs[FrameIdx] != null)
+                    { MyBitmap = new Bitmap(GifMs[FrameIdx]); }
+                }
                 else
                 {
                     StringBuilder sBmpFile = new StringBuilder(ResourceManager.ResourceFolder);
@@ -185,8 +188,8 @@ namespace ControlsLib
 
         /// <summary>
         /// Stops animation. When less than 20% of physical memory is free, it also drops the bitmap
-        /// from the shared cache and disposes it, so the next PageActive reloads it. Another
-        /// control still holding the same cached Bitmap keeps a disposed object.
+        /// from the shared cache, disposing it only for an animated picture, so the next PageActive
+        /// reloads it. Another control still holding the same cached Bitmap can keep using it.
         /// </summary>
         public void PageDeactive()
         {
@@ -200,7 +203,8 @@ namespace ControlsLib
                     Bmps.RemoveAt(BmpIdx);
                     BmpFiles.RemoveAt(BmpIdx);
                 }
-                MyBitmap.Dispose();
+                if (CanAnimate)
+                { MyBitmap.Dispose(); }
                 MyBitmap = null;
             }
         }
@@ -239,6 +243,8 @@ namespace ControlsLib
             // replacement persists on the control.
             if (Ctrl.BackColor == Color.Transparent)
             { Ctrl.BackColor = Ctrl.ParentFm.BackColor; }
+            if (MyBitmap == null)
+            { return; }
             DrawAll(g, MyBitmap);
         }
 
@@ -370,9 +376,12 @@ namespace ControlsLib
         /// </summary>
         private void GifTimer_Tick(object sender, EventArgs e)
         {
-            if (MyBitmap != null)
-            { MyBitmap.Dispose(); }
-            MyBitmap = new Bitmap(GifMs[FrameIdx]);
+            if (GifMs[FrameIdx] != null)
+            {
+                if (MyBitmap != null)
+                { MyBitmap.Dispose(); }
+                MyBitmap = new Bitmap(GifMs[FrameIdx]);
+            }
             Graphics g = Ctrl.ParentFm.CreateGraphics();
             Ctrl.IsDrawingGif = true;
             Ctrl.DrawInternal(g);
@@ -404,8 +413,8 @@ namespace ControlsLib
 
         /// <summary>
         /// Closes the frame streams, unhooks and disposes the timer, and disposes the current
-        /// bitmap. A still bitmap held in the shared cache is disposed here as well, while its
-        /// cache entry stays in place.
+        /// bitmap. A still bitmap held in the shared cache is not disposed here, and its cache
+        /// entry stays in place.
         /// </summary>
         public void Dispose()
         {
@@ -428,7 +437,7 @@ namespace ControlsLib
                 GifTimer = null;
             }
             if (MyBitmap!=null)
-            { MyBitmap.Dispose(); MyBitmap = null; }
+            { if (CanAnimate) { MyBitmap.Dispose(); } MyBitmap = null; }
         }
 
         #endregion
