@@ -230,7 +230,7 @@ namespace ControlsLib
 
         /// <summary>
         /// The pushed offset in xPos and yPos is computed, but the text is drawn centred in
-        /// ClientRectangle through sf.
+        /// ClientRectangle (offset by CtrlPos for alpha buttons) through sf.
         /// </summary>
         private void DrawText(Graphics g)
         {
@@ -245,7 +245,9 @@ namespace ControlsLib
                 yPos++;
             }
             m_ForeBrush = GlobalFunctions.GetBrush(ForeColor);
-            g.DrawString(Text, Font, m_ForeBrush, ClientRectangle, sf);
+            Rectangle rcText = ClientRectangle;
+            if (IsAlpha) rcText.Offset(CtrlPos.X, CtrlPos.Y);
+            g.DrawString(Text, Font, m_ForeBrush, rcText, sf);
         }
 
         // Called when the button frame is drawing
