@@ -165,13 +165,17 @@ namespace ControlsLib
         {
             get
             {
-                // This always uses the forward direction and ignores ReverseScale, and the result
-                // is not wrapped, so it can exceed 360.
+                // This follows ReverseScale like ToPoint, and the result is not wrapped, so it can
+                // exceed 360.
+                if (reverseScale)
+                {
+                    return StartAngle + Round((1 - ValueToPercent(Value)) * TotalAngle);
+                }
                 return StartAngle + Round(ValueToPercent(Value) * TotalAngle);
             }
             set
             {
-                Value = AngleToValue(value);
+                Value = reverseScale ? Maximum + Minimum - AngleToValue(value) : AngleToValue(value);
             }
         }
 
@@ -301,8 +305,8 @@ namespace ControlsLib
                 }
                 else
                 {
-                    minIsLeft = p2.X < CenterPoint.X;
-                    maxIsLeft = (StartAngle > 90 && StartAngle < 270);
+                    minIsLeft = v.X < CenterPoint.X;
+                    maxIsLeft = ToPoint(Minimum).X < CenterPoint.X;
                 }
 
                 bool a1 = minIsLeft && maxIsLeft;
