@@ -35,7 +35,8 @@ namespace ControlsLib
 			string s = (string)value;
 			char[] separator = new char[1] { c };
 			// Both fields are required; a missing one throws IndexOutOfRange.
-			string[] array = s.Split(separator);
+			int num = s.LastIndexOf(c);
+			string[] array = (num < 0) ? new string[1] { s } : new string[2] { s.Substring(0, num), s.Substring(num + 1) };
 			ColorConverter colorConverter = new ColorConverter();
 			colorSection.Color = (Color)colorConverter.ConvertFromString(context, culture, array[0]);
 			DecimalConverter decimalConverter = new DecimalConverter();
