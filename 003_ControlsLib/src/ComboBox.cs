@@ -222,7 +222,7 @@ namespace ControlsLib
                 Items.Add(StrLst[i]);
             }
 
-            SelectedIndex = SelIndex;
+            SelectedIndex = SelIndex < Items.Count ? SelIndex : -1;
             base.UpdateStrings(StrLst);
 
             if (SelectedIndex >= 0)
