@@ -169,12 +169,12 @@ namespace ControlsLib
                 else
                 {
                     // String and int values are first matched by their displayed text. A numeric
-                    // value that is not in the list is then used as an index, and this needs the
-                    // value to be a boxed int.
+                    // value that is not in the list is then used as an index, read from the
+                    // value's text.
                     comboBox1.SelectedIndex = comboBox1.Items.IndexOf(value.ToString());
                     if (comboBox1.Items.Count > 0 && comboBox1.SelectedIndex < 0 && GlobalFunctions.IsNumber(value.ToString()))
                     {
-                        comboBox1.SelectedIndex = (int)value;
+                        comboBox1.SelectedIndex = int.Parse(value.ToString());
                     }
                 }
             }
