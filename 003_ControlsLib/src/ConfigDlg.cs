@@ -308,6 +308,11 @@ namespace ControlsLib
                 List<ColorSection> List = value as List<ColorSection>;
                 List.RemoveAt(List.Count - 1);
             }
+            if (value is List<string>)
+            {
+                List<string> List = value as List<string>;
+                List.RemoveAt(List.Count - 1);
+            }
         }
 
         private void AddObj(Object value, Object NewObj)
@@ -778,6 +783,8 @@ namespace ControlsLib
                         OriginalValue = "";
                     MyCfgData.Modified |= CheckChange(OriginalValue, cc.Value);
                 }
+                else if (CfgData.Type == "Bool")
+                    MyCfgData.Modified |= CheckChange((Boolean)OriginalValue, cc.Value);
                 else
                     MyCfgData.Modified |= CheckChange((int)OriginalValue, cc.Value);
                 Descriptor.SetValue(CfgData.SourceObj, cc.Value);
