@@ -79,6 +79,7 @@ namespace ControlsLib
 
 			// The handler is added each time the parent changes and is never removed, so the
 			// control may still receive clicks from an old parent.
+			base.Parent.Click -= new System.EventHandler(Parent_Click);
 			base.Parent.Click += new System.EventHandler(Parent_Click);
 		}
 		private bool CtrlHit;
@@ -124,6 +125,7 @@ namespace ControlsLib
 		public void SetParent(ScreenFm Fm)
 		{
 			ParentFm = Fm;
+			ParentFm.Click -= new System.EventHandler(Parent_Click);
 			ParentFm.Click += new System.EventHandler(Parent_Click);
 			
 			m_ParentFm = ParentFm;
@@ -212,14 +214,14 @@ namespace ControlsLib
 			// The value is shifted right by one bit for each band, and the first band whose bit is
 			// set becomes the active band.
 			long Val = 1;
+			bool Found = false;
 			for(int i=0;i<this.BandsCollection.Count;i++)
 			{
-				// Bands after the first set bit keep their earlier DiscreteValue, because the loop
-				// stops there.
-				this.BandsCollection[i].DiscreteValue = (value & Val) == 1 ;
+				// Bands after the first set bit are cleared.
+				this.BandsCollection[i].DiscreteValue = !Found && (value & Val) == 1 ;
 				if (BandsCollection[i].DiscreteValue)
 				{
-					break;
+					Found = true;
 				}
 				value = value >> 1;
 			}
