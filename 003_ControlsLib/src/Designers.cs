@@ -338,6 +338,11 @@ namespace ControlsLib
             {
                 return false;
             }
+            // While an endpoint is being dragged the designer takes every mouse event.
+            if (DragLine)
+            {
+                return true;
+            }
             Point P = bl.PointToClient(point);
             if (r1.Contains(P))
             {
