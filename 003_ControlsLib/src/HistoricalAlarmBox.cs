@@ -184,9 +184,10 @@ namespace ControlsLib
             int LoadCount = Count;
             uint Pos = (uint)(HeaderLen + AlmHead.AlmListSize * StIdx);
             fs.Seek((long)Pos, SeekOrigin.Begin);
-            // ReadBytes returns fewer bytes near the end of the file; the loop still converts
-            // LoadCount records from the pinned buffer.
+            // ReadBytes returns fewer bytes near the end of the file; LoadCount is cut to the
+            // whole records actually read before converting from the pinned buffer.
             byte[] Buf = reader.ReadBytes(LoadCount * (int)AlmHead.AlmListSize);
+            LoadCount = Math.Min(LoadCount, Buf.Length / (int)AlmHead.AlmListSize);
             GCHandle gch1 = GCHandle.Alloc(Buf, GCHandleType.Pinned);
             IntPtr iptr = gch1.AddrOfPinnedObject();
             int ArrayIdx = 0;

@@ -172,6 +172,15 @@ namespace HMIPanel.Tests
 			fm.LogEvent("Event", "Door", "Closed");
 			Assert.Equal("Closed", ReadHistory()[0].m_Msg);
 			Assert.Equal(1, fm.NumberofHistoricalAlarm.Value);
+
+			// A page that runs past the last record holds only the records there are.
+			fm.LogEvent("Event", "Door", "Opened");
+			HistoricalAlarmBox box = new HistoricalAlarmBox();
+			box.InitialControl();
+			typeof(HistoricalAlarmBox).GetMethod("listView1_OnDrawPage", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+				.Invoke(box, new object[] { new DrawPageEvent(1, 10) });
+			Assert.Single(box.EventLst);
+			Assert.Equal("Opened", box.EventLst[0].m_Msg);
 		}
 	}
 }
