@@ -556,9 +556,14 @@ namespace ControlsLib
           int p;
           // The last source entry is the control's own binding, not a pen, so the loop stops one
           // short of Count.
-          for (p = 0; p < (m_TagSrcLst.Count - 1); p++)
+          int s = 0;
+          for (p = 0; p < Pens.Count && s < (m_TagSrcLst.Count - 1); p++)
           {
-            I = GlobalFunctions.DataLogList.IndexOf(m_TagSrcLst[p].m_TagSource);
+            if (Pens[p].DataSource == "")
+            {
+              continue;
+            }
+            I = GlobalFunctions.DataLogList.IndexOf(m_TagSrcLst[s++].m_TagSource);
             // Pens are mapped by position in the global DataLog list. FixPens gathers each
             // distinct pen once for FixPageData.
             m_PenDatas[p] = TagDataStore.m_Pens[I];
@@ -856,8 +861,9 @@ namespace ControlsLib
       {
         // A negative index (cursor left of or below the trend) writes no pen values. Only
         // configured pens are written.
-        if (m_CursorIdx >= 0 && I < Pens.Count)   //44026
+        if (m_CursorIdx >= 0 && I < Pens.Count && m_CursorIdx < m_HistData[I].Length)   //44026
         {
+          m_IndexValues[I] = Convert.ToDouble(m_HistData[I][m_CursorIdx]);
           if (Pens[I].TagBinding != "")
             GlobalFunctions.CallSysFunc(this, "WriteTag", Pens[I].TagBinding, (object)m_HistData[I][m_CursorIdx]);
         }
@@ -1065,7 +1071,7 @@ namespace ControlsLib
 
     public void SetZoomAll()
     {
-      if (!ChangeDecodePath())
+      if (!ChangeDecodePath() || TagDataStore == null)
       {
         return;
       }

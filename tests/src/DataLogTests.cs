@@ -68,6 +68,17 @@ namespace HMIPanel.Tests
 			hist.Name = "Hist1";
 			hist.Size = new System.Drawing.Size(400, 200);
 			fm.Screen2.AddControl(hist);
+			// Trends whose first pen is bound to nothing.
+			RealtimeTrendBox rt2 = new RealtimeTrendBox();
+			rt2.Pens.Add(new MyPen());
+			rt2.Pens.Add(rtPen);
+			rt2.Size = new System.Drawing.Size(300, 200);
+			fm.Screen2.AddControl(rt2);
+			HistoricalTrendBox hist2 = new HistoricalTrendBox();
+			hist2.Pens.Add(new MyHistPen());
+			hist2.Pens.Add(histPen);
+			hist2.Size = new System.Drawing.Size(400, 200);
+			fm.Screen2.AddControl(hist2);
 			HistoricalTrendControl last = new HistoricalTrendControl();
 			last.Target = "Hist1";
 			last.Function = HistoricalTrendControl.TrendFuncs.LastPage;
@@ -90,18 +101,25 @@ namespace HMIPanel.Tests
 			// The realtime trend took the tag's samples on the scan.
 			RTData[] rtData = (RTData[])typeof(TrendBase).GetField("m_RTData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(rt);
 			Assert.True(rtData[0].GetDataCount() >= 2);
+			rtData = (RTData[])typeof(TrendBase).GetField("m_RTData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(rt2);
+			Assert.Equal(0, rtData[0].GetDataCount());
+			Assert.True(rtData[1].GetDataCount() >= 2);
 
 			// The historical trend's range is the log's, and its last page (one dot per second) shows it.
 			Assert.InRange(hist.StartTime, start.AddSeconds(-1), hist.EndTime);
 			Assert.InRange(hist.EndTime, hist.StartTime.AddSeconds(1), DateTime.Now);
 			ControlsLib.GlobalFunctions.OperateByUser = true;
 			last.DoControl();
+			hist2.LastPage();
 			Scan(600);
 			ControlsLib.GlobalFunctions.OperateByUser = false;
 			List<double> values = new List<double>(hist.m_HistData[0]);
 			values.RemoveAll(v => v == ControlsLib.GlobalFunctions.NULL_DATA);
 			Assert.Equal(7, values[0]);
 			Assert.Equal(9, values[values.Count - 1]);
+			values = new List<double>(hist2.m_HistData[1]);
+			values.RemoveAll(v => v == ControlsLib.GlobalFunctions.NULL_DATA);
+			Assert.Equal(new double[] { 7, 9 }, new double[] { values[0], values[values.Count - 1] });
 
 			string disk = Path.Combine(DataStore.GlobalFunctions.ResourceFolder, "RemovableDisk");
 			Directory.CreateDirectory(disk);
