@@ -48,7 +48,7 @@ namespace ControlsLib
                 Bands[i].Text = StrLst[i];
             }
 
-            Text = Bands[BandIdx].Text;
+            if (Bands.Count > 0) Text = Bands[BandIdx].Text;
 
             base.UpdateStrings(StrLst);
         }
