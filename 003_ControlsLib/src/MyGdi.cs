@@ -70,7 +70,7 @@ namespace ControlsLib
         /// Packs colour as a Win32 COLORREF with blue in the high byte, so red 255, green 0, blue 0
         /// gives 0x0000FF.
         /// </summary>
-        public static int makeColor(int red, int green, int blue) { return (red * 0x10000 + green * 0x100 + blue); }
+        public static int makeColor(int red, int green, int blue) { return (blue * 0x10000 + green * 0x100 + red); }
 
         /// <summary>
         /// Draws a one-pixel XOR line across rect, so drawing the same cursor twice erases it and
