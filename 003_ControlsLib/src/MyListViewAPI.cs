@@ -21,14 +21,14 @@ namespace ControlsLib
 
         const int WM_VSCROLL = 0x0115;
         const int SB_BOTTOM = 7;
-        const long LVM_FIRST = 0x1000;
-        const long LVM_GETITEMRECT = LVM_FIRST + 14;
-        const long LVM_GETHEADER = LVM_FIRST + 31;
-        const long LVM_GETTOPINDEX = (LVM_FIRST + 39);
-        const long LVM_GETCOUNTPERPAGE = LVM_FIRST + 40;
+        const int LVM_FIRST = 0x1000;
+        const int LVM_GETITEMRECT = LVM_FIRST + 14;
+        const int LVM_GETHEADER = LVM_FIRST + 31;
+        const int LVM_GETTOPINDEX = (LVM_FIRST + 39);
+        const int LVM_GETCOUNTPERPAGE = LVM_FIRST + 40;
 
         [DllImport("coredll.dll")]
-        private static extern IntPtr SendMessage(IntPtr hwnd, long wMsg, long wParam, long lParam);
+        private static extern IntPtr SendMessage(IntPtr hwnd, int wMsg, int wParam, int lParam);
 
         /// <summary>
         /// Shared static buffer, so calls from several threads at once would overwrite each other's

@@ -120,7 +120,7 @@ int SetWindowLong(intptr_t hwnd, int index, uint32_t value)
 	return 0;
 }
 
-intptr_t SendMessage(intptr_t hwnd, int64_t msg, int64_t wparam, int64_t lparam)
+intptr_t SendMessage(intptr_t hwnd, int32_t msg, int32_t wparam, int32_t lparam)
 {
 	if (msg == LVM_GETCOUNTPERPAGE)
 		return 0x7fff;
