@@ -156,9 +156,8 @@ namespace ControlsLib
 			set
 			{
 				base.Decimal = value;
-				// Reformats the display for the new number of decimals; Value ignores 0 if it is
-				// already 0.
-				Value = 0;
+				// Reformats the display for the new number of decimals; the current value is kept.
+				Text = GlobalFunctions.GetTrendValue(m_Value, Decimal, Rounding);
 			}
 		}
 		public override void WriteTag()
