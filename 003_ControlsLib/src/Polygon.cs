@@ -74,6 +74,7 @@ namespace ControlsLib
             set
             {
                 m_Points = value;
+                InitPosRatio = true;
                 if (this.ParentFm != null)
                     this.ParentFm.Refresh();
             }
