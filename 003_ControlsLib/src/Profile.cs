@@ -272,7 +272,7 @@ namespace ControlsLib
         public void DrawCurve(Graphics g)
         {
             // DrawLines needs at least two points; a single-pair profile gives one point.
-            if ((m_Points.Count == 0) || (m_Profile.Color == Color.Transparent)) return;
+            if ((m_Points.Count < 2) || (m_Profile.Color == Color.Transparent)) return;
             g.DrawLines(new Pen(m_Profile.Color, (float)m_Profile.Width), m_Points.ToArray());
         }
 

@@ -660,8 +660,9 @@ namespace ControlsLib
         }
         public void DrawCurve(Graphics g)
         {
-            // Drawing is skipped when there are no points or the curve colour is transparent.
-            if (m_Points.Count == 0 || m_Profile.Color == Color.Transparent) { return; }
+            // Drawing is skipped with fewer than two points (DrawLines needs two) or a transparent
+            // curve colour.
+            if (m_Points.Count < 2 || m_Profile.Color == Color.Transparent) { return; }
             g.DrawLines(GlobalFunctions.GetPen(m_Profile.Color, m_Profile.Width), m_Points.ToArray());
         }
 
