@@ -120,9 +120,10 @@ namespace ControlsLib
                     {
                         culture = CultureInfo.CurrentCulture;
                     }
-                    // Splits on the first character of the culture list separator, matching the
-                    // separator ConvertTo joins with.
-                    string[] v = s.Split(culture.TextInfo.ListSeparator[0]);
+                    // Splits at the last occurrence of the first character of the culture list
+                    // separator, matching the separator ConvertTo joins with.
+                    int sep = s.LastIndexOf(culture.TextInfo.ListSeparator[0]);
+                    string[] v = sep < 0 ? new string[0] : new string[] { s.Substring(0, sep), s.Substring(sep + 1) };
 
                     // Text that does not split into exactly two parts yields null, as does blank
                     // text.
