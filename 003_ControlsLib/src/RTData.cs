@@ -119,10 +119,9 @@ namespace ControlsLib
                 }
                 else            // LeftEnd Data
                 {
-                    // This branch reads raw storage order, which matches time order only until the
-                    // buffer has wrapped.
+                    // This branch reads samples in time order, oldest first.
                     if (i < dlen)// 데이터가 있으면(전부)
-                        DataBuf[i] = m_Data[i];
+                        DataBuf[i] = m_Data[GetOrderIndex(i)];
                     else        // 데이터가 없으면
                         DataBuf[i] = NULL_DATA;
                 }
