@@ -177,14 +177,16 @@ namespace ControlsLib
 				return ;
 
 			int i = 0;
+			int k = 0;
 
 			lock(RTLock)
 			{
-				for (; i < m_TagSrcLst.Count ; i++)
+				for (; i < Pens.Count && k < m_TagSrcLst.Count ; i++)
 				{
-					// The pen index must match the tag-source index, because m_RTData is indexed
-					// the same way as m_TagSrcLst.
-					m_RTData[i].AddData(GlobalFunctions.Tags[m_TagSrcLst[i].m_TagIdx].ValueDouble);
+					// m_RTData is indexed by pen. Pens with an empty TagBinding have no tag source,
+					// so the tag-source index advances only for bound pens.
+					if(Pens[i].TagBinding == "") continue;
+					m_RTData[i].AddData(GlobalFunctions.Tags[m_TagSrcLst[k++].m_TagIdx].ValueDouble);
 				}
 			}
 		}
@@ -196,7 +198,7 @@ namespace ControlsLib
 		{
 			lock(RTLock)
 			{
-				for (int i = 0  ; i < m_TagSrcLst.Count ; i++)
+				for (int i = 0  ; i < Pens.Count ; i++)
 				{
 					m_RTData[i].Reset();
 				}
@@ -816,10 +818,9 @@ namespace ControlsLib
 			{
 				m_Zoom = m_Speed;
 			}
-			else 
+			else if (m_DataRng != 0)
 			{
-				// m_DataRng must be non-zero here. Unlike PropertiesInited, this division is not
-				// guarded.
+				// As in PropertiesInited, the division is skipped when m_DataRng is zero.
 				m_Zoom =  new TimeSpan(m_Speed.Ticks / m_DataRng);
 			}
 
