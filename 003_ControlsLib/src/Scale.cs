@@ -67,6 +67,7 @@ namespace ControlsLib
         protected override void OnPaint(System.Windows.Forms.PaintEventArgs pe)
         {
             DrawScale(pe.Graphics);
+            DrawScaleStr(pe.Graphics);
             base.OnPaint(pe);
         }
 
@@ -291,7 +292,7 @@ namespace ControlsLib
                             EndY++;
 						// Up and Down leave room for one text line in the same way, using the
 						// measured label height.
-						EndX += (int)this.StrH;
+						StrtX = this.Bounds.Top + (int)this.StrH;
 					}
 					else{
 						EndY = m_DrawRect.Top;
