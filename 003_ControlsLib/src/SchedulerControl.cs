@@ -177,7 +177,10 @@ namespace ControlsLib
 
                         // The list text is the chosen item as a string, giving "All" or a digit
                         // string for SchedulerNo to parse.
-                        value = m_ListBox.Text;
+                        if (m_ListBox.SelectedIndex >= 0)
+                        {
+                            value = m_ListBox.Text;
+                        }
                     }
                     return value;
                 }
