@@ -93,6 +93,7 @@ namespace ControlsLib
             this.Name = "ScreenFm";
             this.Size = new Size(439, 316);
             this.Resize += new EventHandler(this.ScreenFm_Resize);
+            this.Load += new EventHandler(this.ScreenFm_Load);
             this.ResumeLayout(false);
         }
         
