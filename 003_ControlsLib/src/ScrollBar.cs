@@ -260,12 +260,12 @@ namespace ControlsLib
 			{
 				// Clamps to 0 through ItemCount - PageCnt. OnScrolled fires only when the index
 				// actually changes.
-				if (value < 0)
-					TopTmp = 0;
-				else if (value > (m_ItemCount-m_PageCnt))
+				if (value > (m_ItemCount-m_PageCnt))
 					TopTmp = m_ItemCount-m_PageCnt;
 				else 
 					TopTmp = value;
+				if (TopTmp < 0)
+					TopTmp = 0;
 
 				if(m_TopIdx != TopTmp)
 				{
