@@ -430,6 +430,8 @@ namespace ControlsLib
 			UpdatePosition();
 			if (Parent != null && Parent is Form)
 			{
+				// SetParent adds the control's location to the edit box's offset inside it.
+				TextBox1.Location = new Point(2, 2);
 				SetParent(Parent.Controls);
 			}
 		}
