@@ -123,7 +123,7 @@ namespace ControlsLib
       if (!(m_CfgData.SourceObj is TextBox) && (m_CfgData.PropName == "Text" || m_CfgData.PropName == "i_Text") ||
         m_CfgData.EditType == MyCfgData.EditTypes.Bitmap)
       {
-        OpenBtn.Click += new EventHandler(OpenBtn_Click);
+        if (OpenBtn != null) OpenBtn.Click += new EventHandler(OpenBtn_Click);
       }
       if (m_CfgData.EditType == MyCfgData.EditTypes.Event)
       {
