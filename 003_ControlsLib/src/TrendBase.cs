@@ -366,8 +366,8 @@ namespace ControlsLib
 				Pen Pen1 = GlobalFunctions.GetPen(m_Pen[i].Color, (float)m_Pen[i].Width);
 
 				// Only as many samples are drawn as the plot area has pixels along the time axis,
-				// one sample per pixel.
-				for (j = 0; j < pen1; j++)
+				// one sample per pixel, up to the length of the buffer row.
+				for (j = 0; j < pen1 && j < m_HistData[i].Length; j++)
 				{
 					if (m_HistData[i][j] != NULL_DATA)
 					{
