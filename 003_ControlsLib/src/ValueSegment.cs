@@ -150,7 +150,7 @@ namespace ControlsLib
 
             vs.Value = (double)new DoubleConverter().ConvertFromString(context, culture, v[0]);
             // Text without ';' has no second part.
-            vs.Tag = v[1];
+            vs.Tag = v.Length > 1 ? v[1] : "";
 
             return vs;
 
