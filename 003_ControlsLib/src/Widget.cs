@@ -149,17 +149,26 @@ namespace ControlsLib
 		}
 
 		/// <summary>
-		/// The bitmaps are sized once, on first use; a later resize only marks the static layer and
-		/// keeps the old bitmap size.
+		/// The bitmaps are created on first use and recreated whenever the control size no longer
+		/// matches theirs.
 		/// </summary>
 		public void DrawAll(Graphics g)
 		{   
-			// Create bitmaps if they don't exist yet.
-			if (buffer == null)
+			// Create bitmaps if they don't exist yet or the size has changed.
+			if (buffer == null || buffer.Width != Width || buffer.Height != Height)
+			{
+				if (buffer != null)
+					buffer.Dispose();
 				buffer = new Bitmap(Width, Height);
+			}
 
-			if (staticLayer == null)
+			if (staticLayer == null || staticLayer.Width != Width || staticLayer.Height != Height)
+			{
+				if (staticLayer != null)
+					staticLayer.Dispose();
 				staticLayer = new Bitmap(Width, Height);
+				updateStatic = true;
+			}
 
 			if (updateStatic)
 			{
@@ -168,6 +177,7 @@ namespace ControlsLib
 				tmpGraphics.FillRectangle(BackBrush, 0, 0, Width, Height);
 				DrawStatic(tmpGraphics);
 				DrawBevel(tmpGraphics);
+				tmpGraphics.Dispose();
 
 				updateStatic = false;
 			}
@@ -176,6 +186,7 @@ namespace ControlsLib
             Graphics tmpStaticGraphics = Graphics.FromImage(buffer);
             tmpStaticGraphics.DrawImage(staticLayer, 0, 0);
             DrawDynamic(tmpStaticGraphics);
+            tmpStaticGraphics.Dispose();
 
             // A null Graphics only refreshes the off-screen bitmaps; PropertiesInited uses this to
             // prepare them before the first paint.
