@@ -85,6 +85,7 @@ namespace ControlsLib
             int yt = (int)szh.Height * 2;
             int rWid = rect.Width - (int)(xl + szh.Width / 2);
             int rHgt = rect.Height - (int)szh.Height * (5);
+            g.Dispose();
             rect = new Rectangle(m_Ctrl.CtrlRect.Left + xl, m_Ctrl.CtrlRect.Top + yt, rWid, rHgt);
             // The remainder is trimmed and split on both sides, for example width 403 with 4
             // divisions gives width 400, offset 1.
@@ -273,7 +274,7 @@ namespace ControlsLib
         {
             // DrawLines needs at least two points; a single-pair profile gives one point.
             if ((m_Points.Count < 2) || (m_Profile.Color == Color.Transparent)) return;
-            g.DrawLines(new Pen(m_Profile.Color, (float)m_Profile.Width), m_Points.ToArray());
+            g.DrawLines(GlobalFunctions.GetPen(m_Profile.Color, (float)m_Profile.Width), m_Points.ToArray());
         }
 
         private int LocateX(double Value, double RL, double RH)

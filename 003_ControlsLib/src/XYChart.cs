@@ -450,6 +450,7 @@ namespace ControlsLib
             SizeF h0 = g.MeasureString(Y_Labels[Y_Labels.Length - 1], m_Font);
             int wt = (int)(h0.Width + (g.MeasureString(X_Labels[0], m_Font).Width / 2f));
             int ht = (int)w0.Height * 2;
+            g.Dispose();
             // Plot width leaves half the first X label plus the widest Y label on the left and
             // half the last X label on the right, so end labels centred on grid lines stay inside
             // the control.
