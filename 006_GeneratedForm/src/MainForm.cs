@@ -432,7 +432,7 @@ namespace GeneratedForm
 		public MainForm()
 		{
 			// InitializeComponent attaches the Closing handler before InitScreen runs. Closing
-			// calls PC, so it relies on InitScreen having created PC.
+			// only calls PC when InitScreen has created it.
 			InitializeComponent();
 			try
 			{
@@ -470,6 +470,7 @@ namespace GeneratedForm
 		{
 		    // PC.OnClose runs first, and only then is CloseCancel read. This lets the Core decide
 		    // during OnClose whether the form should stay open.
+		    if (PC == null) return;
 		    PC.OnClose();			
 			e.Cancel = PC.CloseCancel;
 		}
