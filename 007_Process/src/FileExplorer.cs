@@ -289,23 +289,8 @@ namespace Process
 						dtLastWriteTime = fiCurrent.LastWriteTime;
 						strFileDetails[0] = this.GetPathName(strCurrent);
 						strFileDetails[1] = formatSize(lSize);
-						if (TimeZone.CurrentTimeZone.IsDaylightSavingTime(dtCreationTime) == false)
-						{
-							strFileDetails[2] = formatDate(dtCreationTime.AddHours(1));
-						}
-						else 
-						{
-							strFileDetails[2] = formatDate(dtCreationTime);
-						}
-
-						if (TimeZone.CurrentTimeZone.IsDaylightSavingTime(dtLastWriteTime) == false)
-						{
-							strFileDetails[3] = formatDate(dtLastWriteTime.AddHours(1));
-						}
-						else 
-						{
-							strFileDetails[3] = formatDate(dtLastWriteTime);
-						}
+						strFileDetails[2] = formatDate(dtCreationTime);
+						strFileDetails[3] = formatDate(dtLastWriteTime);
 
 						System.Windows.Forms.ListViewItem lviFileOrFolder = new System.Windows.Forms.ListViewItem(strFileDetails);
 						lvFiles.Items.Add(lviFileOrFolder);
@@ -402,7 +387,7 @@ namespace Process
 	  /// </summary>
       private void tvFolders_AfterExpand(object sender, System.Windows.Forms.TreeViewEventArgs e)
       {
-            newSelected = e.Node;
+            TreeNode newSelected = e.Node;
             newSelected.Nodes.Clear();
             // Every node is built with a DirectoryInfo Tag, so this cast holds. Children are
             // rebuilt on each expand so they reflect the disk at that moment.
@@ -424,7 +409,7 @@ namespace Process
 
       private void lvFiles_ItemActivate(object sender, System.EventArgs e)
       {
-            // Null until a node has been selected or expanded, since there is no folder to join
+            // Null until a node has been selected, since there is no folder to join
             // the file name to.
             if (newSelected == null)
             {
@@ -438,7 +423,13 @@ namespace Process
             {
                   // Opens the file with its associated program. Any failure is reported as a
                   // missing association.
-                  System.Diagnostics.Process.Start(strCurrFile, "");
+                  myProcess = System.Diagnostics.Process.Start(strCurrFile, "");
+                  if (myProcess != null)
+                  {
+                        myProcessExited = false;
+                        myProcess.Exited += new EventHandler(runFile_Exited);
+                        myProcess.EnableRaisingEvents = true;
+                  }
             }
             catch (Exception ee)
             {
