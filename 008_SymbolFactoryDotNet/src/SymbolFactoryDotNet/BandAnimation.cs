@@ -1106,9 +1106,8 @@ namespace SymbolFactoryDotNet
 				}
 
 			}
-			// Because of operator precedence, this reads as (not a digit, backspace or '.') or
-			// '-'. Digits, backspace (8) and '.' pass, and '-' is always rejected.
-			if(!Char.IsNumber(e.KeyChar) && e.KeyChar!=8 && e.KeyChar!='.' || e.KeyChar=='-') 
+			// Digits, backspace (8), '.' and '-' pass, and every other key is rejected.
+			if(!Char.IsNumber(e.KeyChar) && e.KeyChar!=8 && e.KeyChar!='.' && e.KeyChar!='-') 
 			{
 				e.Handled=true; 
 			} 
