@@ -963,7 +963,7 @@ namespace SymbolFactoryDotNet
 				// The blink cycle is twice BlinkSpeed in milliseconds, with the on phase in the
 				// first half. If (int)BlinkSpeed is 800, each 1600 ms cycle is on for 800 ms and
 				// off for 800 ms. A redraw is requested only when the phase changes.
-				BlinkStateOn = (System.Environment.TickCount % ((int)BlinkSpeed*2))<(int)BlinkSpeed ;
+				BlinkStateOn = ((System.Environment.TickCount & int.MaxValue) % ((int)BlinkSpeed*2))<(int)BlinkSpeed ;
 				if(BlinkStateOn != LastBlinkState)
 				{
 					if(callbackNotifyRedraw!=null) callbackNotifyRedraw();
@@ -1085,6 +1085,9 @@ namespace SymbolFactoryDotNet
 
 		public void Dispose()
 		{
+			// A clone holds two subscriptions (constructor and Clone); removing an absent one is harmless.
+			timerDelegate.callbackNotifyTimer-=new NetTimerDelegate.NotifyTimerDelegate(TimerNotify);
+			timerDelegate.callbackNotifyTimer-=new NetTimerDelegate.NotifyTimerDelegate(TimerNotify);
 			if(bands!=null) bands.Clear();
 		}
 		#endregion
