@@ -1238,6 +1238,12 @@ namespace SymbolFactoryNetEngine
 
 		public override void Dispose( )
 		{
+			// A clone holds two subscriptions (constructor and Clone); removing an absent one is harmless.
+			timerDelegate.callbackNotifyTimer -= 
+				new NetTimerDelegate.NotifyTimerDelegate( this.TimerNotify );
+			timerDelegate.callbackNotifyTimer -= 
+				new NetTimerDelegate.NotifyTimerDelegate( this.TimerNotify );
+			callbackNotifyRedraw = null;
 			base.Dispose ();
 		}
 
