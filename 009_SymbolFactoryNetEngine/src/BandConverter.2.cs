@@ -87,8 +87,11 @@ namespace SymbolFactoryNetEngine
                     string s = (value as Band).BandCaption;
                     // The caption is split into a four-character key prefix and the rest for
                     // translation, e.g. "ABCDxyz" gives "ABCD" and "xyz". A caption shorter than
-                    // four characters throws here, and a null caption throws on Substring.
-                    sb.Append(LanguageTool.LangFuncs.GetString(s.Substring(0, 4), s.Substring(4, s.Length - 4)));
+                    // four characters is shown as it is, and a null caption shows as empty.
+                    if (s != null && s.Length >= 4)
+                        sb.Append(LanguageTool.LangFuncs.GetString(s.Substring(0, 4), s.Substring(4, s.Length - 4)));
+                    else
+                        sb.Append(s);
                 }
             }
             // Returns an empty string when value is not a Band.
