@@ -37,7 +37,7 @@ namespace SymbolFactoryNetEngine
                 builder = new System.Text.StringBuilder();
                 // The format string must use placeholders 0 to 5 in the same order that
                 // ConvertFrom reads the fields back.
-                builder.AppendFormat(StringTable.t(274241031), band.BandBreakPoint, band.BandIntBreakPoint, band.DiscreteValue, band.BandColor, band.BandStyle, band.BandCaption);
+                builder.AppendFormat(StringTable.t(274241031), band.BandBreakPoint, band.BandIntBreakPoint, band.DiscreteValue, ColorTranslator.ToHtml(band.BandColor), band.BandStyle, band.BandCaption);
                 return builder.ToString();
             }
 
@@ -93,9 +93,9 @@ namespace SymbolFactoryNetEngine
                     band.BandBreakPoint = Convert.ToDouble(parts[0]);
                     band.BandIntBreakPoint = Convert.ToInt32(parts[1]);
                     band.DiscreteValue = Convert.ToBoolean(parts[2]);
-                    // Color.FromName never throws on an unknown name, so a misspelt colour gives
-                    // an empty colour instead of an error.
-                    band.BandColor = Color.FromName(parts[3]);
+                    // The colour is read as a colour name or an HTML hex value; empty text gives
+                    // an empty colour.
+                    band.BandColor = ColorTranslator.FromHtml(parts[3].Trim());
                     // The style is taken as its integer value and cast without a range check, so
                     // any integer is accepted.
                     band.BandStyle = (BandStyleOptions) Convert.ToInt32(parts[4]);
