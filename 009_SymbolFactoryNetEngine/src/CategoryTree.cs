@@ -62,15 +62,16 @@ namespace SymbolFactoryNetEngine
 					return;
 				}
 
-				if(value.IndexOf(':') == -1)
+				if(value.IndexOf(':') != -1 || Path.IsPathRooted(value))
 				{
 					_directoryPath = NetToolKit.NetString.AppendBackslash(value);
 					return;
 				}
 				if(value.StartsWith(@"\") == true)
-					value.Remove(0,1);
+					value = value.Remove(0,1);
 
-				_directoryPath = Application.StartupPath + value;
+				_directoryPath = NetToolKit.NetString.AppendBackslash(
+					NetToolKit.NetString.AppendBackslash(Application.StartupPath) + value);
 			}
 		}
 
@@ -143,9 +144,14 @@ namespace SymbolFactoryNetEngine
 			}
 			catch
 			{
+				treeContent.EndUpdate();
 				return -1;
 			}
-			if(fileNames == null || fileNames.Length == 0) return -1;
+			if(fileNames == null || fileNames.Length == 0)
+			{
+				treeContent.EndUpdate();
+				return -1;
+			}
 			// C# sorting
 			Array.Sort(fileNames);
 
