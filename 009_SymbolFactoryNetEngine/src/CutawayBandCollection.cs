@@ -215,6 +215,9 @@ namespace SymbolFactoryNetEngine
 				{
 					string caption = bands.BandCaption;
 					// 0000:This is a cool text
+					if(caption.Length < 4)
+						sb.Append(caption);
+					else
 					sb.Append(LanguageTool.LangFuncs.GetString(
 						caption.Substring(0, 4),
 						caption.Substring(4,
