@@ -36,7 +36,7 @@ namespace SymbolFactoryNetEngine
                 builder = new System.Text.StringBuilder();
                 // Uses the same format entry as Band, so both types show and parse text in one
                 // field layout.
-                builder.AppendFormat(StringTable.t(274241031), band.BandBreakPoint, band.BandIntBreakPoint, band.DiscreteValue, band.BandColor, band.BandStyle, band.BandCaption);
+                builder.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, StringTable.t(274241031), band.BandBreakPoint, band.BandIntBreakPoint, band.DiscreteValue, ColorTranslator.ToHtml(band.BandColor), band.BandStyle, band.BandCaption);
                 return builder.ToString();
             }
 
@@ -84,16 +84,17 @@ namespace SymbolFactoryNetEngine
                 try
                 {
                     text = (string) value;
-                    // A plain split on commas means a caption containing a comma is cut short, and
-                    // a missing field makes the indexing below throw.
-                    parts = text.Split(new char[]{','});
+                    // The split stops at six fields so the caption keeps any commas, and a missing
+                    // field makes the indexing below throw.
+                    parts = text.Split(new char[]{','}, 6);
                     band = new CutawayBands();
 
-                    band.BandBreakPoint = Convert.ToDouble(parts[0]);
+                    band.BandBreakPoint = Convert.ToDouble(parts[0], System.Globalization.CultureInfo.InvariantCulture);
                     band.BandIntBreakPoint = Convert.ToInt32(parts[1]);
                     band.DiscreteValue = Convert.ToBoolean(parts[2]);
-                    // An unknown colour name yields an empty colour rather than an exception.
-                    band.BandColor = Color.FromName(parts[3]);
+                    // The colour is read as a colour name or an HTML hex value; empty text gives
+                    // an empty colour.
+                    band.BandColor = ColorTranslator.FromHtml(parts[3].Trim());
                     // The style integer is cast to CutawayBandStyleOptions without a range check.
                     band.BandStyle = (CutawayBandStyleOptions) Convert.ToInt32(parts[4]);
                     band.BandCaption = parts[5];
