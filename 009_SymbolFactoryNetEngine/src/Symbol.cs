@@ -574,6 +574,7 @@ namespace SymbolFactoryNetEngine
                     xamlString += "Canvas.ZIndex=\"10\" Fill=\"Transparent\"/>";
                     xamlString += "<Ellipse Canvas.Left=\"940\" Canvas.Top=\"765\" Width=\"10\" Height=\"10\" StrokeThickness=\"0\" ";
                     xamlString += "Canvas.ZIndex=\"10\" Fill=\"Transparent\"/>";
+                    xamlString += "</Canvas>";
                 }
             }
             catch (Exception)
@@ -629,7 +630,7 @@ namespace SymbolFactoryNetEngine
             // For 90 and 270 the bitmap is drawn with width and height swapped, because the later
             // bitmap rotation swaps them back. For example, a 60x40 fitted area at 90 degrees is
             // drawn as 40x60 and becomes 60x40 after rotating.
-            if (this.Rotation == 0 || this.Rotation == 180)
+            if (this.Rotation != 90 && this.Rotation != 270)
             {
                 transposedSize = new Rectangle(0, 0, aspectRect.Width, aspectRect.Height);
             }
@@ -656,7 +657,7 @@ namespace SymbolFactoryNetEngine
             // rotated together with them.
             if (this.BackStyle == BackStyleOptions.Opaque)
             {
-                this.DrawBackground(destBitmapGraphics, bounds);
+                this.DrawBackground(destBitmapGraphics, transposedSize);
             }
 
             // loop through framework element
@@ -701,8 +702,8 @@ namespace SymbolFactoryNetEngine
 
         /// <summary>
         /// Draws the shapes straight onto the supplied graphics, with no intermediate bitmap.
-        /// Because of that, the bitmap flip and rotation steps are not applied here. It returns 1
-        /// or -1 under the same conditions as DrawDoubleBuffer.
+        /// Because of that, the bitmap flip step is not applied here, and rotation is applied as a
+        /// transform. It returns 1 or -1 under the same conditions as DrawDoubleBuffer.
         /// </summary>
         public short DrawMetaFile(Graphics bmpGraphics, Rectangle bounds, bool DrawThum)
         {
@@ -728,7 +729,7 @@ namespace SymbolFactoryNetEngine
             aspectRect.Y += origPaddingRect.Y;
 
             Rectangle transposedSize;
-            if (this.Rotation == 0 || this.Rotation == 180)
+            if (this.Rotation != 90 && this.Rotation != 270)
             {
                 transposedSize = new Rectangle(0, 0, aspectRect.Width, aspectRect.Height);
             }
@@ -751,6 +752,22 @@ namespace SymbolFactoryNetEngine
             {
                 this.DrawBackground(bmpGraphics, bounds);
             }
+
+            GraphicsState state = bmpGraphics.Save();
+            bmpGraphics.TranslateTransform(aspectRect.X + aspectRect.Width / 2.0f, aspectRect.Y + aspectRect.Height / 2.0f);
+            if (this.Rotation == 90)
+            {
+                bmpGraphics.RotateTransform(270.0f);
+            }
+            else if (this.Rotation == 180)
+            {
+                bmpGraphics.RotateTransform(180.0f);
+            }
+            else if (this.Rotation == 270)
+            {
+                bmpGraphics.RotateTransform(90.0f);
+            }
+            bmpGraphics.TranslateTransform(-transposedSize.Width / 2.0f, -transposedSize.Height / 2.0f);
 
             // loop through framework element
             Rectangle srcRect = new Rectangle(new Point(0, 0), this.CacheFrameworkElement.canvasSize);
@@ -775,6 +792,7 @@ namespace SymbolFactoryNetEngine
                 }
             }
 
+            bmpGraphics.Restore(state);
             fillBrush.Color = Color.Red;
             fillBrush.Dispose();
             redPen.Dispose();
