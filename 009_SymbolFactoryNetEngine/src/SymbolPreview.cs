@@ -79,6 +79,12 @@ namespace SymbolFactoryNetEngine
 
             Rectangle symRect = new Rectangle(new Point(0, 0), symSize);
             // A zero width or height from the scaling makes the Bitmap constructor throw.
+            if (symSize.Width <= 0 || symSize.Height <= 0)
+            {
+                graphics.Dispose();
+                return;
+            }
+
             Bitmap memoryImage = new Bitmap(symSize.Width, symSize.Height);
             Graphics memoryGraphics = Graphics.FromImage(memoryImage);
             // Filling with the control's back colour first makes any area the symbol leaves empty
