@@ -611,7 +611,7 @@ namespace SymbolFactoryNetEngine
 
                 // Scroll values use the fixed default thumb width, not ThumbnailWidth, so the two
                 // must stay equal for scrolling to line up with the grid.
-                vScrollBar.Maximum = allRows * (int)DefaultValues.DefaultThumbWidth + 2;
+                vScrollBar.Maximum = allRows * ((int)DefaultValues.DefaultThumbWidth + 1) + 2;
                 vScrollBar.Minimum = 0;
                 vScrollBar.LargeChange = NumberOfRows * ((int)DefaultValues.DefaultThumbWidth + 2);
                 vScrollBar.SmallChange = (int)DefaultValues.DefaultThumbWidth + 2;
@@ -637,6 +637,8 @@ namespace SymbolFactoryNetEngine
             {
                 rowNumber = ExtraRows;
             }
+
+            this.ClickedLocation(rowNumber);
 
             int currRow = FirstSymbolIndex / NumberOfColumns;
 
@@ -669,7 +671,7 @@ namespace SymbolFactoryNetEngine
 
             // The +5 moves the value into the row's range, so OnScroll's division by 65 maps it
             // back to the same row.
-            vScrollBar.Value = rowNumber * (int)DefaultValues.DefaultThumbWidth;
+            vScrollBar.Value = rowNumber * ((int)DefaultValues.DefaultThumbWidth + 1);
             vScrollBar.Value = vScrollBar.Value + 5;
             FirstSymbolIndex = rowNumber * NumberOfColumns;
         }
