@@ -27,7 +27,7 @@ namespace SymbolFactoryNetEngine
             QueueSize = 0;
             ThumbCount = 0;
             timerThumbDraw = new System.Windows.Forms.Timer();
-            timerThumbDraw.Interval = 0;
+            timerThumbDraw.Interval = 10;
             timerThumbDraw.Tick += new EventHandler(StartThumbThread);
         }
 
@@ -216,7 +216,7 @@ namespace SymbolFactoryNetEngine
                 return;
             }
 
-            if (symbolView.SymbolViewCategory != null && symbolView.SymbolViewCategory.IsFileOpen())
+            if (symbolView.SymbolViewCategory == null || symbolView.SymbolViewCategory.IsFileOpen())
             {
                 return;
             }
@@ -355,8 +355,9 @@ namespace SymbolFactoryNetEngine
             catch (Exception e)
             {
                 // Any exception is swallowed and the method returns 1, so the failed cell counts
-                // toward the batch of 8 while its flag stays set.
+                // toward the batch of 8 and its flag is cleared.
                 e.ToString();
+                ResetQueueBit(index);
             }
 
             return 1;
