@@ -12,7 +12,7 @@ using Xunit;
 namespace HMIPanel.Tests
 {
 	/// <summary>
-	/// Alarms and events (job P7) as a screen's script calls them through MainForm: the realtime
+	/// Alarms and events as a screen's script calls them through MainForm: the realtime
 	/// list, acknowledge by group, the history in Storage/Alarm/Alarm.lst and its dump.
 	/// </summary>
 	public class AlarmTests : IDisposable

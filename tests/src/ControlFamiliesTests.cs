@@ -9,7 +9,7 @@ using GF = ControlsLib.GlobalFunctions;
 namespace HMIPanel.Tests
 {
 	/// <summary>
-	/// Each ControlsLib family of jobs L1 placed on a ScreenFm and bound to tags the way the
+	/// Each ControlsLib control family placed on a ScreenFm and bound to tags the way the
 	/// generated screens do it, drawn through the page's back buffer and tapped through the page;
 	/// then the value-to-position and band rules they share.
 	/// </summary>

@@ -14,7 +14,7 @@ using Xunit;
 namespace HMIPanel.Tests
 {
 	/// <summary>
-	/// Data log, scheduler and trends (job P8) as a screen's script and its controls call them
+	/// Data log, scheduler and trends as a screen's script and its controls call them
 	/// through MainForm: the DataLog table's tags logged to Storage/DataLog and decoded by CPenData.
 	/// </summary>
 	public class DataLogTests : IDisposable

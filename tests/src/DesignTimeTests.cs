@@ -14,7 +14,7 @@ using GF = ControlsLib.GlobalFunctions;
 namespace HMIPanel.Tests
 {
 	/// <summary>
-	/// Property-grid support (job L3): translated names, drop-down and modal editors and the
+	/// Property-grid support: translated names, drop-down and modal editors and the
 	/// converters, driven through TypeDescriptor the way a PropertyGrid drives them.
 	/// </summary>
 	public class DesignTimeTests : IDisposable

@@ -11,7 +11,7 @@ using Timer = System.Windows.Forms.Timer;
 namespace HMIPanel.Tests
 {
 	/// <summary>
-	/// Language (P10), screen saver and backlight (P14) and the input helpers (P15) as a screen's
+	/// Language, screen saver and backlight and the input helpers as a screen's
 	/// script calls them through MainForm, with the languages of the runtime data file.
 	/// </summary>
 	public class LanguageTests : IDisposable

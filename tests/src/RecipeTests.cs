@@ -13,7 +13,7 @@ using Timer = System.Windows.Forms.Timer;
 namespace HMIPanel.Tests
 {
 	/// <summary>
-	/// Recipes (job P9) as a screen's script calls them through MainForm, and the RecipeView with
+	/// Recipes as a screen's script calls them through MainForm, and the RecipeView with
 	/// NewRecordDlg. The tests' recipe "TestRecipe" is written beside the program for each test.
 	/// </summary>
 	public class RecipeTests : IDisposable
