@@ -51,7 +51,6 @@ namespace ControlsLib
 			animation.EnableSize = (bool)new MyBoolConverter().ConvertFromString(array[5]);
 			animation.StartSize = (Size)new SizeConverter().ConvertFromString(context, partCulture, array[6]);
 			animation.EndSize = (Size)new SizeConverter().ConvertFromString(context, partCulture, array[7]);
-			new ColorConverter();
 			animation.EnableFill = (bool)new MyBoolConverter().ConvertFromString(array[8]);
 			// Fields 9 and 10 hold the fill range as integers.
 			Int32Converter int32Converter = new Int32Converter();
@@ -79,29 +78,28 @@ namespace ControlsLib
 			{
 				char c = ';';
 				Animation animation = value as Animation;
-				TypeConverter converter = TypeDescriptor.GetConverter(typeof(double));
-				TypeConverter converter2 = TypeDescriptor.GetConverter(typeof(Point));
-				TypeConverter converter3 = TypeDescriptor.GetConverter(typeof(Size));
-				TypeDescriptor.GetConverter(typeof(Color));
-				TypeConverter converter4 = TypeDescriptor.GetConverter(typeof(int));
-				MyBoolConverter obj = new MyBoolConverter();
+				TypeConverter doubleConverter = TypeDescriptor.GetConverter(typeof(double));
+				TypeConverter pointConverter = TypeDescriptor.GetConverter(typeof(Point));
+				TypeConverter sizeConverter = TypeDescriptor.GetConverter(typeof(Size));
+				TypeConverter intConverter = TypeDescriptor.GetConverter(typeof(int));
+				MyBoolConverter boolConverter = new MyBoolConverter();
 				CultureInfo partCulture = PartCulture(culture, c);
 				// Order: EnableMove, StartPosition, EndPosition, From, To, EnableSize, StartSize,
 				// EndSize, EnableFill, StartFill, EndFill. It must match the indexes in
 				// ConvertFrom.
 				string[] values = new string[11]
 				{
-					((MyBaseConverter)obj).ValueToString(animation.EnableMove),
-					converter2.ConvertToString(context, partCulture, animation.StartPosition),
-					converter2.ConvertToString(context, partCulture, animation.EndPosition),
-					converter.ConvertToString(context, culture, animation.From),
-					converter.ConvertToString(context, culture, animation.To),
-					((MyBaseConverter)obj).ValueToString(animation.EnableSize),
-					converter3.ConvertToString(context, partCulture, animation.StartSize),
-					converter3.ConvertToString(context, partCulture, animation.EndSize),
-					((MyBaseConverter)obj).ValueToString(animation.EnableFill),
-					converter4.ConvertToString(context, culture, animation.StartFill),
-					converter4.ConvertToString(context, culture, animation.EndFill)
+					boolConverter.ValueToString(animation.EnableMove),
+					pointConverter.ConvertToString(context, partCulture, animation.StartPosition),
+					pointConverter.ConvertToString(context, partCulture, animation.EndPosition),
+					doubleConverter.ConvertToString(context, culture, animation.From),
+					doubleConverter.ConvertToString(context, culture, animation.To),
+					boolConverter.ValueToString(animation.EnableSize),
+					sizeConverter.ConvertToString(context, partCulture, animation.StartSize),
+					sizeConverter.ConvertToString(context, partCulture, animation.EndSize),
+					boolConverter.ValueToString(animation.EnableFill),
+					intConverter.ConvertToString(context, culture, animation.StartFill),
+					intConverter.ConvertToString(context, culture, animation.EndFill)
 				};
 				return string.Join(c.ToString(), values);
 			}

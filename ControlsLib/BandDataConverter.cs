@@ -47,12 +47,12 @@ namespace ControlsLib
 			bandData.ForeColor = (Color)colorConverter.ConvertFromString(context, CultureInfo.InvariantCulture, array[3]);
 			bandData.FillColor = (Color)colorConverter.ConvertFromString(context, CultureInfo.InvariantCulture, array[4]);
 			bandData.Text = array[5];
-			MyBoolConverter obj = new MyBoolConverter();
-			bandData.Visible = (bool)((MyBaseConverter)obj).StringToValue(array[6]);
-			bandData.Blink = (bool)((MyBaseConverter)obj).StringToValue(array[7]);
+			MyBoolConverter boolConverter = new MyBoolConverter();
+			bandData.Visible = (bool)boolConverter.StringToValue(array[6]);
+			bandData.Blink = (bool)boolConverter.StringToValue(array[7]);
 			bandData.BlinkColor = (Color)colorConverter.ConvertFromString(context, CultureInfo.InvariantCulture, array[8]);
 			bandData.BitmapFile = array[9];
-			bandData.Transparent = (bool)((MyBaseConverter)obj).StringToValue(array[10]);
+			bandData.Transparent = (bool)boolConverter.StringToValue(array[10]);
 			// The transparent colour is stored as a plain Color and wrapped again in MyColor.
 			bandData.TransparentColor = new MyColor((Color)colorConverter.ConvertFromString(context, CultureInfo.InvariantCulture, array[11]));
 			bandData.ImageLayout = (PictureBox.ImageLayouts)TypeDescriptor.GetConverter(typeof(PictureBox.ImageLayouts)).ConvertFromString(context, culture, array[12]);
@@ -83,33 +83,33 @@ namespace ControlsLib
 			{
 				char c = ';';
 				BandData bandData = value as BandData;
-				TypeConverter converter = TypeDescriptor.GetConverter(typeof(int));
-				TypeConverter converter2 = TypeDescriptor.GetConverter(typeof(Color));
-				TypeConverter converter3 = TypeDescriptor.GetConverter(typeof(double));
-				TypeConverter converter4 = TypeDescriptor.GetConverter(typeof(BandData.Flips));
-				TypeConverter converter5 = TypeDescriptor.GetConverter(typeof(PictureBox.ImageLayouts));
-				MyBoolConverter obj = new MyBoolConverter();
+				TypeConverter intConverter = TypeDescriptor.GetConverter(typeof(int));
+				TypeConverter colorConverter = TypeDescriptor.GetConverter(typeof(Color));
+				TypeConverter doubleConverter = TypeDescriptor.GetConverter(typeof(double));
+				TypeConverter flipsConverter = TypeDescriptor.GetConverter(typeof(BandData.Flips));
+				TypeConverter layoutConverter = TypeDescriptor.GetConverter(typeof(PictureBox.ImageLayouts));
+				MyBoolConverter boolConverter = new MyBoolConverter();
 				// The field order must match the indexes read in ConvertFrom: No, Value, three
 				// colours, Text, Visible, Blink, BlinkColor, BitmapFile, Transparent,
 				// TransparentColor, ImageLayout, Flip, Rotate, FrameCnt.
 				string[] values = new string[16]
 				{
-					converter.ConvertToString(context, culture, bandData.No),
-					converter3.ConvertToString(context, culture, bandData.Value),
-					converter2.ConvertToString(context, CultureInfo.InvariantCulture, bandData.BackColor),
-					converter2.ConvertToString(context, CultureInfo.InvariantCulture, bandData.ForeColor),
-					converter2.ConvertToString(context, CultureInfo.InvariantCulture, bandData.FillColor),
+					intConverter.ConvertToString(context, culture, bandData.No),
+					doubleConverter.ConvertToString(context, culture, bandData.Value),
+					colorConverter.ConvertToString(context, CultureInfo.InvariantCulture, bandData.BackColor),
+					colorConverter.ConvertToString(context, CultureInfo.InvariantCulture, bandData.ForeColor),
+					colorConverter.ConvertToString(context, CultureInfo.InvariantCulture, bandData.FillColor),
 					bandData.Text,
-					((MyBaseConverter)obj).ValueToString(bandData.Visible),
-					((MyBaseConverter)obj).ValueToString(bandData.Blink),
-					converter2.ConvertToString(context, CultureInfo.InvariantCulture, bandData.BlinkColor),
+					boolConverter.ValueToString(bandData.Visible),
+					boolConverter.ValueToString(bandData.Blink),
+					colorConverter.ConvertToString(context, CultureInfo.InvariantCulture, bandData.BlinkColor),
 					bandData.BitmapFile,
-					((MyBaseConverter)obj).ValueToString(bandData.Transparent),
-					converter2.ConvertToString(context, CultureInfo.InvariantCulture, bandData.TransparentColor.TransColor),
-					converter5.ConvertToString(context, culture, bandData.ImageLayout),
-					converter4.ConvertToString(context, culture, bandData.Flip),
-					converter.ConvertToString(context, culture, bandData.Rotate),
-					converter.ConvertToString(context, culture, bandData.FrameCnt)
+					boolConverter.ValueToString(bandData.Transparent),
+					colorConverter.ConvertToString(context, CultureInfo.InvariantCulture, bandData.TransparentColor.TransColor),
+					layoutConverter.ConvertToString(context, culture, bandData.ImageLayout),
+					flipsConverter.ConvertToString(context, culture, bandData.Flip),
+					intConverter.ConvertToString(context, culture, bandData.Rotate),
+					intConverter.ConvertToString(context, culture, bandData.FrameCnt)
 				};
 				return string.Join(c.ToString(), values);
 			}

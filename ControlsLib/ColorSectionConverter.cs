@@ -33,7 +33,6 @@ namespace ControlsLib
 			}
 			char c = ';';
 			string s = (string)value;
-			char[] separator = new char[1] { c };
 			// Both fields are required; a missing one throws IndexOutOfRange.
 			int num = s.LastIndexOf(c);
 			string[] array = (num < 0) ? new string[1] { s } : new string[2] { s.Substring(0, num), s.Substring(num + 1) };
@@ -65,13 +64,13 @@ namespace ControlsLib
 			{
 				char c = ';';
 				ColorSection colorSection = value as ColorSection;
-				TypeConverter converter = TypeDescriptor.GetConverter(typeof(Color));
-				TypeConverter converter2 = TypeDescriptor.GetConverter(typeof(decimal));
+				TypeConverter colorConverter = TypeDescriptor.GetConverter(typeof(Color));
+				TypeConverter decimalConverter = TypeDescriptor.GetConverter(typeof(decimal));
 				// Order is colour, then percent, matching the indexes in ConvertFrom.
 				string[] values = new string[2]
 				{
-					converter.ConvertToString(context, culture, colorSection.Color),
-					converter2.ConvertToString(context, culture, colorSection.MaximumPercent)
+					colorConverter.ConvertToString(context, culture, colorSection.Color),
+					decimalConverter.ConvertToString(context, culture, colorSection.MaximumPercent)
 				};
 				return string.Join(c.ToString(), values);
 			}

@@ -59,11 +59,11 @@ namespace ControlsLib
 				MyPoint myPoint = (MyPoint)value;
 				// Uses the shared Int32Converter so the text matches what int.Parse in ConvertFrom
 				// reads back.
-				Int32Converter obj = TypeDescriptor.GetConverter(typeof(int)) as Int32Converter;
+				Int32Converter intConverter = TypeDescriptor.GetConverter(typeof(int)) as Int32Converter;
 				string[] values = new string[2]
 				{
-					obj.ConvertToString(myPoint.X),
-					obj.ConvertToString(myPoint.Y)
+					intConverter.ConvertToString(myPoint.X),
+					intConverter.ConvertToString(myPoint.Y)
 				};
 				return string.Join(c.ToString(), values);
 			}
