@@ -321,11 +321,11 @@ namespace ControlsLib
             base.OnResize(e);
         }
 
-        private void SetBounds(int p, int p_2, int W, int p_4)
+        private void SetBounds(int X, int Y, int W, int H)
         {
-            this.Location = new Point(p, p_2);
+            this.Location = new Point(X, Y);
             this.Width = W;
-            this.Height = p_4;
+            this.Height = H;
         }
 
 
