@@ -231,7 +231,7 @@ namespace ControlsLib
             FileStream fs = File.Open(AlmFile, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
             // A file bigger than the 20-byte header is left as it is; only an empty or header-only
             // file receives the template.
-            if (fs.Length > 20)
+            if (fs.Length > HeaderLen)
             {
                 fs.Close();
                 return;
