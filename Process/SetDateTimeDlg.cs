@@ -59,7 +59,7 @@ namespace Process
             m_BtnCancel = btCancel;
         }
 
-        private void LoginDlg_Load(object sender, EventArgs e)
+        private void SetDateTimeDlg_Load(object sender, EventArgs e)
         {
             // Clears TopMost on the main form so this dialog is not kept beneath it.
             MainForm.TopMost = false;
@@ -285,7 +285,7 @@ namespace Process
             this.Name = "SetDateTimeDlg";
             this.Text = "Set DateTime";
             this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.SetDateTimeDlg_MouseDown);
-            this.Load += new System.EventHandler(this.LoginDlg_Load);
+            this.Load += new System.EventHandler(this.SetDateTimeDlg_Load);
             this.ResumeLayout(false);
 
         }
