@@ -11,7 +11,7 @@ namespace ControlsLib
 {
 	/// <summary>
 	/// Converts BandData to and from 16 fields separated by ';'. The field order in ConvertFrom and
-	/// ConvertTo must stay the same.
+	/// ConvertTo must stay the same. Text and BitmapFile hold ';' as "%3B" and '%' as "%25".
 	/// </summary>
 	public class BandDataConverter : TypeConverter
 	{
@@ -35,8 +35,7 @@ namespace ControlsLib
 			char c = ';';
 			string text = (string)value;
 			char[] separator = new char[1] { c };
-			// Text or a file name that contains ';' shifts every later field, and fewer than 16
-			// fields throws IndexOutOfRange.
+			// Fewer than 16 fields throws IndexOutOfRange.
 			string[] array = text.Split(separator);
 			bandData.No = (int)new Int32Converter().ConvertFromString(context, culture, array[0]);
 			bandData.Value = (double)new DoubleConverter().ConvertFromString(context, culture, array[1]);
@@ -46,12 +45,12 @@ namespace ControlsLib
 			bandData.BackColor = (Color)colorConverter.ConvertFromString(context, CultureInfo.InvariantCulture, array[2]);
 			bandData.ForeColor = (Color)colorConverter.ConvertFromString(context, CultureInfo.InvariantCulture, array[3]);
 			bandData.FillColor = (Color)colorConverter.ConvertFromString(context, CultureInfo.InvariantCulture, array[4]);
-			bandData.Text = array[5];
+			bandData.Text = Unescape(array[5]);
 			MyBoolConverter boolConverter = new MyBoolConverter();
 			bandData.Visible = (bool)boolConverter.StringToValue(array[6]);
 			bandData.Blink = (bool)boolConverter.StringToValue(array[7]);
 			bandData.BlinkColor = (Color)colorConverter.ConvertFromString(context, CultureInfo.InvariantCulture, array[8]);
-			bandData.BitmapFile = array[9];
+			bandData.BitmapFile = Unescape(array[9]);
 			bandData.Transparent = (bool)boolConverter.StringToValue(array[10]);
 			// The transparent colour is stored as a plain Color and wrapped again in MyColor.
 			bandData.TransparentColor = new MyColor((Color)colorConverter.ConvertFromString(context, CultureInfo.InvariantCulture, array[11]));
@@ -99,11 +98,11 @@ namespace ControlsLib
 					colorConverter.ConvertToString(context, CultureInfo.InvariantCulture, bandData.BackColor),
 					colorConverter.ConvertToString(context, CultureInfo.InvariantCulture, bandData.ForeColor),
 					colorConverter.ConvertToString(context, CultureInfo.InvariantCulture, bandData.FillColor),
-					bandData.Text,
+					Escape(bandData.Text),
 					boolConverter.ValueToString(bandData.Visible),
 					boolConverter.ValueToString(bandData.Blink),
 					colorConverter.ConvertToString(context, CultureInfo.InvariantCulture, bandData.BlinkColor),
-					bandData.BitmapFile,
+					Escape(bandData.BitmapFile),
 					boolConverter.ValueToString(bandData.Transparent),
 					colorConverter.ConvertToString(context, CultureInfo.InvariantCulture, bandData.TransparentColor.TransColor),
 					layoutConverter.ConvertToString(context, culture, bandData.ImageLayout),
@@ -114,6 +113,16 @@ namespace ControlsLib
 				return string.Join(c.ToString(), values);
 			}
 			return string.Empty;
+		}
+
+		static string Escape(string s)
+		{
+			return s == null ? null : s.Replace("%", "%25").Replace(";", "%3B");
+		}
+
+		static string Unescape(string s)
+		{
+			return s.Replace("%3B", ";").Replace("%25", "%");
 		}
 	}
 }

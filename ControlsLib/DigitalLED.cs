@@ -149,10 +149,10 @@ namespace ControlsLib
 			set
 			{
 				Text = value;
-				// Only alpha mode keeps m_Value in step with text set here. double.Parse throws on
-				// non-numeric text.
-				if(IsAlpha)
-					m_Value = double.Parse(value);
+				// Text that is a number keeps m_Value in step, so a later Rounding change
+				// reformats it; other text leaves m_Value as it is.
+				if(GlobalFunctions.IsNumber(value))
+					m_Value = double.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
 			}
 		}
 

@@ -5,6 +5,7 @@ namespace ControlsLib
     /// <summary>
     /// Common pen settings for trend lines: colour, line width, vertical range and bound tag.
     /// </summary>
+    [System.Serializable()]
     public class MyPenBase
     {
         private Color m_Color;

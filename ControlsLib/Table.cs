@@ -62,7 +62,7 @@ namespace ControlsLib
 		{
 			DrawTable(gx);
 		}
-		private void DrawTable(Graphics g)
+		internal void DrawTable(Graphics g)
 		{
 			// The drawing rectangle comes from the line width and the bounds, so the lines below
 			// are placed relative to it and not to Location.

@@ -1090,10 +1090,9 @@ namespace GeneratedForm
 
         public void Log(AnalogTag Result, AnalogTag Tag1)
         {
-        	// Math.Log10 is used here, the same as in Log10, so Log gives the base-10 logarithm,
-        	// not the natural one. Example: a Tag1 of 100 gives 2. Zero gives negative infinity
-        	// and a negative input gives NaN.
-        	Result.Value	= Math.Log10(Tag1.Value);
+        	// The natural logarithm, the inverse of Exp. Zero gives negative infinity and a
+        	// negative input gives NaN.
+        	Result.Value	= Math.Log(Tag1.Value);
         }
 
         public void Log10(AnalogTag Result, AnalogTag Tag1)

@@ -214,7 +214,7 @@ namespace Process
 		private void button1_Click(object sender, System.EventArgs e)
 		{
 			Core.myCore.LCDTimeReset();
-			if(OldPassword != "" && OldPassword != vOldPassword.Text)
+			if(OldPassword != "" && !Core.PasswordMatches(OldPassword, vOldPassword.Text))
 			{
 				vOldPassword.Text = "";
 				TempStr = Core.CoreLanguageStrings[6];
@@ -225,7 +225,8 @@ namespace Process
 			else if(vNewPassword.Text == vConfirm.Text)
 			{
 				DialogResult = DialogResult.OK;
-				securityTable.Rows[UserIdx]["Password"] = vNewPassword.Text;
+				NewPassword = vNewPassword.Text;
+				securityTable.Rows[UserIdx]["Password"] = Core.HashPassword(NewPassword);
 
                 int day = Core.WichDay();
 

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Security.Cryptography;
 using System.Windows.Forms;
 using ControlsLib;
 using DataStore;
@@ -599,10 +600,52 @@ namespace Process
             {
                 if (dt.Rows[i]["Name"].ToString() == UserName)
                 {
-                    return (dt.Rows[i]["Password"].ToString() == (UserPassword ?? "")) ? i : -1;
+                    return PasswordMatches(dt.Rows[i]["Password"].ToString(), UserPassword ?? "") ? i : -1;
                 }
             }
             return -1;
+        }
+
+        const string HashPrefix = "PBKDF2:";
+
+        /// <summary>
+        /// The Security table's form of a password: "PBKDF2:" and the Base64 of a random 16-byte
+        /// salt followed by the 32-byte PBKDF2-SHA256 hash of the password.
+        /// </summary>
+        internal static string HashPassword(string Password)
+        {
+            byte[] salt = new byte[16];
+            using (RandomNumberGenerator rng = RandomNumberGenerator.Create())
+                rng.GetBytes(salt);
+            byte[] stored = new byte[48];
+            salt.CopyTo(stored, 0);
+            Pbkdf2(Password, salt).CopyTo(stored, 16);
+            return HashPrefix + Convert.ToBase64String(stored);
+        }
+
+        /// <summary>
+        /// Whether the entered password is the stored one. An empty stored password is one never
+        /// set; a stored value without the hash prefix was saved before passwords were hashed and
+        /// is compared as it is until the next change.
+        /// </summary>
+        internal static bool PasswordMatches(string Stored, string Entered)
+        {
+            if (!Stored.StartsWith(HashPrefix, StringComparison.Ordinal))
+                return Stored == Entered;
+            byte[] stored = Convert.FromBase64String(Stored.Substring(HashPrefix.Length));
+            byte[] salt = new byte[16];
+            Array.Copy(stored, salt, 16);
+            byte[] hash = Pbkdf2(Entered, salt);
+            int diff = 0;
+            for (int i = 0; i < hash.Length; i++)
+                diff |= hash[i] ^ stored[16 + i];
+            return diff == 0;
+        }
+
+        static byte[] Pbkdf2(string Password, byte[] Salt)
+        {
+            using (Rfc2898DeriveBytes kdf = new Rfc2898DeriveBytes(Password, Salt, 10000, HashAlgorithmName.SHA256))
+                return kdf.GetBytes(32);
         }
 
         /// <summary>

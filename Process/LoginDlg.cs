@@ -58,9 +58,8 @@ namespace Process
 			int idx = Core.myCore.FindUser(vUser.Text, password);
 			if (idx >= 0 && Core.myCore.PasswordExpired(idx))
 			{
-				if (!RenewPassword(idx, ""))
+				if (!RenewPassword(idx, "", ref password))
 					return;
-				password = SecurityTable.Rows[idx]["Password"].ToString();
 			}
 			if (Core.myCore.Login(vUser.Text, password))
 			{
@@ -82,7 +81,8 @@ namespace Process
 			{
 				if (dt.Rows[i]["Name"].ToString() == vUser.Text)
 				{
-					RenewPassword(i, dt.Rows[i]["Password"].ToString());
+					string password = null;
+					RenewPassword(i, dt.Rows[i]["Password"].ToString(), ref password);
 					return;
 				}
 			}
@@ -100,9 +100,10 @@ namespace Process
 		}
 
 		/// <summary>
-		/// ChangePassword for the user's row; an OK there is saved to the Security file.
+		/// ChangePassword for the user's row; an OK there is saved to the Security file and gives
+		/// the new password.
 		/// </summary>
-		private bool RenewPassword(int UserIdx, string OldPassword)
+		private bool RenewPassword(int UserIdx, string OldPassword, ref string NewPassword)
 		{
 			ChangePassword dlg = new ChangePassword(MainForm, SecurityTable);
 			dlg.UserIdx = UserIdx;
@@ -111,6 +112,7 @@ namespace Process
 			dlg.Dispose();
 			if (ok)
 			{
+				NewPassword = dlg.NewPassword;
 				DataStore.GlobalFunctions.SaveSecurityConfigFile(SecurityTable);
 			}
 			return ok;

@@ -65,19 +65,19 @@ namespace SymbolFactoryDotNet
         }
 
         /// <summary>
-        /// A value of 1200 or more gives 0, 800 to 1199 gives 1, and 400 or less gives 2. Values
-        /// from 401 to 799 fall through to 1.
+        /// This is the inverse of GetBlinkValue: a value of 1200 or more gives 2, 800 to 1199 gives
+        /// 1, and 400 or less gives 0. Values from 401 to 799 fall through to 1.
         /// </summary>
         public static int GetBlinkIndex(Int16 blinkValue)
         {
             if (blinkValue >= 1200)
-                return 0;
+                return 2;
 
             if (blinkValue < 1200 && blinkValue >= 800)
                 return 1;
 
             if (blinkValue <= 400)
-                return 2;
+                return 0;
 
             return 1;
         }

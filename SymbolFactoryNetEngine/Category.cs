@@ -177,8 +177,8 @@ namespace SymbolFactoryNetEngine
 			string name = null;
 			string extension = null;
 			NetFile.SplitPath(Filename, ref dirname, ref subdirs, ref name, ref extension);
-			// (preserve sub directory)
-			this.Path = dirname + subdirs;
+			// (preserve sub directory: subdirs already starts with the root in dirname)
+			this.Path = subdirs;
 			this.FileName = name;
 			return true;
 		}
@@ -242,7 +242,10 @@ namespace SymbolFactoryNetEngine
 			string psPath = NetString.AppendBackslash(this.catFilePath);
 			psPath = psPath + this.catFileName;
 			if(this.catFileName.EndsWith(".cat")==false)
+			{
+				this.catFileName = this.catFileName + ".cat";
 				psPath = psPath + ".cat";
+			}
 			// if existing return
 			if(System.IO.File.Exists(psPath)) return -1;
 			this.categoryFileStream = System.IO.File.Create(psPath);
@@ -408,9 +411,8 @@ namespace SymbolFactoryNetEngine
 					this.categorySymbol.Add(tempArray[t]);
 				for(int i=0; i<tempArray.Count; i++)
 				{
+					// The data stays encrypted, as AppendSymbol writes it back; readers decrypt it.
 					CategorySymbol sym = (CategorySymbol) tempArray[i];
-					// Decrypt
-					sym.Data = this.DecryptData(sym.Data);
 					if(sym.SymbolIndex < this.categorySymbol.Count)
 						this.categorySymbol[sym.SymbolIndex] = sym;
 					else
@@ -508,7 +510,7 @@ namespace SymbolFactoryNetEngine
 				if((flags & 0x00000002)>0 && every.ThumbSize > 0)
 					symbol.ThumbData = every.ThumbData;
 				if((flags & 0x00000004)>0 && every.DataSize > 0)
-					symbol.Data = every.Data;
+					symbol.Data = this.DecryptData(every.Data);
 			}//try
 			catch(Exception ex)
 			{
@@ -542,7 +544,7 @@ namespace SymbolFactoryNetEngine
 				return -1;
 			if(((CategorySymbol)this.categorySymbol[index]).DataSize == 0)
 				return -1;
-			symData = ((CategorySymbol)this.categorySymbol[index]).Data;
+			symData = DecryptData(((CategorySymbol)this.categorySymbol[index]).Data);
 			return 1;
 		}
 

@@ -256,6 +256,12 @@ namespace HMIPanel.Tests
 			Assert.True(p100.X > 110 && p100.Y > 110, p100.ToString());
 			Assert.Equal("100", led.Text);
 			Assert.Equal(100m, thermo.Value);
+			// Text set through Value: a number is taken up by a later Rounding change, other text is shown.
+			led.Value = "--";
+			Assert.Equal("--", led.Text);
+			led.Value = "3.7";
+			led.Rounding = true;
+			Assert.Equal("4", led.Text);
 		}
 
 		[Fact]

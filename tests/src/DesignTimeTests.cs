@@ -252,6 +252,26 @@ namespace HMIPanel.Tests
 			Assert.Equal("FixedSingle", bs.ConvertToString(BorderStyle.FixedSingle));
 			Assert.Equal("True", b.ConvertToString(true));
 			Assert.Equal(true, b.ConvertFrom("True"));
+
+			// A band's text and bitmap file may hold the field separator.
+			BandDataConverter bd = new BandDataConverter();
+			BandData band = new BandData();
+			band.Text = "A;B 50%";
+			band.BitmapFile = @"\Storage Card\x;1.bmp";
+			band.Rotate = 90;
+			BandData back = (BandData)bd.ConvertFrom(bd.ConvertToString(band));
+			Assert.Equal(new object[] { band.Text, band.BitmapFile, 90 }, new object[] { back.Text, back.BitmapFile, back.Rotate });
+
+			// A trend pen is saved the way a designer saves a list of them: serialized.
+			MyPen pen = new MyPen();
+			pen.Color = System.Drawing.Color.Red;
+			using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
+			{
+				System.Runtime.Serialization.Formatters.Binary.BinaryFormatter f = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+				f.Serialize(ms, pen);
+				ms.Position = 0;
+				Assert.Equal(System.Drawing.Color.Red, ((MyPen)f.Deserialize(ms)).Color);
+			}
 		}
 	}
 }

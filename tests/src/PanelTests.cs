@@ -185,6 +185,14 @@ namespace HMIPanel.Tests
 			fm.CopyStringTagBToTagA(fm.InputTag, fm.CurrentRecipeName);
 			Assert.Equal("R1", fm.InputTag.Value);
 			Assert.Equal("R1", ControlsLib.GlobalFunctions.Tags[28].ValueString);
+
+			// Log is the natural logarithm, the inverse of Exp; Log10 the base-10 one.
+			fm.SetValuetoTag(fm.CANopen_Block1_0, 100);
+			fm.Log(fm.CANopen_Block2_0, fm.CANopen_Block1_0);
+			fm.Exp(fm.CANopen_Block3_0, fm.CANopen_Block2_0);
+			Assert.Equal(100, fm.CANopen_Block3_0.Value, 9);
+			fm.Log10(fm.CANopen_Block2_0, fm.CANopen_Block1_0);
+			Assert.Equal(2, fm.CANopen_Block2_0.Value);
 		}
 
 		[Fact]
@@ -358,10 +366,19 @@ namespace HMIPanel.Tests
 			enter("1234", "77", "78");
 			Assert.Equal("1234", dt.Rows[0]["Password"]);
 			enter("1234", "77", "77");
-			Assert.Equal("77", dt.Rows[0]["Password"]);
+			// The table keeps a salted hash, not the password.
+			string stored = dt.Rows[0]["Password"].ToString();
+			Assert.DoesNotContain("77", stored);
 			Assert.Equal(Process.Core.WichDay().ToString(), dt.Rows[0]["DaysOfValidity"].ToString());
 			Assert.False(fm.LoginUserandPassword("Admin", "1234"));
 			Assert.True(fm.LoginUserandPassword("Admin", "77"));
+			Assert.False(fm.LoginUserandPassword("Admin", stored));
+			// The next change checks the old password against the hash.
+			cp.OldPassword = stored;
+			enter("1234", "5", "5");
+			Assert.Equal(stored, dt.Rows[0]["Password"]);
+			enter("77", "5", "5");
+			Assert.True(fm.LoginUserandPassword("Admin", "5"));
 		}
 
 		[Fact]

@@ -336,6 +336,11 @@ namespace HMIPanel.Tests
 			});
 			new PropertyDesigner().ShowPropertyPage(cutaway, null, null, "SyrozaOnly");
 			Assert.Equal(85.0, cutaway.Band2Breakpoint);
+
+			// The page's blink speed list (fast, medium, slow) and its values map both ways.
+			Type misc = typeof(CutawayControl).Assembly.GetType("SymbolFactoryDotNet.MiscFunctions");
+			for (int i = 0; i < 3; i++)
+				Assert.Equal(i, misc.GetMethod("GetBlinkIndex").Invoke(null, new object[] { misc.GetMethod("GetBlinkValue").Invoke(null, new object[] { i }) }));
 		}
 
 		[Fact]
@@ -365,6 +370,30 @@ namespace HMIPanel.Tests
 				Assert.Equal(1234L, symbol.SymbolHandle);
 				symbol.SetData(symbol.Data, Consts.CodeSymbolReturnString);
 				Assert.Equal(new Size(100, 50), symbol.GetCanvasSize());
+
+				// A symbol appended once the file was read leaves the read ones readable.
+				CategorySymbol second = new CategorySymbol();
+				second.SymbolIndex = 1;
+				second.SymbolHandle = 5678;
+				second.Data = Category.EncryptData(NetString.StringToByteArray(xaml));
+				second.DataSize = xaml.Length;
+				read.AppendSymbol(second);
+				Category again = new Category();
+				Assert.True(again.SetcompleteFilename(Path.Combine(dir, "Tanks.cat")));
+				Assert.Equal(Path.Combine(dir, "Tanks.cat"), again.GetCompleteFileName());
+				again.ReadCategoryHeader();
+				Assert.Equal(1, again.ReadSymbolFromFile(0, ref symbol, 0xFFFFFFFFL));
+				Assert.Equal(xaml, symbol.Data);
+				Assert.Equal(1, again.ReadSymbolFromFile(1, ref symbol, 0xFFFFFFFFL));
+				Assert.Equal(5678L, symbol.SymbolHandle);
+
+				// A name without the extension is given it, for the file and for later opens.
+				Category pumps = new Category();
+				pumps.Path = dir;
+				pumps.FileName = "Pumps";
+				pumps.Description = "Pumps";
+				Assert.Equal(1, pumps.CreateEmptyCategoryFile());
+				Assert.Equal(1, pumps.ReadCategoryHeader());
 
 				// A header that is not the Hashtable the readers expect.
 				Catheader header = new Catheader();
